@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class BtnLeaveGameScript : MonoBehaviour {
+
+	/// <summary>
+	/// Quits the application.
+	/// </summary>
+	void OnClick () {
+		Application.Quit();
+	}
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class BtnRewardScript : MonoBehaviour {
+	public GameObject rewardGO;
+	
+	void OnClick () {
+		
+	}
+}

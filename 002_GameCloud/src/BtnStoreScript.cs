@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class BtnStoreScript : MonoBehaviour {
+	public GameObject storeGO;
+	
+	void OnClick () {
+		
+	}
+}

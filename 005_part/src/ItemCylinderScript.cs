@@ -1,0 +1,126 @@
+using System;
+using UnityEngine;
+
+/// <summary>
+/// Shoe-shaped obstacle; unlike the block it uses OnTriggerEnter, so it tests one contact per entry
+/// and has no jump check.
+/// </summary>
+[Serializable]
+[RequireComponent(typeof(BoxCollider))]
+public class ItemCylinderScript : MonoBehaviour
+{
+    public string g_BlockIdle;
+    public string g_BlockExplosion;
+    public bool g_BlockDamageEnabled;
+
+    public ItemCylinderScript()
+    {
+        g_BlockDamageEnabled = true;
+    }
+
+    public virtual System.Collections.IEnumerator OnTriggerEnter(Collider collider)
+    {
+        if (!enabled)
+            yield break;
+        var text = collider.tag;
+        if (text == "Player")
+        {
+            enabled = false;
+            // With g_BlockDamageEnabled false the player passes through and only the break
+            // animation plays.
+            ShoesDamage(g_BlockDamageEnabled);
+        }
+        else if (text == "Skill_Shield" || text == "Skil_Big")
+        {
+            enabled = false;
+            ShoesDamage(false);
+        }
+        else if (text == "Skill_Wind")
+        {
+            enabled = false;
+            var itemPosScript = (ItemPositionScript)GetComponent("ItemPositionScript");
+            if ((bool)itemPosScript)
+                yield return StartCoroutine(itemPosScript.FlyAhead());
+        }
+        else if (text == "Skill_Bomb")
+        {
+            // A bomb sinks both the touching collider and this obstacle to -5000.
+            int y;
+            int num1 = y = -5000;
+            Vector3 z;
+            Vector3 vector3_1 = z = collider.transform.position;
+            float @as;
+            vector3_1.y = @as = num1;
+            Vector3 by;
+            collider.transform.position = by = vector3_1;
+            int @do;
+            int num2 = @do = -5000;
+            Vector3 gy;
+            Vector3 vector3_2 = gy = gameObject.transform.position;
+            float gz;
+            vector3_2.y = gz = num2;
+            Vector3 ha;
+            gameObject.transform.position = ha = vector3_2;
+        }
+        else
+        {
+            if (!(text == "Skill_BigJump"))
+                yield break;
+
+            enabled = false;
+        }
+    }
+
+    /// <summary>
+    /// Barrier count and hit sound update only on a damaging contact, even when OnDamage refused
+    /// the hit.
+    /// </summary>
+    private void ShoesDamage(bool isDamage)
+    {
+        var flag = true;
+        if (isDamage)
+        {
+            var actionScript = (ActionScript)Camera.mainCamera.GetComponent("ActionScript");
+            if (!(bool)actionScript)
+                return;
+            var runpgMainScript = (RunPGMainScript)Camera.mainCamera.GetComponent("RunPGMainScript");
+            if (!(bool)runpgMainScript)
+                return;
+            if (!runpgMainScript.GetPlayerDontTrriger() && runpgMainScript.OnDamage("block") == flag)
+            {
+                actionScript.SetAction("hurt");
+                actionScript.ShowStunEffect();
+            }
+            runGUI guiInfo = null;
+            guiInfo = (runGUI)Camera.mainCamera.GetComponent("runGUI");
+            if ((bool)guiInfo)
+            {
+                guiInfo.AdjustBarricades(1);
+                guiInfo.PlayhitSE();
+            }
+        }
+        // Runs for every caller, including the early returns being skipped only when a required
+        // camera component is missing.
+        BlockAnimation(false);
+    }
+
+    public virtual void BlockAnimation(bool isNonBreak)
+    {
+        var flag = true;
+        var component = (Animation)GetComponent(typeof(Animation));
+        if (component == null)
+            return;
+        if(isNonBreak == flag)
+        {
+            if (g_BlockIdle != null)
+                component.Play(g_BlockIdle);
+
+        }else
+        {
+            if (g_BlockExplosion == null)
+                return;
+
+            component.Play(g_BlockExplosion);
+        }
+    }
+}

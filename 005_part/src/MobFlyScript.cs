@@ -1,0 +1,91 @@
+using System;
+using System.Collections;
+using UnityEngine;
+
+[Serializable]
+[RequireComponent(typeof (BoxCollider))]
+public class MobFlyScript : MonoBehaviour
+{
+    private float g_FlyTime;
+
+    public bool g_HasBomb;
+
+
+    /// <summary>
+    /// Unity runs this as a coroutine, so the yield in the Player and Skill_Wind branches holds the
+    /// handler until the item's fly-away motion finishes.
+    /// </summary>
+    public virtual IEnumerator OnTriggerEnter(Collider collider)
+    {
+        // A disabled script still receives trigger callbacks, so this check stops a second hit
+        // from the same mob.
+        if (!enabled) yield break;
+
+        var cs = collider.tag;
+        if (cs == "Skill_AbsorbHP")
+        {
+            var DefScript = (runGUI) Camera.mainCamera.GetComponent("runGUI");
+            if ((bool) DefScript)
+                DefScript.AdjustDef(5);
+        }
+        else if (cs == "Skill_Hand")
+        {
+            var MoneyScript = (runGUI) Camera.mainCamera.GetComponent("runGUI");
+            if ((bool) MoneyScript)
+                MoneyScript.AdjustMoney(2);
+        }
+        else if (cs == "Player" || cs == "Skill_Shield")
+        {
+            if (cs == "Player")
+            {
+                // Disabled before damage is applied so that no further trigger on this mob can hit
+                // the player again.
+                enabled = false;
+                var MainScript = (RunPGMainScript) Camera.mainCamera.GetComponent("RunPGMainScript");
+                if ((bool) MainScript)
+                    if (g_HasBomb)
+                        MainScript.OnDamage("bombmouse");
+                    else
+                        MainScript.OnDamage("mouse");
+            }
+
+            // The shield path reaches here without the block above, so both the player and the
+            // shield consume the mob.
+            enabled = false;
+            if (!g_HasBomb)
+            {
+                var itemPosScript = (ItemPositionScript) GetComponent("ItemPositionScript");
+                if ((bool) itemPosScript)
+                    yield return StartCoroutine(itemPosScript.FlytoForward());
+            }
+            else if ((bool) transform)
+            {
+                var vector = transform.position;
+                vector.y = -2000;
+                transform.position = vector;
+            }
+        }
+        else if (cs == "Skill_Wind")
+        {
+            enabled = false;
+            var itemFlyPosScript = (ItemPositionScript) GetComponent("ItemPositionScript");
+            if ((bool) itemFlyPosScript)
+                yield return StartCoroutine(itemFlyPosScript.FlyAhead());
+        }
+        else if (cs == "Skill_BigJump")
+        {
+            enabled = false;
+        }
+        else if (cs == "Skil_Big")
+        {
+            enabled = false;
+            var vector = transform.position;
+            vector.y = -5000;
+            transform.position = vector;
+        }
+    }
+
+    public virtual void Main()
+    {
+    }
+}
