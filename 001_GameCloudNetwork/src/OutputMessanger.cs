@@ -35,3 +35,6 @@ public class OutputMessanger
       m_showSelectWindow(title, Msg , selectList , onSelectEvent);    
   }
 }
+public delegate void funcOutput(string strOutput, int iType, int iPopupTime);
+public delegate void funcSelectEvent(int index);
+public delegate void funcShowSelectWindow(string title, string Msg, string[] selectList, funcSelectEvent onSelectEvent);

@@ -5,7 +5,7 @@ using System.Text;
 namespace GameCloudNetwork
 {
   /////////////////////
-  public class TagItem
+  public class MudDataMixed
   {
     public object Data
     {
@@ -21,8 +21,8 @@ namespace GameCloudNetwork
     protected eMixedType m_Type = eMixedType.TAG_UNKNOWN;
     protected Object  m_Data=null;
     
-    public TagItem(){}
-    public TagItem(eMixedType type,Object data)
+    public MudDataMixed(){}
+    public MudDataMixed(eMixedType type,Object data)
     {
       m_Type=type;
       m_Data=data;
@@ -33,13 +33,13 @@ namespace GameCloudNetwork
         return "\""+Data+"\"";
       return Data.ToString();	 
 		}    
-  }// TagItem
+  }// MudDataMixed
   
   
   //////////////////////////////
   public class MudDataMixedBase : OutputMessanger
   {
-    public int ExtractTagItem(TagItem tagItem,byte[] pBuffer,int _pos)
+    public int ExtractTagItem(MudDataMixed tagItem,byte[] pBuffer,int _pos)
     {
       int iPos=_pos;
       
@@ -112,16 +112,16 @@ namespace GameCloudNetwork
     } // ExtractTagItem
     
     //////////////////////
-    protected TagItem GetTagItem(List<TagItem> ItemList,int iIndex)
+    protected MudDataMixed GetTagItem(List<MudDataMixed> ItemList,int iIndex)
     {
       if (ItemList==null) return null;
       if (iIndex>=ItemList.Count) return null;
-      TagItem item=ItemList[iIndex];
+      MudDataMixed item=ItemList[iIndex];
       return item;
     }
-    protected eMixedType GetType(List<TagItem> ItemList,int iIndex)
+    protected eMixedType GetType(List<MudDataMixed> ItemList,int iIndex)
     {
-      TagItem item=GetTagItem(ItemList,iIndex);
+      MudDataMixed item=GetTagItem(ItemList,iIndex);
       if (item==null) return 0;
       return item.Type; 
     }
@@ -153,70 +153,70 @@ namespace GameCloudNetwork
 		  }
 		  else mt=eMixedType.TAG_UNKNOWN;
     }
-    protected TagItem AddTagItem(List<TagItem> ItemList,object val)
+    protected MudDataMixed AddTagItem(List<MudDataMixed> ItemList,object val)
     {
       if (ItemList==null) return null;
       eMixedType mt = eMixedType.TAG_UNKNOWN;
       GetObjectMixedType(val,ref mt);
       return AddTagItem(ItemList,mt,val);
     }
-    protected TagItem AddTagItem(List<TagItem> ItemList,eMixedType mixType,object val)
+    protected MudDataMixed AddTagItem(List<MudDataMixed> ItemList,eMixedType mixType,object val)
     {
-      TagItem item=new TagItem(mixType,val);
+      MudDataMixed item=new MudDataMixed(mixType,val);
       ItemList.Add(item);
       return item;
     }
-    public TagItem AddInt(List<TagItem> ItemList,int val)
+    public MudDataMixed AddInt(List<MudDataMixed> ItemList,int val)
     {
     	return AddTagItem(ItemList, eMixedType.TAG_INT, val);
     }
-    public TagItem AddString(List<TagItem> ItemList,string val)
+    public MudDataMixed AddString(List<MudDataMixed> ItemList,string val)
     {
     	return AddTagItem(ItemList, eMixedType.TAG_STRING, val);
     }
-    public TagItem AddMixedArray(List<TagItem> ItemList,MudDataMixedArray val)
+    public MudDataMixed AddMixedArray(List<MudDataMixed> ItemList,MudDataMixedArray val)
     {
     	return AddTagItem(ItemList, eMixedType.TAG_ARRAY, val);
     }
-    public TagItem AddMixedMapping(List<TagItem> ItemList,MudDataMixedMapping val)
+    public MudDataMixed AddMixedMapping(List<MudDataMixed> ItemList,MudDataMixedMapping val)
     {
     	return AddTagItem(ItemList, eMixedType.TAG_MAPPING, val);
     }
-    public TagItem AddBuffer(List<TagItem> ItemList,byte[] val)
+    public MudDataMixed AddBuffer(List<MudDataMixed> ItemList,byte[] val)
     {
     	return AddTagItem(ItemList, eMixedType.TAG_BUFFER, val);
     }
-    protected int GetInt(List<TagItem> ItemList,int iIndex)
+    protected int GetInt(List<MudDataMixed> ItemList,int iIndex)
     {
-      TagItem item=GetTagItem(ItemList,iIndex);
+      MudDataMixed item=GetTagItem(ItemList,iIndex);
       if (item==null) return 0;
       if (item.Type!= eMixedType.TAG_INT) return 0;
       return (int)item.Data;
     }
-    protected string GetString(List<TagItem> ItemList,int iIndex)
+    protected string GetString(List<MudDataMixed> ItemList,int iIndex)
     {
-      TagItem item=GetTagItem(ItemList,iIndex);
+      MudDataMixed item=GetTagItem(ItemList,iIndex);
       if (item==null) return "";
       if (item.Type!= eMixedType.TAG_STRING) return "";
       return (String)item.Data;
     }
-    protected byte[] GetBuffer(List<TagItem> ItemList,int iIndex)
+    protected byte[] GetBuffer(List<MudDataMixed> ItemList,int iIndex)
     {
-      TagItem item=GetTagItem(ItemList,iIndex);
+      MudDataMixed item=GetTagItem(ItemList,iIndex);
       if (item==null) return null;
       if (item.Type!= eMixedType.TAG_BUFFER) return null;
       return (byte[])item.Data;
     }
-    protected MudDataMixedArray GetMixedArray(List<TagItem> ItemList,int iIndex)
+    protected MudDataMixedArray GetMixedArray(List<MudDataMixed> ItemList,int iIndex)
     {
-      TagItem item=GetTagItem(ItemList,iIndex);
+      MudDataMixed item=GetTagItem(ItemList,iIndex);
       if (item==null) return null;
       if (item.Type!= eMixedType.TAG_ARRAY) return null;
       return (MudDataMixedArray)item.Data;
     }
-    protected MudDataMixedMapping GetMixedMapping(List<TagItem> ItemList,int iIndex)
+    protected MudDataMixedMapping GetMixedMapping(List<MudDataMixed> ItemList,int iIndex)
     {
-      TagItem item=GetTagItem(ItemList,iIndex);
+      MudDataMixed item=GetTagItem(ItemList,iIndex);
       if (item==null) return null;
       if (item.Type!= eMixedType.TAG_MAPPING) return null;
       return (MudDataMixedMapping)item.Data;
@@ -242,7 +242,7 @@ namespace GameCloudNetwork
       return true;
     }
     ///////////////////////////////////////
-    protected void PutTagitem(byte[] buffer, ref int pos, TagItem item)
+    protected void PutTagitem(byte[] buffer, ref int pos, MudDataMixed item)
     {
       if (buffer == null || item == null) return;
       CheckEnoughBufferSize(buffer, pos + 1);
@@ -300,46 +300,46 @@ namespace GameCloudNetwork
   //////////////////////////////
   public class MudDataMixedArray : MudDataMixedBase
   {
-    protected List<TagItem> m_ValueList = null;
+    protected List<MudDataMixed> m_ValueList = null;
 
     public int GetCount()
     {
       return m_ValueList != null ? m_ValueList.Count : 0;
     }
 
-		public TagItem AddValue(object val)
+		public MudDataMixed AddValue(object val)
 		{
-			if (m_ValueList == null) m_ValueList = new List<TagItem>();
+			if (m_ValueList == null) m_ValueList = new List<MudDataMixed>();
 			return AddTagItem(m_ValueList, val);
 		}
-		public TagItem AddValue(eMixedType type,object val)
+		public MudDataMixed AddValue(eMixedType type,object val)
 		{
-			if (m_ValueList == null) m_ValueList = new List<TagItem>();
+			if (m_ValueList == null) m_ValueList = new List<MudDataMixed>();
 			return AddTagItem(m_ValueList, type, val);
 		}
-		public TagItem AddValueInt(int val)
+		public MudDataMixed AddValueInt(int val)
 		{
-			if (m_ValueList == null) m_ValueList = new List<TagItem>();
+			if (m_ValueList == null) m_ValueList = new List<MudDataMixed>();
 			return AddInt(m_ValueList, val);
 		}
-		public TagItem AddValueString(string val)
+		public MudDataMixed AddValueString(string val)
 		{
-			if (m_ValueList == null) m_ValueList = new List<TagItem>();
+			if (m_ValueList == null) m_ValueList = new List<MudDataMixed>();
 			return AddString(m_ValueList, val);
 		}
-		public TagItem AddValueMixedArray(MudDataMixedArray val)
+		public MudDataMixed AddValueMixedArray(MudDataMixedArray val)
 		{
-			if (m_ValueList == null) m_ValueList = new List<TagItem>();
+			if (m_ValueList == null) m_ValueList = new List<MudDataMixed>();
 			return AddMixedArray(m_ValueList, val);
 		}
-		public TagItem AddValueMixedMapping(MudDataMixedMapping val)
+		public MudDataMixed AddValueMixedMapping(MudDataMixedMapping val)
 		{
-			if (m_ValueList == null) m_ValueList = new List<TagItem>();
+			if (m_ValueList == null) m_ValueList = new List<MudDataMixed>();
 			return AddMixedMapping(m_ValueList, val);
 		}
-		public TagItem AddValueBuffer(byte[] val)
+		public MudDataMixed AddValueBuffer(byte[] val)
 		{
-			if (m_ValueList == null) m_ValueList = new List<TagItem>();
+			if (m_ValueList == null) m_ValueList = new List<MudDataMixed>();
 			return AddBuffer(m_ValueList, val);
 		}
 		
@@ -347,7 +347,7 @@ namespace GameCloudNetwork
     {
 			return GetType(m_ValueList,iIndex);
     }
-    public TagItem GetValue(int iIndex)
+    public MudDataMixed GetValue(int iIndex)
     {
 			return GetTagItem(m_ValueList,iIndex);
     }
@@ -392,10 +392,10 @@ namespace GameCloudNetwork
       
     	if (iRealSize > 0)
     	{
-  		  m_ValueList = new List<TagItem>();
+  		  m_ValueList = new List<MudDataMixed>();
   		  for (int i=0;i<iRealSize;i++)
   		  {
-  		    m_ValueList.Add(new TagItem());
+  		    m_ValueList.Add(new MudDataMixed());
   		    ret = ExtractTagItem(m_ValueList[i],Buffer,pos);
   		    if (ret<0) {return -1;}
   		    pos+=ret;
@@ -413,7 +413,7 @@ namespace GameCloudNetwork
       Utilities.PutLong(GetCount(), buffer, ref pos);
       for(int i = 0; i < size; i++)
       {
-        TagItem item = GetValue(i);
+        MudDataMixed item = GetValue(i);
 
         PutTagitem(buffer,ref pos,item);
       }
@@ -426,7 +426,7 @@ namespace GameCloudNetwork
       for(int i = 0; i < size; i++)
       {
         if (i>0) str+=", ";
-        TagItem item = GetValue(i);
+        MudDataMixed item = GetValue(i);
         str += item.ToString();
       }
       str += "]";
@@ -438,7 +438,7 @@ namespace GameCloudNetwork
   //////////////////////
   public class MudDataMixedMapping : MudDataMixedArray 
   { 
-    protected List<TagItem> m_KeyList = null;
+    protected List<MudDataMixed> m_KeyList = null;
 
     
     
@@ -449,7 +449,7 @@ namespace GameCloudNetwork
     }
 		public bool SetValue(object key,object val)
 		{
-			TagItem item = GetValueByKey(key);
+			MudDataMixed item = GetValueByKey(key);
 			if (val.GetType() != item.Data.GetType())
 			{
 				return false;
@@ -457,31 +457,31 @@ namespace GameCloudNetwork
 			item.Data = val;
 			return true;
 		}
-		public TagItem AddKey(object val)
+		public MudDataMixed AddKey(object val)
 		{
-			if (m_KeyList == null) m_KeyList = new List<TagItem>();
+			if (m_KeyList == null) m_KeyList = new List<MudDataMixed>();
 			return AddTagItem(m_KeyList, val);
 		}
-		public TagItem AddKey(eMixedType type,object val)
+		public MudDataMixed AddKey(eMixedType type,object val)
 		{
-			if (m_KeyList == null) m_KeyList = new List<TagItem>();
+			if (m_KeyList == null) m_KeyList = new List<MudDataMixed>();
 			return AddTagItem(m_KeyList, type, val);
 		}
-		public TagItem AddKeyInt(int val)
+		public MudDataMixed AddKeyInt(int val)
 		{
-			if (m_KeyList == null) m_KeyList = new List<TagItem>();
+			if (m_KeyList == null) m_KeyList = new List<MudDataMixed>();
 			return AddInt(m_KeyList, val);
 		}
-		public TagItem AddKeyString(string val)
+		public MudDataMixed AddKeyString(string val)
 		{
-			if (m_KeyList == null) m_KeyList = new List<TagItem>();
+			if (m_KeyList == null) m_KeyList = new List<MudDataMixed>();
 			return AddString(m_KeyList, val);
 		}
     public eMixedType GetKeyType(int iIndex)
     {
 			return GetType(m_KeyList,iIndex);
     }
-    public TagItem GetKey(int iIndex)
+    public MudDataMixed GetKey(int iIndex)
     {
 			return GetTagItem(m_KeyList,iIndex);
     }
@@ -493,7 +493,7 @@ namespace GameCloudNetwork
     {
       return GetString(m_KeyList,iIndex);
     }
-    public TagItem GetValueByKey(object key)
+    public MudDataMixed GetValueByKey(object key)
     {
       for(int i = 0; i < m_KeyList.Count; i++)
       {
@@ -528,11 +528,11 @@ namespace GameCloudNetwork
       
       if (iRealSize>0)
       {
-    		m_KeyList = new List<TagItem>();
-    		m_ValueList = new List<TagItem>();
+    		m_KeyList = new List<MudDataMixed>();
+    		m_ValueList = new List<MudDataMixed>();
     		for (int i=0;i<iRealSize;i++)
     		{
-    		  m_KeyList.Add(new TagItem());
+    		  m_KeyList.Add(new MudDataMixed());
     		  ret = ExtractTagItem(m_KeyList[i],Buffer,pos);
     		  if (ret<0) 
     		  {
@@ -540,7 +540,7 @@ namespace GameCloudNetwork
     		  	return -1;
     		  }
     		  pos+=ret;
-    		  m_ValueList.Add(new TagItem());
+    		  m_ValueList.Add(new MudDataMixed());
     		  ret = ExtractTagItem(m_ValueList[i],Buffer,pos);
     		  if (ret<0) 
     		  {
@@ -573,7 +573,7 @@ namespace GameCloudNetwork
       Utilities.PutLong(size, buffer, ref pos);
       for(int i = 0; i < size; i++)
       {
-        TagItem item = GetKey(i);
+        MudDataMixed item = GetKey(i);
         
         PutTagitem(buffer,ref pos,item);
         item= GetValue(i);
@@ -591,7 +591,7 @@ namespace GameCloudNetwork
       {
         if (i>0)
           str+=", ";
-        TagItem item = GetKey(i);
+        MudDataMixed item = GetKey(i);
         str += item.ToString();
         str += ": ";
         item= GetValue(i);

@@ -37,6 +37,7 @@ namespace GameCloudNetwork
 		TAG_MAPPING = 4,     //\x04      2 bytes for size, then the datas
 		TAG_BUFFER = 7,      //\x07      4 bytes for size, then the data
 		TAG_FLOAT =  8,
+		TAG_ERROR = 0xfe,	// marks an item that could not be read
 	};
 
 	public enum enumConnectStatus

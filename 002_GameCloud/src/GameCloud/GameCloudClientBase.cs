@@ -625,7 +625,7 @@ namespace GameCloud
         protected virtual void OnConnecting(GameCloudNetwork.enumConnectStatus status)
         {
             switch (status){
-				case GameCloudNetwork.enumConnectStatus.DISCONNECTED:
+				case GameCloudNetwork.enumConnectStatus.disconnected:
 					OutputMsg("Connecting Status: Disconnected");
 					// A disconnect during a pending attempt resets the request session so that the
 					// next Connect runs the full Initialize and handshake again.
@@ -642,9 +642,9 @@ namespace GameCloud
 					// socket drops.
 					m_bAtLoginProcedure = false;
 					break;
-				case GameCloudNetwork.enumConnectStatus.CONNECTING:
+				case GameCloudNetwork.enumConnectStatus.connecting:
 					break;
-				case GameCloudNetwork.enumConnectStatus.CONNECTED:
+				case GameCloudNetwork.enumConnectStatus.connected:
 					if(!SRequest.HasSessionID()) {
 						// m_bAttemptToLogin is consumed here, so only the first connection after
 						// Login takes the before-login path.
@@ -2681,7 +2681,7 @@ namespace GameCloud
             if (CheckError(result))
                 return;
             
-			TagItem tag = result.GetValue(1);
+			MudDataMixed tag = result.GetValue(1);
 			OutputCurrentTime();
 			OutputMsg(tag.ToString());
         }
@@ -2692,7 +2692,7 @@ namespace GameCloud
             if (CheckError(result))
                 return;
 			
-			TagItem tag = result.GetValue(1);
+			MudDataMixed tag = result.GetValue(1);
 			OutputMsg(tag.ToString());
         }
 
@@ -2701,7 +2701,7 @@ namespace GameCloud
             if (CheckError(result))
                 return;
 			
-			TagItem tag = result.GetValue(1);
+			MudDataMixed tag = result.GetValue(1);
 			OutputMsg(tag.ToString());
         }
 
