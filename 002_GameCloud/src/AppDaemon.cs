@@ -1302,10 +1302,10 @@ public class AppDaemon : GameCloudClientBase
 	{
 		MudDataMixedMapping mm = new MudDataMixedMapping();
 		MudDataMixedArray ma = new MudDataMixedArray();
-		mm.AddKeyValuePair("name", PlayerPrefs.GetString("Run_playerName", String.Empty));
+		mm.AddKeyValuePair("name", PlayerPrefs.GetString("RunPG_playerName", String.Empty));
 		ma.AddValueString(strORTVIP);
 
-		LogMsg("SendVIPPlayer: Wait for " + strORTVIP + " userName " + PlayerPrefs.GetString("Run_playerName", String.Empty));
+		LogMsg("SendVIPPlayer: Wait for " + strORTVIP + " userName " + PlayerPrefs.GetString("RunPG_playerName", String.Empty));
 
 		m_request.SendData("dev_vip", mm, ma);
 	}
@@ -1483,6 +1483,7 @@ public class AppDaemon : GameCloudClientBase
 	public void GameStatusMsg(String msg)
 	{
 		strLog = msg;
+		m_gameMsg = msg;
 	}
 
 	private string testStatus = "Testing network connection capabilities.";

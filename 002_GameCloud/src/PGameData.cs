@@ -12,7 +12,7 @@ public class PGameData : MonoBehaviour
 	int playerGeneric;
 	int playNumTimes;
 	int maxNumTimes;
-	DateTime playerDT;
+	protected DateTime playerDT;
 	
 	public PGameData(){
 		playerName=string.Empty;

@@ -29,14 +29,16 @@ public enum eCheckBonus
 public enum SlideDir
 {
     Forward = 0,
-    Backward = 1
+    Backward = 1,
+    Left = 2
 }
 
 public enum eCheckResult
 {
     unknowen = 0,
     passed = 1,
-    takened = 2
+    takened = 2,
+    weighing = 3
 }
 
 public enum eCheckGameVersion

@@ -892,6 +892,23 @@ public partial class FrontWallScript : MonoBehaviour
         posScript.StartCoroutine(posScript.ThrowItem());
     }
 
+    // The act's attack list mixes mobs ("mob/...") and boss skills ("skill/BossSkill_..."); the
+    // weighted pick decides which one the boss throws.
+    virtual public void BossThrowMob()
+    {
+        if (g_BossObj == null || g_StreetSelectScript == null)
+            return;
+
+        string throwName = g_StreetSelectScript.GetSkill();
+        if (throwName == null)
+            return;
+
+        if (throwName.StartsWith("skill/"))
+            BossSkill(throwName);
+        else
+            BossMob(throwName);
+    }
+
     virtual public void BossMob(string mobName)
     {
         GameObject pThrowItem = g_ResourceScript.LoadResourceAsGameObject(mobName);

@@ -2,6 +2,8 @@ using System;
 using Boo.Lang.Runtime;
 using UnityEngine;
 using UnityScript.Lang;
+using Array = UnityScript.Lang.Array;
+using Random = UnityEngine.Random;
 
 [Serializable]
 public class WayPointScript : MonoBehaviour

@@ -72,6 +72,7 @@ namespace GameCloudNetwork
     private byte                    m_encryptedKey; 
     private bool                    m_bFirstTimeDecrypt = true;
     private bool                    m_bFirstTimeEncrypt = true;
+    private int                     m_pendingBytes = 0;   // bytes of a first packet kept in m_encrypedBuffer until the rest arrives
     
     private List<byte[]>            m_sendBufferList = new List<byte[]>();
 
@@ -207,6 +208,7 @@ namespace GameCloudNetwork
 
       m_bFirstTimeDecrypt = true;
       m_bFirstTimeEncrypt = true;
+      m_pendingBytes = 0;
       m_connectStatus = enumConnectStatus.connecting; 
       OutputMsg("DoConnect~");      
         if(m_addressesSet != null && (m_addresses ==null || m_addresses.Length == 0))
@@ -349,10 +351,12 @@ namespace GameCloudNetwork
       {
         // shut down
         //connection was closed
+        DoDisconnect(false);
         return;
       }
 
-      int ret = ProccssDecryptedData(totalReadedBytes);
+      int ret = ProccssDecryptedData(m_pendingBytes + totalReadedBytes);
+      m_pendingBytes = ret;
       //  read response from server      
       networkStream.BeginRead(m_encrypedBuffer , ret , m_encrypedBuffer.Length - ret , new AsyncCallback(ReadCallBack) , networkStream); 
     }

@@ -1134,6 +1134,7 @@ namespace GameCloud
 					// When the mode is not social, SnsName stays empty and the hint reads without
 					// a network name.
 					OutputMsg( "No " + SnsName + " account. Please do SendAccount" + SnsName +"Create before login.");
+					m_bAtLoginProcedure = false;
 					return;
 				default:
 					break;
@@ -1156,8 +1157,8 @@ namespace GameCloud
         }
 
         /// <summary>
-        /// A successful logout reply drops the connection object. Update then stops driving the
-        /// network, and only a new Connect brings it back through Initialize.
+        /// A successful logout reply closes the socket and drops the connection object. Update then
+        /// stops driving the network, and only a new Connect brings it back through Initialize.
         /// </summary>
         protected virtual void OnResponseToAppLogout(MudDataMixedArray result, MudDataMixedArray args)
         {
@@ -1166,6 +1167,7 @@ namespace GameCloud
                 return;
 
             OutputMsg("Quit already");
+			Disconnect();
 			m_networkConnection = null;
         }
 

@@ -5,7 +5,7 @@ using UnityEngine;
 /// Gives access to the scene's camera and shadow objects that were set in the inspector.
 /// </summary>
 [System.Serializable]
-public class ActDataScript : MonoBehaviour
+public class DataActScript : MonoBehaviour
 {
 	public GameObject _wantedSysCamera;	
 	public GameObject _classJudgeCamera;

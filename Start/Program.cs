@@ -1,0 +1,69 @@
+// The start: the Unity player's part, headless. Points the client at the server stand-in on
+// loopback, registers the scene rosters, loads the first scene and runs frames; reads typed lines
+// ("click NAME" sends OnClick to that object as NGUI's touch does, "quit" ends).
+using System;
+using System.Collections.Concurrent;
+using System.IO;
+using System.Threading;
+using UnityEngine;
+
+namespace Start
+{
+    public static class Program
+    {
+        /// <summary>
+        /// Sets the data folder, starts the server stand-in on 127.0.0.1, points the game's own
+        /// ApplyServerInfo setting at it, registers the rosters and loads the first scene.
+        /// </summary>
+        public static GameCloudServer.Server Boot(string dataPath)
+        {
+            Directory.CreateDirectory(dataPath);
+            Application.persistentDataPath = dataPath;
+
+            GameCloudServer.Server server = new GameCloudServer.Server { Log = msg => Console.WriteLine("[server] " + msg) };
+            int port = server.Start(0);
+
+            PlayerPrefs.SetString("ApplyServerInfo", "{\"Name\":\"App1\",\"Host\":\"127.0.0.1\",\"Port\":" + port
+                + ",\"AppID\":\"1234\",\"AppKey\":\"5678\",\"FbAppID\":\"YOUR_FACEBOOK_APP_ID\",\"FbKeyHash\":\"\"}");
+            OutputMessanger.SetOutput((msg, type, time) => Console.WriteLine(msg));
+
+            Rosters.Register();
+            Application.LoadLevel(Rosters.First);
+            return server;
+        }
+
+        /// <summary>Sends OnClick to the live object of that name; false when there is none.</summary>
+        public static bool Click(string name)
+        {
+            GameObject go = GameObject.Find(name);
+            if (go == null) return false;
+            go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+            return true;
+        }
+
+        public static void Main(string[] args)
+        {
+            string data = args.Length > 0 ? args[0] : Environment.GetEnvironmentVariable("GAME_DATA_PATH")
+                ?? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "RunnerGameStart");
+            GameCloudServer.Server server = Boot(data);
+
+            BlockingCollection<string> lines = new BlockingCollection<string>();
+            new Thread(() => { string l; while ((l = Console.ReadLine()) != null) lines.Add(l); lines.Add("quit"); }) { IsBackground = true }.Start();
+
+            for (; ; )
+            {
+                string line;
+                while (lines.TryTake(out line))
+                {
+                    line = line.Trim();
+                    if (line == "quit") { PlayerPrefs.Save(); server.Stop(); return; }
+                    if (line.StartsWith("click "))
+                        Console.WriteLine(Click(line.Substring(6).Trim()) ? "> clicked " + line.Substring(6).Trim() : "> no live object " + line.Substring(6).Trim());
+                }
+                try { EngineHost.Frame(); }
+                catch (Exception e) { Console.WriteLine(e); }
+                Thread.Sleep(33);
+            }
+        }
+    }
+}

@@ -1,0 +1,226 @@
+// The scene rosters: what the Unity scenes held, by the names the code finds them and the
+// project scripts they carry, plus the inspector values and references the code reads from them.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Reflection;
+using UnityEngine;
+
+namespace Start
+{
+    public static class Rosters
+    {
+        /// <summary>The scene the player loads first: the roots that live for the whole run, then the menu.</summary>
+        public const string First = "Start";
+
+        // One line per object: "path: Script Script | field=value; field=@object path".
+        // "@path" points at another object of the scene (as GameObject, Transform or the field's script type);
+        // "field=+Widget" makes a child object named after the field holding that widget (a label, a sprite);
+        // "field=+Widget[N]" an array of N such children (field0..), "+[N]" of N plain objects.
+        // A root named "Main Camera" is tagged MainCamera and given a Camera by the engine stand-in.
+        const string Act = @"
+Main Camera: StaticObjScript RunPGMainScript runGUI ActionScript | g_streetMgr=@StreetManager; g_resourceMgr=@ResourceManager; g_avatorMgr=@AvatorManager; g_bloodManager=@BloodManager; g_AudioManager=@AudioManager; g_SkillManager=@SkillManager; g_FllowerManager=@FllowerManager
+_flow_: StaticObjScript
+StreetManager: StaticObjScript FrontWallScript FadeOutScript StreetSelectScript
+ResourceManager: StaticObjScript ResourceScript
+AvatorManager: StaticObjScript AvatorScript | g_ResourceMgr=@ResourceManager; g_Target=@AvatorBone
+AvatorBone: StaticObjScript
+BloodManager: StaticObjScript BloodDigitScript
+AudioManager: StaticObjScript AudioScript
+SkillManager: StaticObjScript SkillScript
+FllowerManager: StaticObjScript FllowerScript
+Directional light: StaticObjScript
+BossShadow
+LevelUp: StaticObjScript
+PassUI: StaticObjScript CamPassScript | m_MainCameraObj=@Main Camera
+TeachUI: StaticObjScript CamTeachScript | m_MainObj=@Main Camera
+GUI: StaticObjScript SceneMainUIScript CamClearingScript CamGUIScript | mainCamera=@Main Camera; streetManager=@StreetManager; loadMenuGO=@_LoadMenu_
+GUI/BtnPause: BtnTestScript | uiGO=@GUI
+GUI/BtnBack: BtnClearingScript | guiGO=@GUI
+GUI/BtnStore: BtnClearingScript | guiGO=@GUI
+GUI/BtnReplay: BtnClearingScript | guiGO=@GUI
+GUI/btnQuit: BtnClearingScript | guiGO=@GUI
+";
+
+        static readonly Dictionary<string, string> Scenes = new Dictionary<string, string>
+        {
+            [First] = @"
+_LoadMenu_: Camera StaticObjScript
+_storeData_: StaticObjScript DataStoreScript DataWeaponScript DataArmorScript DataShoesScript DataSkillScript DataItemsScript DataSuitScript DataRaffleScript DataPrizeScript DataAchievementScript
+_gameData_: StaticObjScript PStoreData PUserData
+_netObj_: StaticObjScript AppDaemon
+Loading: LoadingScript | g_LoadSceneName=Menu; g_StartAtPlane=StartAtLogin
+",
+            ["Menu"] = @"
+Main Camera
+_Event_: FlowEventScript
+AppCloudUI: CamAppCloudScript | m_CamAppCloud=@AppCloudUI; m_CamStart=@StartUI; m_CamMain=@MainUI; m_CamBonus=@BonusUI; m_ActRewardGO=@ActRewardUI; btnPopupOk=@AppCloudUI/btnPopupOk; btnRegOk=@AppCloudUI/BtnRegOk; m_btnStory=@StartUI/StartPlane/BtnStart; labPopup=+UILabel; labLog=+UILabel
+AppCloudUI/btnPopupOk: BtnAppCloudScript | m_AppCloudCamera=@AppCloudUI; flag=21
+AppCloudUI/BtnLogin: BtnAppCloudScript | m_AppCloudCamera=@AppCloudUI; flag=11
+AppCloudUI/BtnLoginOk: BtnAppCloudScript | m_AppCloudCamera=@AppCloudUI; flag=5
+AppCloudUI/BtnRegister: BtnAppCloudScript | m_AppCloudCamera=@AppCloudUI; flag=2
+AppCloudUI/BtnRegOk: BtnAppCloudScript | m_AppCloudCamera=@AppCloudUI; flag=3
+AppCloudUI/BtnFacebook: BtnAppCloudScript | m_AppCloudCamera=@AppCloudUI; flag=31
+StartUI: SceneStartScript | m_CamAppCloud=@AppCloudUI; m_CamMain=@MainUI; m_startPlane=@StartUI/StartPlane
+StartUI/StartPlane/BtnStart: BtnCreateScript | mainUICamera=@StartUI
+StartUI/StartPlane/BtnCreate: BtnCreateScript | mainUICamera=@StartUI
+MainUI: CamMainUIScript | startCamera=@StartUI; stageCamera=@StageUI
+MainUI/txtUI
+MainUI/BtnStart: BtnMainUIScript | mainCamera=@MainUI
+MainUI/BtnStore: BtnMainUIScript | mainCamera=@MainUI
+MainUI/BtnQuest: BtnMainUIScript | mainCamera=@MainUI
+MainUI/BtnArena: BtnMainUIScript | mainCamera=@MainUI
+MainUI/BtnWp1: BtnMainUIScript | mainCamera=@MainUI
+MainUI/BtnEq1: BtnMainUIScript | mainCamera=@MainUI
+MainUI/BtnSk1: BtnMainUIScript | mainCamera=@MainUI
+MainUI/BtnShoes: BtnMainUIScript | mainCamera=@MainUI
+MainUI/BtnOption: BtnMainUIScript BtnOptionUIScript | mainCamera=@MainUI; m_OptionCamera=@OptionUI
+MainUI/BtnManual: BtnMainUIScript BtnManualScript | mainCamera=@MainUI; manualCamera=@ManualUI
+StageUI: CamStageScript
+StageUI/BtnGoBack: BtnMainUIScript | mainCamera=@MainUI
+StageUI/BtnStage1: BtnStoryScript | mainCamera=@MainUI; actName=Main; checkPlayed=true
+BonusUI: BonusScript | m_todayBonusLab=+UILabel; m_todayBonusSp=+UISprite; m_labBonus=+UILabel[5]; m_spBonus=+UISprite[5]; m_spGots=+[5]
+BonusUI/BtnBonusDay: BtnBonusDayScript | m_camBonusGO=@BonusUI
+ActRewardUI: ActRewardScript
+ActRewardUI/BtnActReward: BtnActRewardScript | m_ActRewardGO=@ActRewardUI
+OptionUI: CamOptionScript | m_MainUICamera=@MainUI
+OptionUI/BtnMusic1: BtnOptionUIScript | m_OptionCamera=@OptionUI
+OptionUI/BtnVibrate: BtnOptionUIScript | m_OptionCamera=@OptionUI
+OptionUI/BtnBack: BtnOptionUIScript | m_OptionCamera=@OptionUI
+ManualUI: CamManualScript | MainUICam=@MainUI
+ManualUI/BtnRight: BtnManualScript | manualCamera=@ManualUI
+ManualUI/BtnLeft: BtnManualScript | manualCamera=@ManualUI
+",
+            ["GoBackMain"] = "Loading: LoadingScript | g_LoadSceneName=Menu; g_StartAtPlane=UnKnown",
+            ["GoBackMenu"] = "Loading: LoadingScript | g_LoadSceneName=Menu; g_StartAtPlane=UnKnown",
+            ["PreAct"] = "Loading: FlowActScript",
+            ["PreStore"] = "Loading: FlowClearScript",
+            ["Store"] = @"
+StoreMain: CamStoreMainScript | m_StoreCameraObj=@StoreBack; m_PageCameraObj=@WeaponUI; m_ArmorCameraObj=@ArmorUI; m_ShoesCameraObj=@ShoesUI; m_ItemsCameraObj=@ItemsUI; m_RaffleCameraObj=@RaffleUI; m_SkillCameraObj=@SkillUI; m_SuitCameraObj=@SuitUI; m_CloudCameraObj=@StoreCloudUI; m_AppCloudObj=@_netObj_; m_StoreBackObj=@StoreBG; m_FreeBadgeObj=@FreeBadgeUI; m_MergeCameraObj=@MergeUI; m_HairStyleCameraObj=@HairStyleUI
+StoreBack: CamStoreBackScript | m_MainCameraObj=@StoreMain
+StoreBG: StoreBGScript
+WeaponUI: CamStoreScript | storebkCamGO=@StoreBack
+ArmorUI: CamArmorScript | storebkCamGO=@StoreBack
+ShoesUI: CamShoesScript | storebkCamGO=@StoreBack
+ItemsUI: CamItemScript | storebkCamGO=@StoreBack
+SkillUI: CamSkillScript | storebkCamGO=@StoreBack
+SuitUI: CamSuitScript | storebkCamGO=@StoreBack
+RaffleUI: CamRaffleScript | storebkCamGO=@StoreBack; weaponCamGO=@WeaponUI; armorCamGO=@ArmorUI; skillCamGO=@SkillUI
+MergeUI: CamMergeScript | _storebkCamGO=@StoreBack; _mainCamGO=@StoreMain; _weaponCamGO=@WeaponUI; _armorCamGO=@ArmorUI; _skillCamGO=@SkillUI
+HairStyleUI: CamHairStyleScript DataHairStyleScript | _storebkCamGO=@StoreBack; _mainCamGO=@StoreMain
+FreeBadgeUI: CamFreeBadgeScript | metapsObj=@Metaps
+Metaps: MetapsMain
+StoreCloudUI: CamStoreAppCloudScript | m_WeaponCamGO=@WeaponUI; m_ArmorCamGO=@ArmorUI; m_StoreCamGO=@StoreBack; m_MainCamGO=@StoreMain; btnPopupOk=@StoreCloudUI/btnPopupOk
+StoreCloudUI/btnPopupOk: BtnStoreAppSwitchScript | m_AppCloudCamera=@StoreCloudUI; flag=21
+StoreMain/BtnWeapon: BtnStoreEventScript | m_MainCameraObj=@StoreMain
+StoreMain/BtnEquip: BtnStoreEventScript | m_MainCameraObj=@StoreMain
+StoreMain/BtnSkill: BtnStoreEventScript | m_MainCameraObj=@StoreMain
+StoreMain/BtnShoes: BtnStoreEventScript | m_MainCameraObj=@StoreMain
+StoreMain/BtnBuy: BtnBuyScript | mainCam=@StoreMain
+StoreMain/BtnBack: BtnBuyScript | mainCam=@StoreMain
+",
+            ["Main"] = Act + "_actData_: ActBase Act1 DataActScript",
+            ["Quest"] = Act + "_actData_: ActBase ActDemo DataActScript\nQuestUICamera: CamQuestScript | GUIGO=@GUI; mainScript=@GUI",
+            ["Arena"] = Act + "_actData_: ActBase ActRush DataActScript\nArenaUI: CamArenaScript | mainCamera=@Main Camera",
+        };
+
+        // Inspector values per scene, applied by SceneLinks before the scene's scripts wake.
+        internal static readonly Dictionary<string, List<string[]>> Links = new Dictionary<string, List<string[]>>();
+
+        /// <summary>Registers every scene with the engine stand-in (EngineHost.Register).</summary>
+        public static void Register()
+        {
+            Links.Clear();
+            foreach (KeyValuePair<string, string> scene in Scenes)
+            {
+                List<string[]> links = new List<string[]>();
+                Links[scene.Key] = links;
+                EngineHost.Register(scene.Key, "_links_" + scene.Key, typeof(SceneLinks));
+                foreach (string raw in scene.Value.Split('\n'))
+                {
+                    string line = raw.Trim();
+                    if (line.Length == 0) continue;
+                    string[] parts = line.Split('|');
+                    string[] head = parts[0].Split(':');
+                    string path = head[0].Trim();
+                    List<Type> scripts = new List<Type>();
+                    if (head.Length > 1)
+                        foreach (string name in head[1].Split(' ', StringSplitOptions.RemoveEmptyEntries))
+                            scripts.Add(FindType(name));
+                    EngineHost.Register(scene.Key, path, scripts.ToArray());
+                    if (parts.Length > 1)
+                        foreach (string pair in parts[1].Split(';'))
+                        {
+                            string[] kv = pair.Split('=', 2);
+                            string field = kv[0].Trim(), value = kv[1].Trim();
+                            if (value.StartsWith("+"))
+                            {
+                                string[] widget = value.Substring(1).TrimEnd(']').Split('[');
+                                Type[] types = widget[0].Length > 0 ? new[] { FindType(widget[0]) } : new Type[0];
+                                int count = widget.Length > 1 ? int.Parse(widget[1]) : 0;
+                                value = "";
+                                for (int i = 0; i < Math.Max(count, 1); i++)
+                                {
+                                    string child = path + "/" + field + (widget.Length > 1 ? i.ToString() : "");
+                                    EngineHost.Register(scene.Key, child, types);
+                                    value += (i > 0 ? ",@" : "@") + child;
+                                }
+                            }
+                            links.Add(new[] { path, field, value });
+                        }
+                }
+            }
+        }
+
+        static Type FindType(string name)
+        {
+            Type t = typeof(AppDaemon).Assembly.GetType(name) ?? typeof(GameObject).Assembly.GetType("UnityEngine." + name)
+                ?? typeof(GameObject).Assembly.GetType(name) ?? typeof(MetapsMain).Assembly.GetType(name);
+            if (t == null) throw new InvalidOperationException("roster names an unknown script: " + name);
+            return t;
+        }
+    }
+
+    /// <summary>
+    /// First object of every scene: before the scene's scripts wake, sets the inspector values and
+    /// references the roster lists (what the Unity scene file held), then removes itself.
+    /// </summary>
+    public class SceneLinks : MonoBehaviour
+    {
+        void Awake()
+        {
+            foreach (string[] link in Rosters.Links[gameObject.name.Substring("_links_".Length)])
+                Apply(GameObject.Find(link[0]), link[1], link[2]);
+            Destroy(gameObject);
+        }
+
+        static void Apply(GameObject go, string field, string value)
+        {
+            foreach (Component c in go.GetComponents(typeof(Component)))
+            {
+                FieldInfo f = c.GetType().GetField(field, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
+                if (f == null) continue;
+                f.SetValue(c, Value(value, f.FieldType));
+                return;
+            }
+            throw new InvalidOperationException(go.name + " has no field " + field);
+        }
+
+        static object Value(string value, Type type)
+        {
+            if (!value.StartsWith("@"))
+                return type.IsEnum ? Enum.Parse(type, value) : Convert.ChangeType(value, type, CultureInfo.InvariantCulture);
+            if (type.IsArray)
+            {
+                string[] items = value.Split(',');
+                Array array = Array.CreateInstance(type.GetElementType(), items.Length);
+                for (int i = 0; i < items.Length; i++) array.SetValue(Value(items[i], type.GetElementType()), i);
+                return array;
+            }
+            GameObject target = GameObject.Find(value.Substring(1));
+            if (type == typeof(GameObject)) return target;
+            if (type == typeof(Transform)) return target.transform;
+            return target.GetComponent(type);
+        }
+    }
+}
