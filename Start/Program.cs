@@ -46,6 +46,7 @@ namespace Start
             string data = args.Length > 0 ? args[0] : Environment.GetEnvironmentVariable("GAME_DATA_PATH")
                 ?? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "RunnerGameStart");
             GameCloudServer.Server server = Boot(data);
+            Console.WriteLine("Player data in " + data + ". Type \"click NAME\" (e.g. click BtnStart, then click BtnStory) or \"quit\".");
 
             BlockingCollection<string> lines = new BlockingCollection<string>();
             new Thread(() => { string l; while ((l = Console.ReadLine()) != null) lines.Add(l); lines.Add("quit"); }) { IsBackground = true }.Start();

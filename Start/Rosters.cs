@@ -16,7 +16,8 @@ namespace Start
         // One line per object: "path: Script Script | field=value; field=@object path".
         // "@path" points at another object of the scene (as GameObject, Transform or the field's script type);
         // "field=+Widget" makes a child object named after the field holding that widget (a label, a sprite);
-        // "field=+Widget[N]" an array of N such children (field0..), "+[N]" of N plain objects.
+        // "field=+Widget[N]" an array of N such children (field0..), "+[N]" of N plain objects;
+        // "field=" a reference the scene left empty (the code then finds the object by name).
         // A root named "Main Camera" is tagged MainCamera and given a Camera by the engine stand-in.
         const string Act = @"
 Main Camera: StaticObjScript RunPGMainScript runGUI ActionScript | g_streetMgr=@StreetManager; g_resourceMgr=@ResourceManager; g_avatorMgr=@AvatorManager; g_bloodManager=@BloodManager; g_AudioManager=@AudioManager; g_SkillManager=@SkillManager; g_FllowerManager=@FllowerManager
@@ -54,7 +55,7 @@ Loading: LoadingScript | g_LoadSceneName=Menu; g_StartAtPlane=StartAtLogin
             ["Menu"] = @"
 Main Camera
 _Event_: FlowEventScript
-AppCloudUI: CamAppCloudScript | m_CamAppCloud=@AppCloudUI; m_CamStart=@StartUI; m_CamMain=@MainUI; m_CamBonus=@BonusUI; m_ActRewardGO=@ActRewardUI; btnPopupOk=@AppCloudUI/btnPopupOk; btnRegOk=@AppCloudUI/BtnRegOk; m_btnStory=@StartUI/StartPlane/BtnStart; labPopup=+UILabel; labLog=+UILabel
+AppCloudUI: CamAppCloudScript | m_CamAppCloud=@AppCloudUI; m_CamStart=@StartUI; m_CamMain=@MainUI; m_CamBonus=@BonusUI; m_ActRewardGO=@ActRewardUI; btnPopupOk=@AppCloudUI/btnPopupOk; btnRegOk=@AppCloudUI/BtnRegOk; m_btnStory=@StartUI/StartPlane/BtnStory; labPopup=+UILabel; labLog=+UILabel
 AppCloudUI/btnPopupOk: BtnAppCloudScript | m_AppCloudCamera=@AppCloudUI; flag=21
 AppCloudUI/BtnLogin: BtnAppCloudScript | m_AppCloudCamera=@AppCloudUI; flag=11
 AppCloudUI/BtnLoginOk: BtnAppCloudScript | m_AppCloudCamera=@AppCloudUI; flag=5
@@ -64,7 +65,8 @@ AppCloudUI/BtnFacebook: BtnAppCloudScript | m_AppCloudCamera=@AppCloudUI; flag=3
 StartUI: SceneStartScript | m_CamAppCloud=@AppCloudUI; m_CamMain=@MainUI; m_startPlane=@StartUI/StartPlane
 StartUI/StartPlane/BtnStart: BtnCreateScript | mainUICamera=@StartUI
 StartUI/StartPlane/BtnCreate: BtnCreateScript | mainUICamera=@StartUI
-MainUI: CamMainUIScript | startCamera=@StartUI; stageCamera=@StageUI
+StartUI/StartPlane/BtnStory: BtnAppCloudScript | m_AppCloudCamera=@AppCloudUI; flag=1
+MainUI: CamMainUIScript | startCamera=@StartUI; stageCamera=@StageUI; numCountDown=+UILabel; btnStart=@MainUI/BtnStart; icnWeapon1=+UISlicedSprite; icnWeapon2=+UISlicedSprite; icnWeapon3=+UISlicedSprite; icnWeaponLv1=+UISlicedSprite; icnWeaponLv2=+UISlicedSprite; icnWeaponLv3=+UISlicedSprite; icnArmor1=+UISlicedSprite; icnArmor2=+UISlicedSprite; icnArmorLv1=+UISlicedSprite; icnArmorLv2=+UISlicedSprite; icnShoes=+UISlicedSprite; numPower1=+UISlicedSprite; numPower2=+UISlicedSprite; numMoney1=+UISlicedSprite; numMoney2=+UISlicedSprite; numMoney3=+UISlicedSprite; numMoney4=+UISlicedSprite; numMoney5=+UISlicedSprite; numMoney6=+UISlicedSprite; numMoney7=+UISlicedSprite; numBadge1=+UISlicedSprite; numBadge2=+UISlicedSprite; numBadge3=+UISlicedSprite; numBadge4=+UISlicedSprite; numBadge5=+UISlicedSprite; spUIGO=+UISlicedSprite; digitalGO=+UISlicedSprite; ImmortalGO=+UISlicedSprite
 MainUI/txtUI
 MainUI/BtnStart: BtnMainUIScript | mainCamera=@MainUI
 MainUI/BtnStore: BtnMainUIScript | mainCamera=@MainUI
@@ -96,9 +98,10 @@ ManualUI/BtnLeft: BtnManualScript | manualCamera=@ManualUI
             ["PreAct"] = "Loading: FlowActScript",
             ["PreStore"] = "Loading: FlowClearScript",
             ["Store"] = @"
-StoreMain: CamStoreMainScript | m_StoreCameraObj=@StoreBack; m_PageCameraObj=@WeaponUI; m_ArmorCameraObj=@ArmorUI; m_ShoesCameraObj=@ShoesUI; m_ItemsCameraObj=@ItemsUI; m_RaffleCameraObj=@RaffleUI; m_SkillCameraObj=@SkillUI; m_SuitCameraObj=@SuitUI; m_CloudCameraObj=@StoreCloudUI; m_AppCloudObj=@_netObj_; m_StoreBackObj=@StoreBG; m_FreeBadgeObj=@FreeBadgeUI; m_MergeCameraObj=@MergeUI; m_HairStyleCameraObj=@HairStyleUI
+StoreMain: CamStoreMainScript | m_StoreCameraObj=@StoreBack; m_PageCameraObj=@WeaponUI; m_ArmorCameraObj=@ArmorUI; m_ShoesCameraObj=@ShoesUI; m_ItemsCameraObj=@ItemsUI; m_RaffleCameraObj=@RaffleUI; m_SkillCameraObj=@SkillUI; m_SuitCameraObj=@SuitUI; m_CloudCameraObj=@StoreCloudUI; m_AppCloudObj=; m_StoreBackObj=@StoreBG; m_FreeBadgeObj=@FreeBadgeUI; m_MergeCameraObj=@MergeUI; m_HairStyleCameraObj=@HairStyleUI; m_OnSaleBoardGO=+UISprite
 StoreBack: CamStoreBackScript | m_MainCameraObj=@StoreMain
-StoreBG: StoreBGScript
+StoreBG: StoreBGScript | BackSize=1; BackLen=2; BackWid=1
+StoreBG/AllBackLogoGO
 WeaponUI: CamStoreScript | storebkCamGO=@StoreBack
 ArmorUI: CamArmorScript | storebkCamGO=@StoreBack
 ShoesUI: CamShoesScript | storebkCamGO=@StoreBack
@@ -110,14 +113,27 @@ MergeUI: CamMergeScript | _storebkCamGO=@StoreBack; _mainCamGO=@StoreMain; _weap
 HairStyleUI: CamHairStyleScript DataHairStyleScript | _storebkCamGO=@StoreBack; _mainCamGO=@StoreMain
 FreeBadgeUI: CamFreeBadgeScript | metapsObj=@Metaps
 Metaps: MetapsMain
-StoreCloudUI: CamStoreAppCloudScript | m_WeaponCamGO=@WeaponUI; m_ArmorCamGO=@ArmorUI; m_StoreCamGO=@StoreBack; m_MainCamGO=@StoreMain; btnPopupOk=@StoreCloudUI/btnPopupOk
+StoreCloudUI: CamStoreAppCloudScript | m_WeaponCamGO=@WeaponUI; m_ArmorCamGO=@ArmorUI; m_StoreCamGO=@StoreBack; m_MainCamGO=@StoreMain; btnPopupOk=@StoreCloudUI/btnPopupOk; labPopup=+UILabel; labLoging=+UILabel; labLog=+UILabel
 StoreCloudUI/btnPopupOk: BtnStoreAppSwitchScript | m_AppCloudCamera=@StoreCloudUI; flag=21
+StoreMain/BtnBack: BtnStoreEventScript | m_MainCameraObj=@StoreMain
 StoreMain/BtnWeapon: BtnStoreEventScript | m_MainCameraObj=@StoreMain
 StoreMain/BtnEquip: BtnStoreEventScript | m_MainCameraObj=@StoreMain
 StoreMain/BtnSkill: BtnStoreEventScript | m_MainCameraObj=@StoreMain
 StoreMain/BtnShoes: BtnStoreEventScript | m_MainCameraObj=@StoreMain
-StoreMain/BtnBuy: BtnBuyScript | mainCam=@StoreMain
-StoreMain/BtnBack: BtnBuyScript | mainCam=@StoreMain
+StoreMain/BtnItem: BtnStoreEventScript | m_MainCameraObj=@StoreMain
+StoreMain/BtnMoney: BtnStoreEventScript | m_MainCameraObj=@StoreMain
+StoreMain/BtnSuit: BtnStoreEventScript | m_MainCameraObj=@StoreMain
+StoreMain/BtnHair: BtnStoreEventScript | m_MainCameraObj=@StoreMain
+StoreMain/BtnMerge: BtnStoreEventScript | m_MainCameraObj=@StoreMain
+StoreMain/BtnFreeBadge: BtnStoreEventScript | m_MainCameraObj=@StoreMain
+StoreBack/BtnBuyUp: BtnBuyScript | mainCam=@StoreMain
+StoreBack/btnBack: BtnBuyScript | mainCam=@StoreMain
+StoreBack/BtnEquip: BtnBuyScript | mainCam=@StoreMain
+StoreBack/BtnExchange: BtnBuyScript | mainCam=@StoreMain
+StoreBack/BtnMerge: BtnBuyScript | mainCam=@StoreMain
+StoreBack/BtnConfirmMerge: BtnBuyScript | mainCam=@StoreMain
+StoreBack/BtnMoneyRefresh: BtnBuyScript | mainCam=@StoreMain
+StoreBack/BtnCharge: BtnBuyScript | mainCam=@StoreMain
 ",
             ["Main"] = Act + "_actData_: ActBase Act1 DataActScript",
             ["Quest"] = Act + "_actData_: ActBase ActDemo DataActScript\nQuestUICamera: CamQuestScript | GUIGO=@GUI; mainScript=@GUI",
@@ -208,6 +224,7 @@ StoreMain/BtnBack: BtnBuyScript | mainCam=@StoreMain
 
         static object Value(string value, Type type)
         {
+            if (value.Length == 0) return null;
             if (!value.StartsWith("@"))
                 return type.IsEnum ? Enum.Parse(type, value) : Convert.ChangeType(value, type, CultureInfo.InvariantCulture);
             if (type.IsArray)

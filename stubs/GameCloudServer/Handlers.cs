@@ -85,7 +85,8 @@ namespace GameCloudServer
 				{ "write_file", WriteFile }, { "read_file", ReadFile },
 				{ "join_channel", JoinChannel }, { "leave_channel", LeaveChannel }, { "broadcast_channel", BroadcastChannel },
 				{ "send_message", SendMessage }, { "poll_channel", PollChannel },
-				{ "list_channels", r => ToArr(m_channels.Keys) }, { "list_channel_players", ListChannelPlayers },
+				{ "list_channels", r => ToArr(m_channels.Keys) },   // names only: the client prints every field as one
+				{ "list_channel_players", ListChannelPlayers },
 				{ "list_friends", ListFriends }, { "add_friend", AddFriend }, { "del_friend", DelFriend },
 				{ "list_games", ListGames }, { "create_game", CreateGame }, { "join_game", JoinGame }, { "invite_join_game", InviteJoinGame },
 				{ "leave_game", LeaveGame }, { "set_game_property", SetGameProperty }, { "query_game_property", QueryGameProperty },
@@ -116,10 +117,16 @@ namespace GameCloudServer
 			Func<Req, MudDataMixedArray> handler;
 			MudDataMixedArray result;
 			if (c.AppId < 0 && name != "get_app_opt") result = Arr(Reason.ParameterError);           // handshake first
-			else if (c.AppId >= 0 && !c.CheckCode(checkCode)) result = Arr(Reason.ParameterError);    // wrong check code
+			// The check code is checked on requests that carry a session: before its login the client may send
+			// (CamAppCloudScript on CONNECT_OK) while the opt reply is still on its way, with no opt to use.
+			else if (c.AppId >= 0 && sessionId.Length > 0 && !c.CheckCode(checkCode)) result = Arr(Reason.ParameterError);
 			else if (!m_handlers.TryGetValue(name, out handler)) result = Arr(Reason.ParameterError); // unknown request
 			else if (c.Account == null && !NoLogin.Contains(name)) result = Arr(Reason.NotOnline);
-			else result = handler(new Req { C = c, A = c.Account, M = args, CallBack = reply, CallBackArgs = callBack });
+			else
+			{
+				try { result = handler(new Req { C = c, A = c.Account, M = args, CallBack = reply, CallBackArgs = callBack }); }
+				catch (Exception ex) { m_server.Write(name + " failed: " + ex.Message); result = Arr(Reason.ParameterError); }
+			}
 			m_server.Write(name + " -> " + (result == null ? "(sent)" : result.ToString()));
 			if (result == null) return;
 			if (reply != null) c.Send(reply, result, callBack);
@@ -136,16 +143,18 @@ namespace GameCloudServer
 
 		// ---- helpers ----
 		static MudDataMixedArray Arr(params object[] values) { return ToArr(values); }
+		// An empty buffer reads back as null on the client (whose ToString then throws): it goes as "".
+		static object Wire(object v) { return v == null || v is byte[] && ((byte[])v).Length == 0 ? "" : v; }
 		static MudDataMixedArray ToArr<T>(IEnumerable<T> values)
 		{
 			MudDataMixedArray a = new MudDataMixedArray();
-			foreach (T v in values) a.AddValue(v is byte[] && ((byte[])(object)v).Length == 0 ? "" : (object)v ?? "");
+			foreach (T v in values) a.AddValue(Wire(v));
 			return a;
 		}
 		static MudDataMixedMapping Map(IEnumerable<KeyValuePair<string, object>> pairs)
 		{
 			MudDataMixedMapping m = new MudDataMixedMapping();
-			foreach (KeyValuePair<string, object> p in pairs) m.AddKeyValuePair(p.Key, p.Value ?? "");
+			foreach (KeyValuePair<string, object> p in pairs) m.AddKeyValuePair(p.Key, Wire(p.Value));
 			return m;
 		}
 		string NewId(string prefix) { return prefix + (++m_serial).ToString("D6"); }
@@ -198,12 +207,14 @@ namespace GameCloudServer
 			if (a == null) return Arr(r.Int("type") == 2 ? Reason.NoSnsAccount : Reason.NoData);
 			if (r.Int("type") != 2 && a.Pwd != r.Str("pwd")) return Arr(Reason.ParameterError);
 			if (a.Online != null && a.Online != r.C) return Arr(Reason.PlayerOnline);
-			if (r.C.Account != null && r.C.Account != a) EndSession(r.C);
+			if (r.C.Account != null) EndSession(r.C);
 			r.C.Account = a;
 			a.Online = r.C;
 			r.C.SessionId = Guid.NewGuid().ToString("N");
 			m_sessions[r.C.SessionId] = new Session { Account = a, AppId = r.C.AppId };
 			r.C.Send("capp_new_session", Arr(r.C.SessionId), null);
+			if (a.Inbox.Count > 0) Push(a, "capp_recv_channel", ToArr(a.Inbox));   // private messages kept while offline
+			a.Inbox.Clear();
 			return Arr(0);
 		}
 
@@ -736,7 +747,7 @@ namespace GameCloudServer
 			object v = null;
 			MudDataMixedMapping row = new MudDataMixedMapping();
 			foreach (string column in r.Strings("columns"))
-				row.AddKeyValuePair(column, a.Dev != null && a.Dev.TryGetValue(column, out v) ? v : "");
+				row.AddKeyValuePair(column, Wire(a.Dev != null && a.Dev.TryGetValue(column, out v) ? v : null));
 			return Arr(0, a.Dev != null ? 1 : 0, row);
 		}
 
@@ -805,7 +816,7 @@ namespace GameCloudServer
 			if (dev == null || !dev.TryGetValue("updatetime", out time) || time.ToString().Length == 0) return Arr(Reason.NoData);
 			MudDataMixedMapping row = new MudDataMixedMapping();
 			foreach (string column in r.Str("table_name").Split(','))
-				row.AddKeyValuePair(column, dev.ContainsKey(column) ? dev[column] : "");
+				row.AddKeyValuePair(column, Wire(dev.ContainsKey(column) ? dev[column] : null));
 			return Arr(0, 1, row);
 		}
 

@@ -37,7 +37,7 @@ namespace GameCloudServer
 		public string MinVersion = "1.0";
 		public bool StoreOpen = true;
 		public string BillingKey = Convert.ToBase64String(Guid.NewGuid().ToByteArray());
-		public int MaxPlays = 5, RefillMinutes = 30, VipDays = 30;
+		public int MaxPlays = 6, RefillMinutes = 10, VipDays = 30;   // plays as PGameData.MaxNumTimes, PUserData.REFILLTIME
 
 		internal readonly object Gate = new object();
 		internal readonly Handlers Handlers;

@@ -29,10 +29,8 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) { Console.WriteLine(message); }
-        public static void Log(object message, Object context) { Console.WriteLine(message); }
         public static void LogWarning(object message) { Console.WriteLine("Warning: " + message); }
         public static void LogError(object message) { Console.WriteLine("Error: " + message); }
-        public static void LogException(Exception e) { EngineHost.LogException(e); }
     }
 
     // One JSON file, PlayerPrefs.json, in Application.persistentDataPath; read on first use after the path is set.
@@ -88,9 +86,7 @@ namespace UnityEngine
         }
         public static string GetString(string key) { return GetString(key, ""); }
         public static string GetString(string key, string defaultValue) { return Get(key, 's') ?? defaultValue; }
-        public static bool HasKey(string key) { return Store.ContainsKey(key); }
         public static void DeleteKey(string key) { if (Store.Remove(key)) dirty = true; }
-        public static void DeleteAll() { Store.Clear(); dirty = true; }
         public static void Save()
         {
             Dictionary<string, string[]> file = new Dictionary<string, string[]>();
@@ -150,11 +146,9 @@ namespace UnityEngine
             else m_Error = "Could not resolve host: no network";
         }
 
-        public string url { get { return m_Url; } }
         public bool isDone { get { return true; } }
         public float progress { get { return 1f; } }
         public string error { get { return m_Error; } }
-        public byte[] bytes { get { return m_Bytes ?? new byte[0]; } }
         public string text { get { return m_Bytes == null ? "" : Encoding.UTF8.GetString(m_Bytes); } }
         public AssetBundle assetBundle
         {

@@ -1,4 +1,4 @@
-// Unity engine stand-in: Component, Behaviour, MonoBehaviour (coroutines, Invoke) and message dispatch by name.
+// Unity engine stand-in: Component, Behaviour, MonoBehaviour (coroutines) and message dispatch by name.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -14,7 +14,6 @@ namespace UnityEngine
         public Transform transform { get { return gameObjectValue.transform; } }
         public override string name { get { return gameObjectValue.name; } set { gameObjectValue.name = value; } }
         public string tag { get { return gameObjectValue.tag; } set { gameObjectValue.tag = value; } }
-        public bool CompareTag(string t) { return gameObjectValue.tag == t; }
 
         public Component GetComponent(Type type) { return gameObjectValue.GetComponent(type); }
         public T GetComponent<T>() { return gameObjectValue.GetComponent<T>(); }
@@ -32,16 +31,10 @@ namespace UnityEngine
         public Renderer renderer { get { return gameObjectValue.renderer; } }
         public Camera camera { get { return gameObjectValue.camera; } }
         public AudioSource audio { get { return gameObjectValue.audio; } }
-        public Light light { get { return gameObjectValue.light; } }
-        public Rigidbody rigidbody { get { return gameObjectValue.rigidbody; } }
 
         public void SendMessage(string methodName) { gameObjectValue.SendMessage(methodName); }
         public void SendMessage(string methodName, object value) { gameObjectValue.SendMessage(methodName, value); }
         public void SendMessage(string methodName, object value, SendMessageOptions options) { gameObjectValue.SendMessage(methodName, value, options); }
-        public void BroadcastMessage(string methodName) { gameObjectValue.BroadcastMessage(methodName); }
-        public void BroadcastMessage(string methodName, object value) { gameObjectValue.BroadcastMessage(methodName, value); }
-        public void BroadcastMessage(string methodName, object value, SendMessageOptions options) { gameObjectValue.BroadcastMessage(methodName, value, options); }
-        public void SendMessageUpwards(string methodName, object value, SendMessageOptions options) { gameObjectValue.SendMessageUpwards(methodName, value, options); }
     }
 
     public class Behaviour : Component
@@ -62,28 +55,8 @@ namespace UnityEngine
     public class MonoBehaviour : Behaviour
     {
         internal bool awoken, onEnabled, started;
-        public bool useGUILayout = true;
 
-        public static void print(object message) { Debug.Log(message); }
-
-        public Coroutine StartCoroutine(IEnumerator routine) { return EngineHost.StartCoroutine(this, routine, null); }
-        public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
-        public Coroutine StartCoroutine(string methodName, object value)
-        {
-            MethodInfo m = Messages.Find(GetType(), methodName, value);
-            if (m == null) { Debug.LogError("Coroutine '" + methodName + "' couldn't be started!"); return null; }
-            IEnumerator e = m.Invoke(this, m.GetParameters().Length == 0 ? null : new object[] { value }) as IEnumerator;
-            return e == null ? null : EngineHost.StartCoroutine(this, e, methodName);
-        }
-        public void StopCoroutine(string methodName) { EngineHost.StopCoroutines(this, methodName, null); }
-        public void StopCoroutine(IEnumerator routine) { EngineHost.StopCoroutines(this, null, routine); }
-        public void StopAllCoroutines() { EngineHost.StopCoroutines(this, null, null); }
-
-        public void Invoke(string methodName, float time) { EngineHost.AddInvoke(this, methodName, time, -1f); }
-        public void InvokeRepeating(string methodName, float time, float repeatRate) { EngineHost.AddInvoke(this, methodName, time, repeatRate); }
-        public void CancelInvoke() { EngineHost.CancelInvoke(this, null); }
-        public void CancelInvoke(string methodName) { EngineHost.CancelInvoke(this, methodName); }
-        public bool IsInvoking(string methodName) { return EngineHost.IsInvoking(this, methodName); }
+        public Coroutine StartCoroutine(IEnumerator routine) { return EngineHost.StartCoroutine(this, routine); }
     }
 
     // Calls a method by name on every MonoBehaviour of an object, private ones and base-class ones included.
@@ -103,19 +76,20 @@ namespace UnityEngine
             return cache[key] = list.ToArray();
         }
 
-        // The one-parameter overload that takes the value, else the parameterless one.
+        // With a value: the one-parameter overload that takes it, else the parameterless one.
+        // Without: the parameterless one, else one taking a reference.
         internal static MethodInfo Find(Type type, string name, object value)
         {
-            MethodInfo none = null;
+            MethodInfo none = null, one = null;
             foreach (MethodInfo m in Candidates(type, name))
             {
                 ParameterInfo[] ps = m.GetParameters();
                 if (ps.Length == 0) { if (none == null) none = m; continue; }
                 Type pt = ps[0].ParameterType;
-                if (value == null ? !pt.IsValueType : pt.IsInstanceOfType(value)) return m;
-                if (value != null && value is IConvertible && pt.IsPrimitive) return m;
+                bool fits = value == null ? !pt.IsValueType : pt.IsInstanceOfType(value) || (value is IConvertible && pt.IsPrimitive);
+                if (fits && one == null) one = m;
             }
-            return none;
+            return value == null ? none ?? one : one ?? none;
         }
 
         internal static object Call(MethodInfo m, object target, object value)
@@ -132,7 +106,7 @@ namespace UnityEngine
             catch (TargetInvocationException e) { EngineHost.LogException(e.InnerException); return null; }
         }
 
-        internal static bool Send(GameObject go, string name, object value, bool onlyEnabledIgnored)
+        internal static bool Send(GameObject go, string name, object value)
         {
             bool any = false;
             foreach (Component c in go.components.ToArray())
@@ -142,7 +116,7 @@ namespace UnityEngine
                 if (m == null) continue;
                 any = true;
                 object r = Call(m, c, value);
-                if (r is IEnumerator) EngineHost.StartCoroutine((MonoBehaviour)c, (IEnumerator)r, name);
+                if (r is IEnumerator) EngineHost.StartCoroutine((MonoBehaviour)c, (IEnumerator)r);
             }
             return any;
         }

@@ -7,9 +7,6 @@ namespace UnityEngine
 {
     public class Camera : Behaviour
     {
-        public float fieldOfView = 60f;
-        public Color backgroundColor;
-        public float depth;
         // The enabled camera on an active object tagged MainCamera.
         public static Camera main
         {
@@ -28,7 +25,6 @@ namespace UnityEngine
         public Ray ScreenPointToRay(Vector3 position) { return new Ray(transform.position, transform.forward); }
     }
 
-    public class Light : Behaviour { public float intensity = 1f; public Color color = Color.white; }
     public class Skybox : Behaviour { public Material material; }
 
     public class AudioClip : Object { public float length; }
@@ -40,12 +36,9 @@ namespace UnityEngine
         public float volume = 1f;
         public float pitch = 1f;
         public bool loop;
-        public bool mute;
         public bool isPlaying { get { return m_Playing; } }
         public void Play() { m_Playing = true; }
         public void Stop() { m_Playing = false; }
-        public void Pause() { m_Playing = false; }
-        public void PlayOneShot(AudioClip clip) { }
     }
 
     public enum WrapMode { Default = 0, Once = 1, Clamp = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
@@ -55,11 +48,7 @@ namespace UnityEngine
         public string name;
         public float speed = 1f;
         public float time;
-        public float normalizedTime;
         public float length;
-        public WrapMode wrapMode;
-        public bool enabled;
-        public float weight;
     }
 
     // Clips are named states; nothing plays, so nothing is ever left playing.
@@ -67,13 +56,12 @@ namespace UnityEngine
     {
         readonly Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
         public WrapMode wrapMode;
-        public AnimationClip clip;
-        public bool playAutomatically = true;
         public AnimationState this[string name]
         {
             get
             {
                 AnimationState s;
+                if (name == null) return new AnimationState();
                 if (!states.TryGetValue(name, out s)) states[name] = s = new AnimationState { name = name };
                 return s;
             }
@@ -88,7 +76,6 @@ namespace UnityEngine
         public void Stop(string name) { }
         public IEnumerator GetEnumerator() { return states.Values.GetEnumerator(); }
     }
-    public class AnimationClip : Object { public float length; }
 
     public class Texture : Object
     {
@@ -100,15 +87,11 @@ namespace UnityEngine
         public Texture2D(int width, int height) { this.width = width; this.height = height; }
     }
 
-    public class Shader : Object { }
 
     public class Material : Object
     {
         readonly Dictionary<string, Texture> textures = new Dictionary<string, Texture>();
-        public Color color = Color.white;
-        public Shader shader;
-        public Material() { }
-        public Material(Material source) { color = source.color; shader = source.shader; mainTexture = source.mainTexture; name = source.name; }
+        public Color color = new Color(1f, 1f, 1f, 1f);
         public Texture mainTexture { get { return GetTexture("_MainTex"); } set { SetTexture("_MainTex", value); } }
         public void SetTexture(string propertyName, Texture texture) { textures[propertyName] = texture; }
         public Texture GetTexture(string propertyName)
@@ -123,14 +106,12 @@ namespace UnityEngine
     {
         Material[] m_Materials;
         public bool enabled = true;
-        public bool castShadows, receiveShadows;
         public Material[] materials
         {
             get { if (m_Materials == null) m_Materials = new[] { new Material { name = name } }; return m_Materials; }
             set { m_Materials = value; }
         }
         public Material material { get { return materials.Length > 0 ? materials[0] : null; } set { materials = new[] { value }; } }
-        public Material sharedMaterial { get { return material; } set { material = value; } }
     }
     public class MeshRenderer : Renderer { }
     public class SkinnedMeshRenderer : Renderer { public Mesh sharedMesh; public Transform[] bones = new Transform[0]; }
@@ -139,23 +120,15 @@ namespace UnityEngine
     public class Collider : Component
     {
         public bool enabled = true;
-        public bool isTrigger;
         // No physics: a ray hits nothing.
         public bool Raycast(Ray ray, out RaycastHit hitInfo, float distance) { hitInfo = new RaycastHit(); return false; }
     }
     public class BoxCollider : Collider { public Vector3 center; public Vector3 size = Vector3.one; }
-    public class Rigidbody : Component { public Vector3 velocity; public bool isKinematic, useGravity = true; }
 
-    public class ScriptableObject : Object
-    {
-        public static ScriptableObject CreateInstance(Type type) { return (ScriptableObject)Activator.CreateInstance(type, true); }
-        public static T CreateInstance<T>() where T : ScriptableObject { return (T)CreateInstance(typeof(T)); }
-    }
+    public class ScriptableObject : Object { }
 
     [AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }
-    [AttributeUsage(AttributeTargets.Field)] public sealed class HideInInspector : Attribute { }
     [AttributeUsage(AttributeTargets.Class)] public sealed class ExecuteInEditMode : Attribute { }
-    [AttributeUsage(AttributeTargets.Class)] public sealed class AddComponentMenu : Attribute { public AddComponentMenu(string menuName) { } }
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
     public sealed class RequireComponent : Attribute
     {

@@ -5,7 +5,6 @@ namespace UnityEngine
 
     public struct Touch
     {
-        public int fingerId;
         public Vector2 position;
         public TouchPhase phase;
     }
@@ -21,8 +20,8 @@ namespace UnityEngine
 
     public static class Screen
     {
-        public static int width = 800;
-        public static int height = 480;
+        public static int width { get { return 800; } }
+        public static int height { get { return 480; } }
     }
 
     public static class Handheld

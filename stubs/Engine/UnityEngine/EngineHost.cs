@@ -12,17 +12,16 @@ namespace UnityEngine
 
         static readonly List<GameObject> scene = new List<GameObject>();
         static readonly List<Coroutine> coroutines = new List<Coroutine>();
-        static readonly List<KeyValuePair<Object, double>> destroyQueue = new List<KeyValuePair<Object, double>>();
-        static readonly List<InvokeEntry> invokes = new List<InvokeEntry>();
+        static readonly List<DestroyEntry> destroyQueue = new List<DestroyEntry>();
         static readonly Dictionary<string, List<KeyValuePair<string, Type[]>>> rosters = new Dictionary<string, List<KeyValuePair<string, Type[]>>>();
         static string pendingLevel;
         static AsyncOperation pendingOp;
-        static bool inFrame;
+        static bool inFrame, loading;
         internal static bool Building;
         internal static double time;
         internal static int frameCount;
 
-        class InvokeEntry { public MonoBehaviour owner; public string method; public double at; public float repeat; }
+        class DestroyEntry { public Object obj; public double at; }
 
         // ---- host API ----
         public static void Register(string sceneName, string objectPath, params Type[] scripts)
@@ -54,14 +53,13 @@ namespace UnityEngine
                         Call(mb, "Start");
                     }
                 foreach (MonoBehaviour mb in Behaviours(objs)) if (mb.started && Runs(mb)) Call(mb, "Update");
-                RunInvokes();
                 StepCoroutines();
                 foreach (MonoBehaviour mb in Behaviours(objs)) if (mb.started && Runs(mb)) Call(mb, "LateUpdate");
-                foreach (KeyValuePair<Object, double> d in destroyQueue.ToArray())
-                    if (d.Value <= time + 1e-6)
+                foreach (DestroyEntry d in destroyQueue.ToArray())
+                    if (d.at <= time + 1e-6)
                     {
                         destroyQueue.Remove(d);
-                        if (d.Key) DestroyNow(d.Key);
+                        if (d.obj) DestroyNow(d.obj);
                     }
             }
             finally { inFrame = false; }
@@ -77,8 +75,8 @@ namespace UnityEngine
         public static void Reset()
         {
             foreach (GameObject go in scene.ToArray()) if (go && go.transform.parent == null) DestroyNow(go);
-            scene.Clear(); coroutines.Clear(); destroyQueue.Clear(); invokes.Clear(); rosters.Clear();
-            pendingLevel = null; pendingOp = null; Building = false;
+            scene.Clear(); coroutines.Clear(); destroyQueue.Clear(); rosters.Clear();
+            pendingLevel = null; pendingOp = null; Building = false; loading = false;
             time = 0; frameCount = 0; DeltaTime = 1f / 30f;
             Application.loadedLevelName = "";
             Resources.cache.Clear();
@@ -113,7 +111,7 @@ namespace UnityEngine
             if (!lifecycle.TryGetValue(key, out m)) lifecycle[key] = m = Messages.Find(mb.GetType(), method, null);
             if (m == null || m.GetParameters().Length != 0) return;
             object r = Messages.Call(m, mb, null);
-            if (r is IEnumerator) StartCoroutine(mb, (IEnumerator)r, method);
+            if (r is IEnumerator) StartCoroutine(mb, (IEnumerator)r);
         }
 
         // Awake and OnEnable of a new component, or of every component of a new tree (once active).
@@ -140,13 +138,13 @@ namespace UnityEngine
             bool on = active && mb.enabledValue;
             if (on && !mb.onEnabled) { mb.onEnabled = true; Call(mb, "OnEnable"); }
             else if (!on && mb.onEnabled) { mb.onEnabled = false; Call(mb, "OnDisable"); }
-            if (!active) StopCoroutines(mb, null, null);
+            if (!active) StopCoroutines(mb);
         }
 
         // ---- destroy ----
         internal static void QueueDestroy(Object obj, float t)
         {
-            destroyQueue.Add(new KeyValuePair<Object, double>(obj, time + t));
+            destroyQueue.Add(new DestroyEntry { obj = obj, at = time + t });
         }
 
         internal static void DestroyNow(Object obj)
@@ -161,14 +159,14 @@ namespace UnityEngine
                 foreach (Transform t in tree)
                 {
                     t.gameObject.destroyed = true;
-                    scene.Remove(t.gameObject);
+                    RemoveRef(scene, t.gameObject);
                 }
-                if (go.transform.parent != null) go.transform.parent.children.Remove(go.transform);
+                if (go.transform.parent != null) RemoveRef(go.transform.parent.children, go.transform);
                 return;
             }
             Component comp = obj as Component;
             if (comp is Transform) { Debug.LogError("Destroying the transform component is not permitted."); return; }
-            if (comp != null) { DestroyComponent(comp); comp.gameObjectValue.components.Remove(comp); return; }
+            if (comp != null) { DestroyComponent(comp); RemoveRef(comp.gameObjectValue.components, comp); return; }
             obj.destroyed = true;
         }
 
@@ -179,8 +177,7 @@ namespace UnityEngine
             {
                 if (mb.onEnabled) { mb.onEnabled = false; Call(mb, "OnDisable"); }
                 if (mb.awoken) Call(mb, "OnDestroy");
-                StopCoroutines(mb, null, null);
-                CancelInvoke(mb, null);
+                StopCoroutines(mb);
             }
             c.destroyed = true;
         }
@@ -189,16 +186,23 @@ namespace UnityEngine
         internal static AsyncOperation LoadLevel(string name, bool async)
         {
             AsyncOperation op = async ? new AsyncOperation() : null;
-            if (inFrame || async) { pendingLevel = name; pendingOp = op; }
+            if (inFrame || loading || async) { pendingLevel = name; pendingOp = op; }
             else LoadNow(name);
             return op;
         }
 
         static void LoadNow(string name)
         {
+            loading = true;
+            try { Load(name); }
+            finally { loading = false; }
+        }
+
+        static void Load(string name)
+        {
             foreach (GameObject go in scene.ToArray())
                 if (go && go.transform.parent == null && !go.keepOnLoad) DestroyNow(go);
-            foreach (KeyValuePair<Object, double> d in destroyQueue.ToArray()) if (!d.Key) destroyQueue.Remove(d);
+            destroyQueue.RemoveAll(d => !d.obj);
             Application.loadedLevelName = name;
             List<KeyValuePair<string, Type[]>> roster;
             if (!rosters.TryGetValue(name, out roster)) return;
@@ -232,9 +236,9 @@ namespace UnityEngine
         }
 
         // ---- coroutines ----
-        internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string method)
+        internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
         {
-            Coroutine c = new Coroutine { owner = owner, routine = routine, method = method };
+            Coroutine c = new Coroutine { owner = owner, routine = routine };
             if (!owner.gameObjectValue.activeInHierarchy)
             {
                 Debug.LogError("Coroutine couldn't be started because the game object '" + owner.name + "' is inactive!");
@@ -255,7 +259,7 @@ namespace UnityEngine
             object w = c.routine.Current;
             c.frame = frameCount;
             if (w is WaitForSeconds) c.resumeAt = time + ((WaitForSeconds)w).seconds;
-            if (w is IEnumerator) w = StartCoroutine(c.owner, (IEnumerator)w, null);
+            if (w is IEnumerator) w = StartCoroutine(c.owner, (IEnumerator)w);
             c.waiting = w;
         }
 
@@ -279,41 +283,23 @@ namespace UnityEngine
             }
         }
 
-        internal static void StopCoroutines(MonoBehaviour owner, string method, IEnumerator routine)
+        static void StopCoroutines(MonoBehaviour owner)
         {
             foreach (Coroutine c in coroutines.ToArray())
-                if (c.owner == (object)owner && (method == null || c.method == method) && (routine == null || c.routine == routine))
+                if (ReferenceEquals(c.owner, owner))
                 {
                     c.done = true;
                     coroutines.Remove(c);
                 }
         }
 
-        // ---- Invoke ----
-        internal static void AddInvoke(MonoBehaviour owner, string method, float t, float repeat)
+        // ---- misc ----
+        internal static void RemoveRef<T>(List<T> list, T item) where T : class
         {
-            invokes.Add(new InvokeEntry { owner = owner, method = method, at = time + t, repeat = repeat });
-        }
-        internal static void CancelInvoke(MonoBehaviour owner, string method)
-        {
-            invokes.RemoveAll(i => i.owner == (object)owner && (method == null || i.method == method));
-        }
-        internal static bool IsInvoking(MonoBehaviour owner, string method)
-        {
-            return invokes.Exists(i => i.owner == (object)owner && i.method == method);
-        }
-        static void RunInvokes()
-        {
-            foreach (InvokeEntry i in invokes.ToArray())
-            {
-                if (i.owner.destroyed) { invokes.Remove(i); continue; }
-                if (i.at > time + 1e-6) continue;
-                if (i.repeat > 0) i.at += i.repeat; else invokes.Remove(i);
-                Call(i.owner, i.method);
-            }
+            int i = list.FindIndex(x => ReferenceEquals(x, item));
+            if (i >= 0) list.RemoveAt(i);
         }
 
-        // ---- misc ----
         internal static void LogException(Exception e)
         {
             Console.WriteLine("Exception: " + e);
@@ -335,7 +321,6 @@ namespace UnityEngine
         public static float time { get { return (float)EngineHost.time; } }
         public static float deltaTime { get { return EngineHost.DeltaTime; } }
         public static float realtimeSinceStartup { get { return (float)EngineHost.time; } }
-        public static int frameCount { get { return EngineHost.frameCount; } }
     }
 
     public class YieldInstruction { }
@@ -344,7 +329,6 @@ namespace UnityEngine
     {
         internal MonoBehaviour owner;
         internal IEnumerator routine;
-        internal string method;
         internal bool done;
         internal object waiting;
         internal double resumeAt;
@@ -356,8 +340,6 @@ namespace UnityEngine
         internal readonly float seconds;
         public WaitForSeconds(float seconds) { this.seconds = seconds; }
     }
-
-    public sealed class WaitForEndOfFrame : YieldInstruction { }
 
     public class AsyncOperation : YieldInstruction
     {

@@ -13,7 +13,6 @@ namespace UnityEngine
         Transform m_Transform;
 
         public string tag = "Untagged";
-        public int layer;
 
         public GameObject() : this("New Game Object") { }
         public GameObject(string name) : this(name, true) { }
@@ -58,12 +57,15 @@ namespace UnityEngine
             EngineHost.RefreshActive(this);
         }
 
-        public bool CompareTag(string t) { return tag == t; }
-
         // Components
         public Component AddComponent(Type componentType) { return AddComponentInternal(componentType, 0); }
         public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
-        public Component AddComponent(string className) { return AddComponent(EngineHost.FindType(className)); }
+        public Component AddComponent(string className)
+        {
+            Type t = EngineHost.FindType(className) ?? EngineHost.FindType("UnityEngine." + className);
+            if (t == null) { Debug.LogError("AddComponent: script '" + className + "' not found"); return null; }
+            return AddComponent(t);
+        }
 
         internal Component AddComponentInternal(Type componentType, int depth)
         {
@@ -129,8 +131,6 @@ namespace UnityEngine
         public Renderer renderer { get { return GetComponent<Renderer>(); } }
         public Camera camera { get { return GetComponent<Camera>(); } }
         public AudioSource audio { get { return GetComponent<AudioSource>(); } }
-        public Light light { get { return GetComponent<Light>(); } }
-        public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
 
         // Messages
         public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
@@ -138,27 +138,10 @@ namespace UnityEngine
         public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
         public void SendMessage(string methodName, object value, SendMessageOptions options)
         {
-            if (!Messages.Send(this, methodName, value, true) && options == SendMessageOptions.RequireReceiver)
+            // Inactive objects receive no messages.
+            if (!(activeInHierarchy && Messages.Send(this, methodName, value)) && options == SendMessageOptions.RequireReceiver)
                 Debug.LogError("SendMessage " + methodName + " has no receiver!");
         }
-        public void BroadcastMessage(string methodName) { BroadcastMessage(methodName, null, SendMessageOptions.RequireReceiver); }
-        public void BroadcastMessage(string methodName, object value) { BroadcastMessage(methodName, value, SendMessageOptions.RequireReceiver); }
-        public void BroadcastMessage(string methodName, object value, SendMessageOptions options)
-        {
-            bool any = false;
-            foreach (Transform t in m_Transform.SelfAndDescendants())
-                if (t.gameObject.activeInHierarchy) any |= Messages.Send(t.gameObject, methodName, value, true);
-            if (!any && options == SendMessageOptions.RequireReceiver)
-                Debug.LogError("BroadcastMessage " + methodName + " has no receiver!");
-        }
-        public void SendMessageUpwards(string methodName, object value, SendMessageOptions options)
-        {
-            bool any = false;
-            for (Transform t = m_Transform; t != null; t = t.parent) any |= Messages.Send(t.gameObject, methodName, value, true);
-            if (!any && options == SendMessageOptions.RequireReceiver)
-                Debug.LogError("SendMessageUpwards " + methodName + " has no receiver!");
-        }
-
         // Finding
         public static GameObject Find(string name)
         {
@@ -187,12 +170,6 @@ namespace UnityEngine
                 }
                 if (i < 0) return go;
             }
-            return null;
-        }
-        public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
-        public static GameObject FindGameObjectWithTag(string tag)
-        {
-            foreach (GameObject go in EngineHost.Scene()) if (go.tag == tag && go.activeInHierarchy) return go;
             return null;
         }
         public static GameObject[] FindGameObjectsWithTag(string tag)

@@ -11,7 +11,6 @@ namespace UnityEngine
         string m_Name;
         internal bool destroyed;
         public virtual string name { get { return m_Name; } set { m_Name = value; } }
-        public HideFlags hideFlags { get; set; }
 
         public static implicit operator bool(Object o) { return !ReferenceEquals(o, null) && !o.destroyed; }
         public static bool operator ==(Object a, Object b)
@@ -23,7 +22,6 @@ namespace UnityEngine
         public static bool operator !=(Object a, Object b) { return !(a == b); }
         public override bool Equals(object o) { return o is Object ? this == (Object)o : (o == null && destroyed); }
         public override int GetHashCode() { return System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this); }
-        public int GetInstanceID() { return GetHashCode(); }
         public override string ToString() { return name + " (" + GetType().FullName + ")"; }
 
         public static void Destroy(Object obj) { Destroy(obj, 0f); }
@@ -34,7 +32,6 @@ namespace UnityEngine
         }
         public static void DestroyObject(Object obj) { Destroy(obj, 0f); }
         public static void DestroyObject(Object obj, float t) { Destroy(obj, t); }
-        public static void DestroyImmediate(Object obj) { if (obj) EngineHost.DestroyNow(obj); }
         public static void DontDestroyOnLoad(Object target)
         {
             GameObject go = target as GameObject ?? (target is Component ? ((Component)target).gameObject : null);
@@ -49,16 +46,6 @@ namespace UnityEngine
                         if (type.IsInstanceOfType(c) && !c.destroyed) return c;
             return null;
         }
-        public static Object[] FindObjectsOfType(Type type)
-        {
-            List<Object> list = new List<Object>();
-            foreach (GameObject go in EngineHost.Scene())
-                if (go.activeInHierarchy)
-                    foreach (Component c in go.components)
-                        if (type.IsInstanceOfType(c) && !c.destroyed) list.Add(c);
-            return list.ToArray();
-        }
-
         public static Object Instantiate(Object original) { return Clone(original, null, null); }
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
         {
@@ -97,7 +84,7 @@ namespace UnityEngine
         static GameObject CopyTree(GameObject src, Dictionary<Object, Object> map)
         {
             GameObject go = new GameObject(src.name, false);
-            go.tag = src.tag; go.layer = src.layer; go.activeSelfValue = src.activeSelf;
+            go.tag = src.tag; go.activeSelfValue = src.activeSelf;
             Transform st = src.transform, t = go.transform;
             t.localPosition = st.localPosition; t.localRotation = st.localRotation; t.localScale = st.localScale;
             map[src] = go; map[st] = t;
@@ -146,8 +133,6 @@ namespace UnityEngine
         internal static object MemberwiseCloneOf(object o) { return memberwise.Invoke(o, null); }
     }
 
-    public enum HideFlags { None = 0, HideInHierarchy = 1, HideInInspector = 2, DontSave = 4, NotEditable = 8, HideAndDontSave = 13 }
-
     // Which fields Unity would serialize, and the placeholders that stand for a scene's inspector references.
     internal static class Serialization
     {
@@ -185,7 +170,7 @@ namespace UnityEngine
                 && t.Assembly != typeof(object).Assembly && t.GetConstructor(Type.EmptyTypes) != null;
         }
 
-        // Null engine references become blank placeholders, null arrays empty arrays, null [Serializable]
+        // Null engine references become blank placeholders, null strings "", null arrays empty arrays, null [Serializable]
         // plain classes new instances (as a scene loaded by Unity would leave them).
         internal static void FillPlaceholders(object target, int depth)
         {
@@ -195,7 +180,8 @@ namespace UnityEngine
                 if (f.GetValue(target) != null) continue;
                 Type ft = f.FieldType;
                 object v = null;
-                if (ft.IsArray) v = Array.CreateInstance(ft.GetElementType(), 0);
+                if (ft == typeof(string)) v = "";
+                else if (ft.IsArray) v = Array.CreateInstance(ft.GetElementType(), 0);
                 else if (typeof(Object).IsAssignableFrom(ft)) v = Placeholder(ft, f.Name, depth);
                 else if (IsPlainSerializable(ft))
                 {
