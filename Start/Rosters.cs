@@ -20,14 +20,14 @@ namespace Start
         // "field=" a reference the scene left empty (the code then finds the object by name).
         // A root named "Main Camera" is tagged MainCamera and given a Camera by the engine stand-in.
         const string Act = @"
-Main Camera: StaticObjScript RunPGMainScript runGUI ActionScript | g_streetMgr=@StreetManager; g_resourceMgr=@ResourceManager; g_avatorMgr=@AvatorManager; g_bloodManager=@BloodManager; g_AudioManager=@AudioManager; g_SkillManager=@SkillManager; g_FllowerManager=@FllowerManager
+Main Camera: StaticObjScript RunPGMainScript runGUI ActionScript | g_avatorMgr=@AvatorManager; g_streetMgr=@StreetManager; g_resourceMgr=@ResourceManager; g_avatorMgr=@AvatorManager; g_bloodManager=@BloodManager; g_AudioManager=@AudioManager; g_SkillManager=@SkillManager; g_FllowerManager=@FllowerManager
 _flow_: StaticObjScript
 StreetManager: StaticObjScript FrontWallScript FadeOutScript StreetSelectScript
 ResourceManager: StaticObjScript ResourceScript
 AvatorManager: StaticObjScript AvatorScript | g_ResourceMgr=@ResourceManager; g_Target=@AvatorBone
 AvatorBone: StaticObjScript
 BloodManager: StaticObjScript BloodDigitScript
-AudioManager: StaticObjScript AudioScript
+AudioManager: StaticObjScript AudioScript | _AudioSourceList=+AudioSource[2]
 SkillManager: StaticObjScript SkillScript
 FllowerManager: StaticObjScript FllowerScript
 Directional light: StaticObjScript

@@ -208,6 +208,7 @@ namespace GameCloudNetwork
 
       m_bFirstTimeDecrypt = true;
       m_bFirstTimeEncrypt = true;
+      NetPacketToServer.ResetFirstSend(); // a new socket's first packet carries the version tag
       m_pendingBytes = 0;
       m_connectStatus = enumConnectStatus.connecting; 
       OutputMsg("DoConnect~");      

@@ -38,12 +38,6 @@ namespace UnityEngine
     {
         static Dictionary<string, KeyValuePair<char, string>> store;
         static string loadedFrom;
-        static bool dirty;
-
-        static PlayerPrefs()
-        {
-            AppDomain.CurrentDomain.ProcessExit += (s, e) => { try { if (dirty) Save(); } catch (Exception) { } };
-        }
 
         static string FilePath { get { return Path.Combine(Application.persistentDataPath, "PlayerPrefs.json"); } }
 
@@ -54,7 +48,6 @@ namespace UnityEngine
                 if (store != null && loadedFrom == FilePath) return store;
                 loadedFrom = FilePath;
                 store = new Dictionary<string, KeyValuePair<char, string>>();
-                dirty = false;
                 if (File.Exists(loadedFrom))
                     foreach (KeyValuePair<string, string[]> kv in JsonSerializer.Deserialize<Dictionary<string, string[]>>(File.ReadAllText(loadedFrom)))
                         store[kv.Key] = new KeyValuePair<char, string>(kv.Value[0][0], kv.Value[1]);
@@ -62,7 +55,7 @@ namespace UnityEngine
             }
         }
 
-        static void Set(string key, char type, string value) { Store[key] = new KeyValuePair<char, string>(type, value); dirty = true; }
+        static void Set(string key, char type, string value) { Store[key] = new KeyValuePair<char, string>(type, value); }
         static string Get(string key, char type)
         {
             KeyValuePair<char, string> v;
@@ -86,7 +79,7 @@ namespace UnityEngine
         }
         public static string GetString(string key) { return GetString(key, ""); }
         public static string GetString(string key, string defaultValue) { return Get(key, 's') ?? defaultValue; }
-        public static void DeleteKey(string key) { if (Store.Remove(key)) dirty = true; }
+        public static void DeleteKey(string key) { Store.Remove(key); }
         public static void Save()
         {
             Dictionary<string, string[]> file = new Dictionary<string, string[]>();
@@ -94,7 +87,6 @@ namespace UnityEngine
                 file[kv.Key] = new[] { kv.Value.Key.ToString(), kv.Value.Value };
             Directory.CreateDirectory(Path.GetDirectoryName(loadedFrom));
             File.WriteAllText(loadedFrom, JsonSerializer.Serialize(file));
-            dirty = false;
         }
     }
 
@@ -116,10 +108,10 @@ namespace UnityEngine
 
         internal static Object Blank(string name, Type type)
         {
-            if (type == typeof(Object) || type == typeof(GameObject)) return new GameObject(name, false);
+            if (type == typeof(Object) || type == typeof(GameObject)) return new GameObject(name, false) { placeholder = true };
             if (typeof(Component).IsAssignableFrom(type))
             {
-                GameObject go = new GameObject(name, false);
+                GameObject go = new GameObject(name, false) { placeholder = true };
                 return type == typeof(Transform) ? go.transform : go.AddComponent(type);
             }
             Object o = (Object)Activator.CreateInstance(type, true);

@@ -20,11 +20,7 @@ namespace UnityEngine
         public Component GetComponent(string type) { return gameObjectValue.GetComponent(type); }
         public Component[] GetComponents(Type type) { return gameObjectValue.GetComponents(type); }
         public Component GetComponentInChildren(Type type) { return gameObjectValue.GetComponentInChildren(type); }
-        public T GetComponentInChildren<T>() { return gameObjectValue.GetComponentInChildren<T>(); }
         public Component[] GetComponentsInChildren(Type type) { return gameObjectValue.GetComponentsInChildren(type); }
-        public Component[] GetComponentsInChildren(Type type, bool includeInactive) { return gameObjectValue.GetComponentsInChildren(type, includeInactive); }
-        public T[] GetComponentsInChildren<T>() { return gameObjectValue.GetComponentsInChildren<T>(); }
-        public T[] GetComponentsInChildren<T>(bool includeInactive) { return gameObjectValue.GetComponentsInChildren<T>(includeInactive); }
 
         public Animation animation { get { return gameObjectValue.animation; } }
         public Collider collider { get { return gameObjectValue.collider; } }

@@ -35,7 +35,7 @@ namespace UnityEngine
         public static void RunFor(float seconds)
         {
             double end = time + seconds - 1e-6;
-            while (time < end) Frame();
+            while (time < end && DeltaTime > 0f) Frame();
         }
 
         public static void Frame()
@@ -303,16 +303,6 @@ namespace UnityEngine
         internal static void LogException(Exception e)
         {
             Console.WriteLine("Exception: " + e);
-        }
-
-        internal static Type FindType(string name)
-        {
-            foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())
-            {
-                Type t = a.GetType(name, false);
-                if (t != null) return t;
-            }
-            return null;
         }
     }
 

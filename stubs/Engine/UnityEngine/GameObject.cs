@@ -10,16 +10,14 @@ namespace UnityEngine
         internal bool activeSelfValue = true;
         internal bool inScene;
         internal bool keepOnLoad;
+        // A blank placeholder answers for the scene content it stands for: asked for an engine or widget
+        // component or a child it lacks, it gets a blank one.
+        internal bool placeholder;
         Transform m_Transform;
 
         public string tag = "Untagged";
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name) : this(name, true) { }
-        public GameObject(string name, params Type[] components) : this(name, true)
-        {
-            foreach (Type t in components) AddComponent(t);
-        }
         // A scene object is registered at once; otherwise it is an asset-like blank (prefab, placeholder).
         internal GameObject(string name, bool scene)
         {
@@ -59,13 +57,6 @@ namespace UnityEngine
 
         // Components
         public Component AddComponent(Type componentType) { return AddComponentInternal(componentType, 0); }
-        public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
-        public Component AddComponent(string className)
-        {
-            Type t = EngineHost.FindType(className) ?? EngineHost.FindType("UnityEngine." + className);
-            if (t == null) { Debug.LogError("AddComponent: script '" + className + "' not found"); return null; }
-            return AddComponent(t);
-        }
 
         internal Component AddComponentInternal(Type componentType, int depth)
         {
@@ -83,14 +74,19 @@ namespace UnityEngine
         public Component GetComponent(Type type)
         {
             foreach (Component c in components) if (!c.destroyed && type.IsInstanceOfType(c)) return c;
-            return null;
+            return placeholder ? Blank(type) : null;
+        }
+        Component Blank(Type type)
+        {
+            if (type == null || type.Assembly != typeof(Object).Assembly || type.IsAbstract || !typeof(Component).IsAssignableFrom(type)) return null;
+            return AddComponentInternal(type, 1);
         }
         public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
         public Component GetComponent(string type)
         {
             foreach (Component c in components)
                 if (!c.destroyed && (c.GetType().Name == type || c.GetType().FullName == type)) return c;
-            return null;
+            return placeholder ? Blank(typeof(Object).Assembly.GetType("UnityEngine." + type) ?? typeof(Object).Assembly.GetType(type)) : null;
         }
         public Component[] GetComponents(Type type)
         {
@@ -108,22 +104,12 @@ namespace UnityEngine
                 }
             return null;
         }
-        public T GetComponentInChildren<T>() { return (T)(object)GetComponentInChildren(typeof(T)); }
-        public Component[] GetComponentsInChildren(Type type) { return GetComponentsInChildren(type, false); }
-        public Component[] GetComponentsInChildren(Type type, bool includeInactive)
+        public Component[] GetComponentsInChildren(Type type)
         {
             List<Component> list = new List<Component>();
             foreach (Transform t in m_Transform.SelfAndDescendants())
-                if (includeInactive || t.gameObject.activeInHierarchy) list.AddRange(t.gameObject.GetComponents(type));
+                if (t.gameObject.activeInHierarchy) list.AddRange(t.gameObject.GetComponents(type));
             return list.ToArray();
-        }
-        public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
-        public T[] GetComponentsInChildren<T>(bool includeInactive)
-        {
-            Component[] cs = GetComponentsInChildren(typeof(T), includeInactive);
-            T[] r = new T[cs.Length];
-            for (int i = 0; i < cs.Length; i++) r[i] = (T)(object)cs[i];
-            return r;
         }
 
         public Animation animation { get { return GetComponent<Animation>(); } }

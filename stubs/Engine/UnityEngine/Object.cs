@@ -46,15 +46,11 @@ namespace UnityEngine
                         if (type.IsInstanceOfType(c) && !c.destroyed) return c;
             return null;
         }
-        public static Object Instantiate(Object original) { return Clone(original, null, null); }
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
-        {
-            return Clone(original, position, rotation);
-        }
+        public static Object Instantiate(Object original) { return Clone(original); }
 
         // Copies a GameObject with its children and components (public and [SerializeField] fields,
         // references inside the copied tree pointing at the copies), then wakes it like a new scene object.
-        static Object Clone(Object original, Vector3? pos, Quaternion? rot)
+        static Object Clone(Object original)
         {
             if (!original) throw new ArgumentException("The Object you want to instantiate is null.");
             GameObject srcGo = original as GameObject ?? (original is Component ? ((Component)original).gameObject : null);
@@ -67,8 +63,6 @@ namespace UnityEngine
             Dictionary<Object, Object> map = new Dictionary<Object, Object>();
             GameObject root = CopyTree(srcGo, map);
             root.name = srcGo.name + "(Clone)";
-            if (pos.HasValue) root.transform.position = pos.Value;
-            if (rot.HasValue) root.transform.rotation = rot.Value;
             foreach (KeyValuePair<Object, Object> kv in map)
             {
                 Component src = kv.Key as Component;
@@ -83,7 +77,7 @@ namespace UnityEngine
 
         static GameObject CopyTree(GameObject src, Dictionary<Object, Object> map)
         {
-            GameObject go = new GameObject(src.name, false);
+            GameObject go = new GameObject(src.name, false) { placeholder = src.placeholder };
             go.tag = src.tag; go.activeSelfValue = src.activeSelf;
             Transform st = src.transform, t = go.transform;
             t.localPosition = st.localPosition; t.localRotation = st.localRotation; t.localScale = st.localScale;
@@ -195,10 +189,10 @@ namespace UnityEngine
         static object Placeholder(Type ft, string name, int depth)
         {
             if (ft.Assembly != typeof(Object).Assembly || ft.IsAbstract) return null;
-            if (ft == typeof(GameObject)) return new GameObject(name, false);
+            if (ft == typeof(GameObject)) return new GameObject(name, false) { placeholder = true };
             if (typeof(Component).IsAssignableFrom(ft))
             {
-                GameObject go = new GameObject(name, false);
+                GameObject go = new GameObject(name, false) { placeholder = true };
                 if (ft == typeof(Transform)) return go.transform;
                 if (ft == typeof(Component)) return go.transform;
                 return go.AddComponentInternal(ft, depth + 1);

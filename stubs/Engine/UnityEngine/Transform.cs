@@ -52,6 +52,12 @@ namespace UnityEngine
             {
                 Transform next = null;
                 foreach (Transform c in t.children) if (c.name == part) { next = c; break; }
+                if (next == null && t.gameObject.placeholder)
+                {
+                    GameObject blank = new GameObject(part, false) { placeholder = true };
+                    blank.transform.parent = t;
+                    next = blank.transform;
+                }
                 if (next == null) return null;
                 t = next;
             }
