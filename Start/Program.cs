@@ -20,7 +20,7 @@ namespace Start
             Directory.CreateDirectory(dataPath);
             Application.persistentDataPath = dataPath;
 
-            GameCloudServer.Server server = new GameCloudServer.Server { Log = msg => Console.WriteLine("[server] " + msg) };
+            GameCloudServer.Server server = new GameCloudServer.Server { Log = msg => Console.WriteLine("[server] " + msg), StateFile = Path.Combine(dataPath, "ServerState.json") };
             int port = server.Start(0);
 
             PlayerPrefs.SetString("ApplyServerInfo", "{\"Name\":\"App1\",\"Host\":\"127.0.0.1\",\"Port\":" + port

@@ -14,18 +14,19 @@ namespace Start
         public const string First = "Start";
 
         // One line per object: "path: Script Script | field=value; field=@object path".
+        // A field is set on every script of the object that has it.
         // "@path" points at another object of the scene (as GameObject, Transform or the field's script type);
         // "field=+Widget" makes a child object named after the field holding that widget (a label, a sprite);
         // "field=+Widget[N]" an array of N such children (field0..), "+[N]" of N plain objects;
         // "field=" a reference the scene left empty (the code then finds the object by name).
         // A root named "Main Camera" is tagged MainCamera and given a Camera by the engine stand-in.
         const string Act = @"
-Main Camera: StaticObjScript RunPGMainScript runGUI ActionScript | g_avatorMgr=@AvatorManager; g_streetMgr=@StreetManager; g_resourceMgr=@ResourceManager; g_avatorMgr=@AvatorManager; g_bloodManager=@BloodManager; g_AudioManager=@AudioManager; g_SkillManager=@SkillManager; g_FllowerManager=@FllowerManager
+Main Camera: StaticObjScript RunPGMainScript runGUI ActionScript | g_streetMgr=@StreetManager; g_resourceMgr=@ResourceManager; g_avatorMgr=@AvatorManager; g_bloodManager=@BloodManager; g_AudioManager=@AudioManager; g_SkillManager=@SkillManager; g_FllowerManager=@FllowerManager
 _flow_: StaticObjScript
 StreetManager: StaticObjScript FrontWallScript FadeOutScript StreetSelectScript
 ResourceManager: StaticObjScript ResourceScript
 AvatorManager: StaticObjScript AvatorScript | g_ResourceMgr=@ResourceManager; g_Target=@AvatorBone
-AvatorBone: StaticObjScript
+AvatorBone: StaticObjScript Animation
 BloodManager: StaticObjScript BloodDigitScript
 AudioManager: StaticObjScript AudioScript | _AudioSourceList=+AudioSource[2]
 SkillManager: StaticObjScript SkillScript
@@ -55,14 +56,14 @@ Loading: LoadingScript | g_LoadSceneName=Menu; g_StartAtPlane=StartAtLogin
             ["Menu"] = @"
 Main Camera
 _Event_: FlowEventScript
-AppCloudUI: CamAppCloudScript | m_CamAppCloud=@AppCloudUI; m_CamStart=@StartUI; m_CamMain=@MainUI; m_CamBonus=@BonusUI; m_ActRewardGO=@ActRewardUI; btnPopupOk=@AppCloudUI/btnPopupOk; btnRegOk=@AppCloudUI/BtnRegOk; m_btnStory=@StartUI/StartPlane/BtnStory; labPopup=+UILabel; labLog=+UILabel
+AppCloudUI: CamAppCloudScript | m_CamAppCloud=@AppCloudUI; m_CamStart=@StartUI; m_CamMain=@MainUI; m_CamBonus=@BonusUI; m_ActRewardGO=@ActRewardUI; btnPopupOk=@AppCloudUI/btnPopupOk; btnRegOk=@AppCloudUI/BtnRegOk; m_btnStory=@StartUI/StartPlane/BtnStory; labPopup=+UILabel; labLog=+UILabel; labLoginAccount=+UILabel; labLoginPass=+UILabel; labRegAccount=+UILabel; labRegName=+UILabel; labRegPass=+UILabel; labChkPass=+UILabel; labChkAccount=+UILabel; labChkName=+UILabel
 AppCloudUI/btnPopupOk: BtnAppCloudScript | m_AppCloudCamera=@AppCloudUI; flag=21
 AppCloudUI/BtnLogin: BtnAppCloudScript | m_AppCloudCamera=@AppCloudUI; flag=11
 AppCloudUI/BtnLoginOk: BtnAppCloudScript | m_AppCloudCamera=@AppCloudUI; flag=5
 AppCloudUI/BtnRegister: BtnAppCloudScript | m_AppCloudCamera=@AppCloudUI; flag=2
 AppCloudUI/BtnRegOk: BtnAppCloudScript | m_AppCloudCamera=@AppCloudUI; flag=3
 AppCloudUI/BtnFacebook: BtnAppCloudScript | m_AppCloudCamera=@AppCloudUI; flag=31
-StartUI: SceneStartScript | m_CamAppCloud=@AppCloudUI; m_CamMain=@MainUI; m_startPlane=@StartUI/StartPlane
+StartUI: SceneStartScript | m_CamAppCloud=@AppCloudUI; m_CamMain=@MainUI; m_startPlane=@StartUI/StartPlane; labCreateName=+UILabel
 StartUI/StartPlane/BtnStart: BtnCreateScript | mainUICamera=@StartUI
 StartUI/StartPlane/BtnCreate: BtnCreateScript | mainUICamera=@StartUI
 StartUI/StartPlane/BtnStory: BtnAppCloudScript | m_AppCloudCamera=@AppCloudUI; flag=1
@@ -92,6 +93,7 @@ OptionUI/BtnBack: BtnOptionUIScript | m_OptionCamera=@OptionUI
 ManualUI: CamManualScript | MainUICam=@MainUI
 ManualUI/BtnRight: BtnManualScript | manualCamera=@ManualUI
 ManualUI/BtnLeft: BtnManualScript | manualCamera=@ManualUI
+ManualUI/BtnBack: BtnManualScript | manualCamera=@ManualUI
 ",
             ["GoBackMain"] = "Loading: LoadingScript | g_LoadSceneName=Menu; g_StartAtPlane=UnKnown",
             ["GoBackMenu"] = "Loading: LoadingScript | g_LoadSceneName=Menu; g_StartAtPlane=UnKnown",
@@ -212,14 +214,15 @@ StoreBack/BtnCharge: BtnBuyScript | mainCam=@StoreMain
 
         static void Apply(GameObject go, string field, string value)
         {
+            bool found = false;
             foreach (Component c in go.GetComponents(typeof(Component)))
             {
                 FieldInfo f = c.GetType().GetField(field, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
                 if (f == null) continue;
                 f.SetValue(c, Value(value, f.FieldType));
-                return;
+                found = true;
             }
-            throw new InvalidOperationException(go.name + " has no field " + field);
+            if (!found) throw new InvalidOperationException(go.name + " has no field " + field);
         }
 
         static object Value(string value, Type type)

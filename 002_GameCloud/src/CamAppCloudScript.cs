@@ -346,6 +346,7 @@ public class CamAppCloudScript : MonoBehaviour {
                 break;
             default:
                 isLoginOK = false;
+                AppCloud.AppCloudStatus = AppDaemon.Status.DATA_LOAD;
                 break;
         }
     }

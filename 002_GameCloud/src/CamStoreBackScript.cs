@@ -253,7 +253,7 @@ public class CamStoreBackScript : MonoBehaviour {
 		m_curBtnExchangeObj = null;
 		m_curBtnEquipObj = null;
 		m_curBtnMergeObj = null;
-		m_curBtnConfirmMergeObj = null;
+		m_curBtnConfirmMergeObj = m_BtnMergeConfirmMergeObj;
 		m_curBtnBuyBackGroundObj = null;
 		m_curBtnExchangeBackGroundObj = null;
 		m_curBtnEquitBackGroundObj = null;

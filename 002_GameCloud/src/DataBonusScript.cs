@@ -81,6 +81,9 @@ public class DataBonusScript : MonoBehaviour {
         {
             return;
         }
+        // Badges, gold and bottles (5970-5992) share the skills' thousands digit but are no
+        // treasure, so they take the default branch.
+        if (!_DataPrizeScript.isTreasure(_BonusID)) typeTag = 0;
 
         switch (typeTag)
         {

@@ -37,6 +37,8 @@ public class PUserData : PGameData
 	public void InitialData(){
 		PlayerName=PlayerPrefs.GetString("RunPG_playerName", string.Empty);
 		PlayerMoney=PlayerPrefs.GetString("RunPG_playerMoney", "0");
+		// The store, continue and bonus scripts find these same balances through "<GameName>_".
+		PlayerPrefs.SetString("GameName", "RunPG");
 		achReward=PlayerPrefs.GetInt("RunPG_playerAch", 0);
 		
 		string dt=PlayerPrefs.GetString("UserPlayedTime", string.Empty);

@@ -363,12 +363,12 @@ public class AvatorScript : UnityEngine.MonoBehaviour
     }
 
     /// <summary>
-    /// Also overwrites the cached sex with the stored preference, which is empty when nothing has
-    /// been saved.
+    /// Also overwrites the cached sex with the stored preference, "f" when nothing has been saved
+    /// (as the store's hair list assumes).
     /// </summary>
     public virtual string GetAvatorSexy()
     {
-        g_AvatorSexy = UnityEngine.PlayerPrefs.GetString("UserAvatorSexy");
+        g_AvatorSexy = UnityEngine.PlayerPrefs.GetString("UserAvatorSexy", "f");
         return g_AvatorSexy;
     }
 

@@ -147,7 +147,7 @@ public class FllowerScript : MonoBehaviour
 		// DontRequireReceiver lets the call pass silently when no component on the GUI object
 		// handles ShowEvent.
 		if (this.g_GuiScreenObj)
-			this.g_GuiScreenObj.SendMessage("ShowEvent",fllowerType,SendMessageOptions.DontRequireReceiver);
+			this.g_GuiScreenObj.SendMessage("ShowEvent",(int)fllowerType,SendMessageOptions.DontRequireReceiver);
 
 		this.g_FllowerList.Add(fllower);
 	}

@@ -843,6 +843,26 @@ namespace GameCloudServer
 			return add ? Arr(0, state) : Arr(0, "null", state);
 		}
 
+		// The accounts and their saves outlive one run of the stand-in when the host names a state file.
+		class SavedAccount
+		{
+			public string Uuid, Acc, Pwd, Name, Email, FbToken; public int Type, BonusDay; public bool ActiveRewarded;
+			public DateTime BonusDate, VipUntil; public Dictionary<string, System.Text.Json.JsonElement> Dev;
+		}
+		internal void Save(string path)
+		{
+			lock (m_server.Gate)
+				System.IO.File.WriteAllText(path, System.Text.Json.JsonSerializer.Serialize(m_accounts.Select(a => new {
+					a.Uuid, a.Acc, a.Pwd, a.Name, a.Email, a.FbToken, a.Type, a.BonusDay, a.ActiveRewarded, a.BonusDate, a.VipUntil, a.Dev })));
+		}
+		internal void Load(string path)
+		{
+			foreach (SavedAccount s in System.Text.Json.JsonSerializer.Deserialize<List<SavedAccount>>(System.IO.File.ReadAllText(path), new System.Text.Json.JsonSerializerOptions { IncludeFields = true }))
+				m_accounts.Add(new Account { Uuid = s.Uuid, Acc = s.Acc, Pwd = s.Pwd, Name = s.Name, Email = s.Email, FbToken = s.FbToken, Type = s.Type,
+					BonusDay = s.BonusDay, ActiveRewarded = s.ActiveRewarded, BonusDate = s.BonusDate, VipUntil = s.VipUntil,
+					Dev = s.Dev == null ? null : s.Dev.ToDictionary(kv => kv.Key, kv => kv.Value.ValueKind == System.Text.Json.JsonValueKind.Number ? (object)kv.Value.GetInt32() : kv.Value.ToString()) });
+		}
+
 		MudDataMixedArray Vip(Req r)
 		{
 			r.A.VipUntil = (r.A.VipUntil > DateTime.Now ? r.A.VipUntil : DateTime.Now).AddDays(m_server.VipDays);

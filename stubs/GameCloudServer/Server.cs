@@ -47,11 +47,14 @@ namespace GameCloudServer
 		readonly List<Connection> m_connections = new List<Connection>();
 		TcpListener m_listener;
 
+		public string StateFile;   // where the accounts and saves are kept between runs (none: memory only)
+
 		public Server() { Handlers = new Handlers(this); }
 
 		/// <summary>Listens on 127.0.0.1:port (0 picks a free port) and returns the bound port.</summary>
 		public int Start(int port)
 		{
+			if (StateFile != null && System.IO.File.Exists(StateFile)) Handlers.Load(StateFile);
 			m_listener = new TcpListener(IPAddress.Loopback, port);
 			m_listener.Start();
 			TcpListener listener = m_listener;
@@ -66,6 +69,7 @@ namespace GameCloudServer
 			Connection[] all;
 			lock (Gate) all = m_connections.ToArray();
 			foreach (Connection c in all) c.Close();
+			if (StateFile != null) Handlers.Save(StateFile);
 		}
 
 		void AcceptLoop(TcpListener listener)

@@ -179,7 +179,7 @@ namespace GameCloudNetwork
 
       if(m_tcpClient!=null)
       {
-        NetworkStream networkStream = m_tcpClient.GetStream();
+        NetworkStream networkStream = m_tcpClient.Connected ? m_tcpClient.GetStream() : null; // GetStream throws once the socket has dropped
         if(networkStream!=null)
           networkStream.Close();        
         m_tcpClient = null;

@@ -82,7 +82,7 @@ namespace UnityEngine
                 ParameterInfo[] ps = m.GetParameters();
                 if (ps.Length == 0) { if (none == null) none = m; continue; }
                 Type pt = ps[0].ParameterType;
-                bool fits = value == null ? !pt.IsValueType : pt.IsInstanceOfType(value) || (value is IConvertible && pt.IsPrimitive);
+                bool fits = value == null ? !pt.IsValueType : pt.IsInstanceOfType(value);
                 if (fits && one == null) one = m;
             }
             return value == null ? none ?? one : one ?? none;

@@ -1,0 +1,467 @@
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// Table D, jobs D8–D14: the run's HUD, wanted missions and inn, pause/continue/retry, the results
+/// screen and the way back, tutorial hints, loading screens and the asset bundle pool. The run is
+/// the "Main" scene of Start.Rosters, entered after the start scene's kept roots as the program does.
+/// </summary>
+public class RunFlowTests : EngineTest
+{
+	RunPGMainScript main;
+	runGUI gui;
+	GameObject guiGO;
+	SceneMainUIScript hud;
+
+	static T Add<T>(GameObject go) where T : Component { return (T)go.AddComponent(typeof(T)); }
+
+	static GameObject Make<T>(string name, bool active = true) where T : Component
+	{
+		GameObject go = new GameObject(name);
+		go.SetActive(active);
+		Add<T>(go);
+		return go;
+	}
+
+	static string Sprite(GameObject go) { return go.GetComponent<UISlicedSprite>().spriteName; }
+
+	void EnterRun()
+	{
+		// The cloud client, if anything woke it, would reach only loopback (closed port).
+		PlayerPrefs.SetString("ApplyServerInfo", "{\"Name\":\"App1\",\"Host\":\"127.0.0.1\",\"Port\":9,\"AppID\":\"1234\",\"AppKey\":\"5678\"}");
+		PlayerPrefs.SetString("GameName", "RunPG");
+		Start.Rosters.Register();
+		Application.LoadLevel(Start.Rosters.First);
+		Application.LoadLevel("Main");
+		EngineHost.Frame();
+		main = Camera.mainCamera.GetComponent<RunPGMainScript>();
+		gui = main.GetGuiScript();
+		guiGO = GameObject.Find("GUI");
+		hud = guiGO.GetComponent<SceneMainUIScript>();
+		// runGUI talks to the HUD through its inspector link to the GUI object.
+		gui.bossClassObj = guiGO;
+	}
+
+	// D8: runGUI's money, distance and level reach the HUD's digits on the next frame.
+	[Fact]
+	public void Hud_DrawsRunMoneyDistanceAndLevel()
+	{
+		EnterRun();
+		hud.uiSPLv = new[] { Add<UISlicedSprite>(new GameObject("lv0")), Add<UISlicedSprite>(new GameObject("lv1")) };
+		gui.OpenMainGUI(0);
+		gui.SetGoldbag(5000, 1f);
+		gui.AdjustMoney(1234);
+		gui.AdjustDistance(560);
+		gui.AdjustExpPoint(100);
+		EngineHost.Frame();
+
+		Assert.Equal("0001234", Sprite(hud.numMoney1) + Sprite(hud.numMoney2) + Sprite(hud.numMoney3) + Sprite(hud.numMoney4)
+			+ Sprite(hud.numMoney5) + Sprite(hud.numMoney6) + Sprite(hud.numMoney7));
+		Assert.Equal("000560", Sprite(hud.numDistance1) + Sprite(hud.numDistance2) + Sprite(hud.numDistance3)
+			+ Sprite(hud.numDistance4) + Sprite(hud.numDistance5) + Sprite(hud.numDistance6));
+		Assert.Equal("1", hud.uiSPLv[0].spriteName);
+		Assert.Equal(runGUI.Flags.FLAG_NONE, gui.GetUpdateFlag());
+	}
+
+	// D8: the bike start signal pauses the run, counts 3-2-1, releases the pause at GO and hides.
+	[Fact]
+	public void StartSignal_CountsDownThenReleasesThePause()
+	{
+		EnterRun();
+		GameObject signal = Make<CamStartSignalScript>("BikeStartSignal", false);
+		CamStartSignalScript script = signal.GetComponent<CamStartSignalScript>();
+		script._mainObj = Camera.mainCamera.gameObject;
+		script._texDigit = new Texture[] { new Texture2D(2, 2), new Texture2D(2, 2), new Texture2D(2, 2), new Texture2D(2, 2) };
+		script._uiDigit = Add<UITexture>(new GameObject("digit"));
+		script._uiMan = Add<UITexture>(new GameObject("man"));
+		main.g_BikeStartSignalCamera = signal;
+
+		main.ShowStartSignal();
+		Assert.True(main.IsGamePass());
+		Assert.Same(script._texDigit[0], script._uiDigit.mainTexture);
+		EngineHost.RunFor(3.2f);
+		Assert.Same(script._texDigit[3], script._uiDigit.mainTexture);
+		Assert.False(main.IsGamePass());
+		EngineHost.RunFor(1.2f);
+		Assert.False(signal.activeSelf);
+	}
+
+	// D8: a level-up shows the billboard over the player's doll for 2 s (Normal mode only).
+	[Fact]
+	public void LevelUp_BillboardShowsThenHides()
+	{
+		EnterRun();
+		LevelUpScript levelUp = Add<LevelUpScript>(main.GetAvatorScript().GetAvatorDoll().gameObject);
+		MeshRenderer billboard = levelUp.g_Billboard.GetComponent<MeshRenderer>();
+		Assert.False(billboard.enabled);
+		main.ShowLevelUp();
+		Assert.True(billboard.enabled && levelUp.enabled);
+		EngineHost.RunFor(2.1f);
+		Assert.False(billboard.enabled || levelUp.enabled);
+		main.SetGameMode(GameMode.Rush);
+		main.ShowLevelUp();
+		Assert.False(billboard.enabled);
+	}
+
+	// D8 (issue 12): a story item's follower shows its event icon for 3 s (FllowerScript sends ShowEvent an int).
+	[Fact]
+	public void Follower_ShowsItsEventIconOnTheHud()
+	{
+		EnterRun();
+		GameObject player = new GameObject("player") { tag = "Player" };
+		Make<ItemStoryScript>("story").SendMessage("OnTriggerEnter", Add<BoxCollider>(player));
+		Assert.True(hud.icnEvent.activeSelf);
+		Assert.Equal("icon_event_0" + gui.GetStoryGID(), hud.icnEvent.GetComponent<UISprite>().spriteName);
+		EngineHost.RunFor(3.1f);
+		Assert.False(hud.icnEvent.activeSelf);
+	}
+
+	GameObject MakeWantedCamera()
+	{
+		GameObject wanted = Make<CamWantedScript>("WantedUI", false);
+		CamWantedScript cam = wanted.GetComponent<CamWantedScript>();
+		cam.m_labMajor = Make<UILabel>("labMajor");
+		cam.m_labSecondary = Make<UILabel>("labSecondary");
+		cam.m_ImgCompletedLogo = Make<UITexture>("logo");
+		foreach (string name in new[] { "BtnTarget_1", "BtnTarget_2" })
+			Make<BtnWantedScript>(name).GetComponent<BtnWantedScript>().wantedCam = wanted;
+		// Stage_PreLoading and runGUI.LoadActData take it from _actData_ (DataActScript) when the act has wanted missions.
+		main.SetWantedSysEnabled(true);
+		main.g_wantedCamera = wanted;
+		gui.wantedCamera = wanted;
+		return wanted;
+	}
+
+	// D9: the inn takes its fee and heals, opens the wanted board; the picked mission pays 200 when met.
+	[Fact]
+	public void Inn_TakesItsFeeAndOpensWantedMissionThatPaysWhenMet()
+	{
+		EnterRun();
+		GameObject wanted = MakeWantedCamera();
+		gui.SetGoldbag(100000, 1f);
+		gui.SetMaxBootEnergy(100);
+		gui.DelBootEnergy(50);
+		gui.AdjustMoney(1000);
+		gui.SetINNGID(3040);
+		GameObject inn = Make<StreetINNScript>("inn");
+		GameObject player = new GameObject("player") { tag = "Player" };
+		inn.SendMessage("OnTriggerEnter", Add<BoxCollider>(player));
+
+		Assert.Equal(10000770, gui.GetMoney());
+		Assert.Equal(65, gui.GetBootEnergy());
+		Assert.Equal(GameStage.Wanted, main.GetStageIndex());
+		Assert.True(wanted.activeSelf && main.IsGamePass());
+		CamWantedScript cam = wanted.GetComponent<CamWantedScript>();
+		string secondary = cam.m_labSecondary.GetComponent<UILabel>().text;
+		Assert.NotEqual(secondary, cam.m_labMajor.GetComponent<UILabel>().text);
+
+		// Either mission but the level one (see the report): kills, coins and distance are all met below.
+		GameObject.Find(secondary.StartsWith("等級") ? "BtnTarget_2" : "BtnTarget_1").SendMessage("OnClick");
+		Assert.False(gui.CheckWantedComplete());
+		gui.AdjustKillMobs(500);
+		gui.AdjustMoney(5000);
+		gui.AdjustDistance(50000);
+		gui.CheckWantedComplete();
+		Assert.Equal(200, gui.GetWantedBonus());
+		Assert.True(cam.m_ImgCompletedLogo.GetComponent<UITexture>().enabled);
+		EngineHost.RunFor(1.1f);
+		Assert.False(wanted.activeSelf);
+	}
+
+	// D9: with no wanted board in the act, the inn still charges but the stage goes on.
+	[Fact]
+	public void Inn_WithoutWantedBoardStaysOnStage()
+	{
+		EnterRun();
+		main.GotoStage(GameStage.Loading);
+		gui.SetGoldbag(100000, 1f);
+		gui.AdjustMoney(1000);
+		gui.SetINNGID(3049);
+		GameObject player = new GameObject("player") { tag = "Player" };
+		Make<StreetINNScript>("inn").SendMessage("OnTriggerEnter", Add<BoxCollider>(player));
+		Assert.Equal(10000950, gui.GetMoney());
+		Assert.Equal(GameStage.Loading, main.GetStageIndex());
+		Assert.False(main.IsGamePass());
+	}
+
+	// D10: pause opens the pass menu with the hero's record; continue closes it and resumes.
+	[Fact]
+	public void Pause_ShowsHeroRecordAndContinueResumes()
+	{
+		EnterRun();
+		GameObject passUI = GameObject.Find("PassUI");
+		CamPassScript pass = passUI.GetComponent<CamPassScript>();
+		pass.m_ClassNameObj = Make<UILabel>("className");
+		pass.m_ClassPropertyObj = Make<UILabel>("classDes");
+		pass.m_ClassIconObj = Make<UISlicedSprite>("classIcon");
+		pass.m_DistanceObj = Make<UILabel>("distance");
+		GameObject pause = Make<btnPassModesScript>("BtnPass");
+		pause.GetComponent<btnPassModesScript>().g_PassMenuCamera = passUI;
+		GameObject resume = Make<btnContinueScript>("BtnContinue");
+		resume.GetComponent<btnContinueScript>().g_PassMenuCamera = passUI;
+		EngineHost.Frame();
+
+		pause.SendMessage("OnClick");
+		Assert.False(main.IsGamePass());		// Start stage: nothing to pause
+
+		main.GotoStage(GameStage.Loading);
+		gui.AdjustDistance(1234);
+		gui.SetClass(2001);
+		pause.SendMessage("OnClick");
+		Assert.True(main.IsGamePass() && passUI.activeSelf && pass.m_HeroUIGO.activeSelf);
+		Assert.False(pass.m_RushUIGO.activeSelf);
+		Assert.Equal("1234", pass.m_DistanceObj.GetComponent<UILabel>().text);
+		Assert.Equal("法師", pass.m_ClassNameObj.GetComponent<UILabel>().text);
+
+		resume.SendMessage("OnClick");
+		Assert.False(main.IsGamePass() || passUI.activeSelf);
+	}
+
+	static GameObject Button(GameObject continueUI, string name, ContinueScript.ButtonContinue type)
+	{
+		GameObject go = new GameObject(name);
+		Add<BoxCollider>(go);
+		BtnContinueScript btn = Add<BtnContinueScript>(go);
+		btn._ContinueObj = continueUI;
+		btn._ButtonType = type;
+		return go;
+	}
+
+	ContinueScript MakeContinueUI()
+	{
+		GameObject ui = Make<ContinueScript>("ContinueUI", false);
+		ContinueScript script = ui.GetComponent<ContinueScript>();
+		script._MainObj = Camera.mainCamera.gameObject;
+		script._LabMoney = Make<UILabel>("labMoney");
+		script._BtnMoney = Button(ui, "BtnMoney", ContinueScript.ButtonContinue.Continue_Money);
+		script._BtnBonus = Button(ui, "BtnBonus", ContinueScript.ButtonContinue.Continue_Bonus);
+		hud.continueGO = ui;
+		return script;
+	}
+
+	// D10: a failed Normal run offers to continue; paying coins resumes the run with 30 energy.
+	[Fact]
+	public void Continue_PaysCoinsAndResumesTheRun()
+	{
+		EnterRun();
+		PlayerPrefs.SetString("RunPG_playerMoney", "3000");
+		ContinueScript ui = MakeContinueUI();
+		gui.SetMaxBootEnergy(100);
+		gui.DelBootEnergy(100);
+		main.GotoStage(GameStage.Ending);
+		EngineHost.RunFor(7.2f);
+		Assert.True(ui.gameObject.activeSelf);
+		Assert.Equal("1000", ui._LabMoney.GetComponent<UILabel>().text);
+		Assert.True(ui._BtnMoney.collider.enabled);
+
+		ui._BtnMoney.SendMessage("OnClick");
+		Assert.Equal("2000", PlayerPrefs.GetString("RunPG_playerMoney"));
+		Assert.Equal(GameStage.Run, main.GetStageIndex());
+		Assert.Equal(30, gui.GetBootEnergy());
+		Assert.False(ui.gameObject.activeSelf);
+	}
+
+	// D10: the second coin continue costs 5000 and a balance equal to it is not enough; gems pay
+	// instead; a third offer gives up to the results screen.
+	[Fact]
+	public void Continue_RaisesThePriceAndGivesUpAfterTwo()
+	{
+		EnterRun();
+		PlayerPrefs.SetString("RunPG_playerMoney", "6000");
+		PlayerPrefs.SetString("RunPG_playerBonus", "50");
+		ContinueScript ui = MakeContinueUI();
+		gui.OpenContinueGUI();
+		ui._BtnMoney.SendMessage("OnClick");
+		gui.OpenContinueGUI();
+		Assert.Equal("5000", ui._LabMoney.GetComponent<UILabel>().text);
+		Assert.False(ui._BtnMoney.collider.enabled);
+		ui._BtnBonus.SendMessage("OnClick");
+		Assert.Equal("30", PlayerPrefs.GetString("RunPG_playerBonus"));
+
+		gui.OpenContinueGUI();
+		Assert.False(ui.gameObject.activeSelf);
+		Assert.True(guiGO.GetComponent<CamClearingScript>().clearing2GO.activeSelf);
+	}
+
+	// D10: retry clears the street and restarts the run from loading with a fresh score.
+	[Fact]
+	public void Retry_RestartsTheRunWithAFreshScore()
+	{
+		EnterRun();
+		gui.SetGoldbag(5000, 1f);
+		gui.AdjustMoney(300);
+		main.GotoStage(GameStage.Ending);
+		Make<btnRetryScript>("BtnRetry").SendMessage("OnClick");
+		Assert.Equal(GameStage.Loading, main.GetStageIndex());
+		Assert.Equal(10000000, gui.GetMoney());
+	}
+
+	void FinishRun(int coins)
+	{
+		gui.SetGoldbag(100000, 1.5f);
+		gui.AdjustMoney(coins);
+		gui.AdjustDistance(2000);
+		gui.AdjustExpPoint(100);
+		gui.AdjustKillMobs(7);
+	}
+
+	// D11: the results screen settles the run once, then "back" returns to the menu.
+	[Fact]
+	public void Results_SettleTheRunOnceThenBackGoesToMenu()
+	{
+		EnterRun();
+		CamClearingScript clearing = guiGO.GetComponent<CamClearingScript>();
+		clearing.labMoney = Make<UILabel>("labMoney");
+		clearing.labKillMobs = Make<UILabel>("labKillMobs");
+		PlayerPrefs.SetString("RunPG_playerMoney", "500");
+		FinishRun(1000);
+		gui.OpenFinishGUI();
+		gui.OpenFinishGUI();
+
+		Assert.True(clearing.clearing2GO.activeSelf);
+		Assert.Equal("2000", PlayerPrefs.GetString("RunPG_playerMoney"));
+		Assert.Equal("1500", clearing.labMoney.GetComponent<UILabel>().text);
+		Assert.Equal("7", clearing.labKillMobs.GetComponent<UILabel>().text);
+		Assert.StartsWith("1500,1,0,7,0,", PlayerPrefs.GetString("UserBestDataAchievement"));
+		Assert.Equal(1, PlayerPrefs.GetInt("Ach_E0001"));
+
+		GameObject.Find("BtnBack").SendMessage("OnClick");
+		Assert.Equal("GoBackMain", Application.loadedLevelName);
+		Assert.Equal(1, PlayerPrefs.GetInt("StartMenu"));
+		Assert.False(clearing.clearing2GO.activeSelf);
+	}
+
+	// D11 (issue 6): a finished immortal run's hero is kept by Initial/ShowUI/GodChoice; replay carries it.
+	[Fact]
+	public void Results_ImmortalRunKeepsTheHeroForReplay()
+	{
+		EnterRun();
+		CamClearingScript clearing = guiGO.GetComponent<CamClearingScript>();
+		gui.OpenGodChoice();
+		FinishRun(100);
+		gui.SetClass(3002);
+		gui.OpenFinishGUI();
+		Assert.True(clearing.clearingGO.activeSelf);
+		Assert.Equal(1, PlayerPrefs.GetInt("Immortal_user_level"));
+		Assert.Equal(20, PlayerPrefs.GetInt("Immortal_user_age"));
+		Assert.Equal(3002, PlayerPrefs.GetInt("Immortal_user_class"));
+
+		PlayerPrefs.SetInt("UserPlayed", 2);
+		GameObject.Find("BtnReplay").SendMessage("OnClick");
+		Assert.False(clearing.clearingGO.activeSelf);
+		Assert.Equal(3, PlayerPrefs.GetInt("UserPlayed"));
+		Assert.Equal(3002, gui.GetClassCode());
+		Assert.Equal(2, gui.GetPlayerLevel());
+
+		GameObject god = new GameObject("BtnGod");
+		Add<BtnClearingScript>(god).guiGO = guiGO;
+		god.SendMessage("OnClick");
+		Assert.Equal(2, PlayerPrefs.GetInt("Immortal_user_level"));
+		Assert.Equal("GoBackMain", Application.loadedLevelName);
+	}
+
+	// D11: "Store" leaves the run through PreStore, whose FlowClearScript drops the run's kept roots.
+	[Fact]
+	public void Results_StoreLeavesTheRunThroughPreStore()
+	{
+		EnterRun();
+		GameObject.Find("BtnStore").SendMessage("OnClick");
+		Assert.Equal("PreStore", Application.loadedLevelName);
+		Assert.NotNull(GameObject.Find("Loading").GetComponent<FlowClearScript>());
+		EngineHost.Frame();
+		Assert.Null(GameObject.Find("/Main Camera"));
+		Assert.Null(GameObject.Find("/GUI"));
+		Assert.NotNull(GameObject.Find("/_gameData_"));
+	}
+
+	// D12: a hint shows its tutorial pages once per install; paging past the last closes it and resumes.
+	[Fact]
+	public void TeachHint_ShowsItsPagesOnceAndResumes()
+	{
+		EnterRun();
+		GameObject teachUI = GameObject.Find("TeachUI");
+		CamTeachScript teach = teachUI.GetComponent<CamTeachScript>();
+		main.g_TeachCamera = teachUI;
+		teachUI.SetActive(false);
+		GameObject hint = Make<newbitTeachScript>("hint");
+		hint.GetComponent<newbitTeachScript>().g_TeachType = TeachType.DamageHint;
+		GameObject next = new GameObject("BtnNext");
+		Add<BtnTeachScript>(next).m_TeachScript = teach;
+
+		// The damage hint is two pages: a tap in the first 1.5 s is ignored, the second page stays, the next tap closes.
+		hint.SendMessage("OnClick");
+		Assert.True(teachUI.activeSelf && main.IsGamePass());
+		next.SendMessage("OnClick");
+		EngineHost.RunFor(1.6f);
+		next.SendMessage("OnClick");
+		Assert.True(teachUI.activeSelf);
+		next.SendMessage("OnClick");
+		Assert.False(teachUI.activeSelf || main.IsGamePass());
+
+		hint.SendMessage("OnClick");
+		Assert.False(teachUI.activeSelf);
+		Assert.Equal((int)TeachType.DamageHint, PlayerPrefs.GetInt("TeachFlag"));
+	}
+
+	// D13: the act loading screen loads the act named in ActName, and the run's loading fade closes when ready.
+	[Fact]
+	public void Loading_PreActLoadsTheChosenAct()
+	{
+		PlayerPrefs.SetString("ActName", "Arena");
+		Start.Rosters.Register();
+		Application.LoadLevel(Start.Rosters.First);
+		Application.LoadLevel("PreAct");
+		EngineHost.Frames(2);
+		Assert.Equal("Arena", Application.loadedLevelName);
+		Assert.NotNull(GameObject.Find("ArenaUI"));
+		FadeOutScript fade = GameObject.Find("StreetManager").GetComponent<FadeOutScript>();
+		Assert.True(fade.g_FadeOutPlane.GetComponent<MeshRenderer>().enabled);	// Stage_PreStart shows the loading fade
+	}
+
+	// D13: PreLoadScript drops the objects tagged PreLoad; FlowControlScript loads its scene.
+	[Fact]
+	public void Loading_FlowControlLoadsItsSceneAndPreLoadIsReleased()
+	{
+		EngineHost.Register("Next", "Hold", typeof(PreLoadScript));
+		GameObject pre = new GameObject("warm") { tag = "PreLoad" };
+		Object.DontDestroyOnLoad(pre);
+		GameObject flow = Make<FlowControlScript>("Flow");
+		flow.GetComponent<FlowControlScript>().g_LoadSceneName = "Next";
+		EngineHost.Frames(3);
+		Assert.Equal("Next", Application.loadedLevelName);
+		Assert.Null(GameObject.Find("warm"));
+	}
+
+	// D14: a bundle is loaded once, hands out pooled instances, and is unloaded after 120 s unused.
+	[Fact]
+	public void Bundle_PoolsInstancesAndUnloadsWhenUnused()
+	{
+		string dir = Path.Combine(Application.dataPath, "..", "AssetBundle");
+		string file = Path.Combine(dir, "test-mob.pc.unity3d");
+		Directory.CreateDirectory(dir);
+		File.WriteAllBytes(file, new byte[] { 1 });
+		try
+		{
+			BundleScript pool = Make<BundleScript>("_bundle_").GetComponent<BundleScript>();
+			pool.StartCoroutine(pool.LoadAssetBundle("test-mob"));
+			pool.StartCoroutine(pool.LoadAssetBundle("missing"));
+			EngineHost.Frames(2);
+			Assert.Null(pool.GetAssetBundleData("missing"));
+
+			cAssetBundleData a = pool.GetAssetBundleData("test-mob");
+			cAssetBundleData b = pool.GetAssetBundleData("test-mob");
+			Assert.NotSame(a.m_Instanced, b.m_Instanced);
+			pool.FreeAssetBundleData(a);
+			Assert.Same(a, pool.GetAssetBundleData("test-mob"));
+			pool.FreeAssetBundleData(a);
+			EngineHost.RunFor(121f);
+			Assert.NotNull(pool.GetAssetBundlePack("test-mob"));	// still referenced by b
+			pool.FreeAssetBundleData(b);
+			EngineHost.RunFor(121f);
+			Assert.Null(pool.GetAssetBundlePack("test-mob"));
+			Assert.True(a.m_Instanced == null && b.m_Instanced == null);
+		}
+		finally { File.Delete(file); }
+	}
+}

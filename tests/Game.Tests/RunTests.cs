@@ -1,0 +1,399 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The run (table D, jobs D1-D7): the act scene built from the start's roster, streets, mobs and the
+/// boss given the content their prefabs held, trigger handlers called as the engine calls them.
+/// </summary>
+public class RunTests : EngineTest
+{
+	// A street prefab: a WayPointScript over a row of waypoints (10 units apart), enter and exit points.
+	static void Street(string path)
+	{
+		if (path == null || path.StartsWith("random")) return;
+		GameObject street = Prefab(path);
+		if (street.GetComponent("WayPointScript")) return;
+		WayPointScript way = (WayPointScript)street.AddComponent(typeof(WayPointScript));
+		way.g_WayPoints = new Transform[12];
+		way.g_HasItem = new bool[12];
+		way.g_HasBlock = new bool[12];
+		for (int i = 0; i < 12; i++) { way.g_WayPoints[i] = Child(street, "wp" + i, 10 * (i + 1)); way.g_HasItem[i] = true; }
+		way.g_EnterPoints = Child(street, "enter", 0);
+		way.g_ExitPoints = Child(street, "exit", 120);
+	}
+
+	static GameObject Prefab(string path) { return (GameObject)Resources.Load(path); }
+
+	static Transform Child(GameObject parent, string name, float z)
+	{
+		Transform t = new GameObject(name).transform;
+		t.parent = parent.transform;
+		t.localPosition = new Vector3(0, 0, z);
+		return t;
+	}
+
+	static T[] Many<T>(int n, Func<int, T> make) { T[] a = new T[n]; for (int i = 0; i < n; i++) a[i] = make(i); return a; }
+
+	/// <summary>The persistent roots of the first scene, then the act scene (its table replaced when
+	/// the scene holds another act), with the scene content the roster leaves out.</summary>
+	static RunPGMainScript LoadAct(string scene, Type act = null)
+	{
+		Start.Rosters.Register();
+		Application.LoadLevel(Start.Rosters.First);
+		Application.LoadLevel(scene);
+		GameObject actData = GameObject.Find("/_actData_");
+		if (act != null) actData.AddComponent(act);
+		cActBase table = ((ActBase)actData.GetComponent("ActBase")).ActData;
+		foreach (string[] names in new[] { table.NewbieStreetName, table.StreetName, table.RandomStreetName, new[] { table.JobStreetName, table.BossStreetName } })
+			foreach (string name in names) Street(name);
+		// The avatar's hand bone, the player's collider and the blood digit images.
+		Transform hand = Child(GameObject.Find("AvatorBone"), "Bip01 R Hand", 0);
+		AvatorScript avator = (AvatorScript)GameObject.Find("AvatorManager").GetComponent("AvatorScript");
+		avator.g_WeaponPosHandR = Child(hand.gameObject, "Bip01 R Finger0", 0);
+		GameObject.Find("AvatorBone").tag = "Player";
+		GameObject.Find("AvatorBone").AddComponent(typeof(BoxCollider));
+		((BloodDigitScript)GameObject.Find("BloodManager").GetComponent("BloodDigitScript")).g_BloodDigitImage = Many(10, i => new Texture2D());
+		// The GUI camera, and the bike race's start signal overlay.
+		RunPGMainScript main = (RunPGMainScript)Camera.mainCamera.GetComponent("RunPGMainScript");
+		main.g_GUICamera = (Camera)GameObject.Find("GUI").AddComponent(typeof(Camera));
+		main.g_BikeStartSignalCamera = new GameObject("StartSignalUI");
+		CamStartSignalScript signal = (CamStartSignalScript)main.g_BikeStartSignalCamera.AddComponent(typeof(CamStartSignalScript));
+		signal._mainObj = Camera.mainCamera.gameObject;
+		signal._texDigit = Many(4, i => (Texture)new Texture2D());
+		main.g_BikeStartSignalCamera.SetActive(false);
+		EngineHost.Frame();
+		return main;
+	}
+
+	/// <summary>The act scene's buttons: dress the avatar, pick the mode, start the story.</summary>
+	static void Begin(RunPGMainScript main, GameMode mode)
+	{
+		GameObject buttons = new GameObject("ActButtons");
+		((btnAvatorCreaterScript)buttons.AddComponent(typeof(btnAvatorCreaterScript))).g_AvatorCreaterFunc = 1;
+		((btnModeScript)buttons.AddComponent(typeof(btnModeScript))).g_GameMode = mode;
+		buttons.SendMessage("OnClick");
+		buttons.AddComponent(typeof(btnStoryModeScript));
+		for (int i = 0; i < 600 && main.GetStageIndex() != GameStage.Run; i++) EngineHost.Frame();
+	}
+
+	static Collider PlayerCollider() { return (Collider)GameObject.Find("AvatorBone").GetComponent(typeof(BoxCollider)); }
+
+	static GameObject Spawn(string path, params Type[] scripts)
+	{
+		GameObject prefab = Prefab(path);
+		foreach (Type t in scripts) if (!prefab.GetComponent(t)) prefab.AddComponent(t);
+		return (GameObject)UnityEngine.Object.Instantiate(prefab);
+	}
+
+	[Theory]
+	[InlineData(GameMode.Normal, "Main", null)]
+	[InlineData(GameMode.Rush, "Arena", null)]
+	[InlineData(GameMode.Bike, "Main", typeof(ActBike))]
+	public void RunStartsFromTheActSceneInEachMode(GameMode mode, string scene, Type act)
+	{
+		RunPGMainScript main = LoadAct(scene, act);
+		Assert.Equal(GameStage.Start, main.GetStageIndex());
+
+		Begin(main, mode);
+		// Only the bike race has its boss from the start.
+		Assert.Equal(mode == GameMode.Bike, main.GetStreetScript().GetBossObj() != null);
+		EngineHost.RunFor(5f);
+
+		Assert.Equal(GameStage.Run, main.GetStageIndex());
+		Assert.Equal(mode, main.GetGameMode());
+		Assert.True(main.GetGuiScript().GetDistance() > 1000000);
+	}
+
+	[Fact]
+	public void EveryActTablePairsItsNamesWithWeights()
+	{
+		List<Type> acts = new List<Type> { typeof(ActBike), typeof(ActDemo), typeof(ActRush) };
+		for (int i = 1; i <= 20; i++) acts.Add(typeof(ActBase).Assembly.GetType("Act" + i));
+		foreach (Type act in acts)
+		{
+			GameObject go = new GameObject(act.Name);
+			go.AddComponent(typeof(ActBase));
+			go.AddComponent(act);
+			cActBase t = ((ActBase)go.GetComponent("ActBase")).ActData;
+			Assert.True(t.ItemName.Length == t.ItemProb.Length, act.Name + " items");
+			Assert.True(t.MobName.Length == t.MobProb.Length, act.Name + " mobs");
+			Assert.True(t.AttackName.Length == t.AttackProb.Length, act.Name + " attacks");
+			Assert.True(t.BlockName.Length == t.BlockProb.Length, act.Name + " blocks");
+			Assert.NotEmpty(t.BossName);
+			foreach (string street in t.StreetName)
+				if (street.StartsWith("random-"))
+					foreach (string part in street.Substring(7).Split('-'))
+						Assert.True(int.Parse(part) < t.RandomStreetName.Length, act.Name + " " + street);
+		}
+	}
+
+	[Fact]
+	public void StreetsBossesAndItemsFollowTheActTable()
+	{
+		RunPGMainScript main = LoadAct("Main");
+		Begin(main, GameMode.Normal);
+		EngineHost.RunFor(2f);
+
+		// The first shift after the opening brought the act's only boss, with its base health.
+		FrontWallScript street = main.GetStreetScript();
+		StreetSelectScript select = main.GetStreetSelScript();
+		Assert.Equal("91000(Clone)", street.GetBossObj().name);
+		Assert.Equal(3500, main.GetGuiScript().GetBossCurHp());
+		Assert.Null(select.GetBossName());
+		Assert.True(select.isActEnd());
+
+		// "random-1-2" picks the first or second of the random streets.
+		string next = select.GetStreetObj();
+		if (next != "street/street-act01-easy-road01-normal-01")
+			Assert.Contains(next, new[] { "street/street-act01-easy-road01-normal-01", "street/street-act01-easy-road02-normal-01" });
+		// Items come from the act's items, the equipped weapons and armor, and the speed item.
+		HashSet<string> items = new HashSet<string>();
+		for (int i = 0; i < 400; i++) items.Add(select.GetItemObj());
+		Console.WriteLine("ITEMS " + string.Join(" ", items));
+		Assert.Contains("item/item-a-none-levelup", items);
+		Assert.Contains("item/item-a-none-weapon-1011", items);
+		Assert.Contains("item/item-f-armor-4011", items);
+		Assert.Contains("item/item-a-none-speed-" + ((DataItemsScript)GameObject.Find("_storeData_").GetComponent("DataItemsScript")).GetItemsSN(3010), items);
+		Assert.DoesNotContain(null, items);
+	}
+
+	[Fact]
+	public void AvatarCodeIsSavedOnceAndRestored()
+	{
+		RunPGMainScript main = LoadAct("Main");
+		GameObject button = new GameObject("BtnAvator");
+		((btnAvatorCreaterScript)button.AddComponent(typeof(btnAvatorCreaterScript))).g_AvatorCreaterFunc = 1;
+
+		button.SendMessage("OnClick");
+		string code = PlayerPrefs.GetString("UserAvatorCode");
+		// With no sex saved yet the doll is a girl, as the store's hair list assumes.
+		Assert.StartsWith("f-", code);
+		Assert.True(main.GetAvatorScript().IsReady());
+
+		for (int i = 0; i < 5; i++) button.SendMessage("OnClick");
+		string[] parts = code.Split('-');
+		Assert.Equal(code, PlayerPrefs.GetString("UserAvatorCode"));
+		Assert.Equal(code, main.GetGuiScript().GatAvatorCode());
+		Assert.Equal("tex-f-hair-" + parts[2] + "-" + parts[3], HairTexture());
+	}
+
+	static string HairTexture()
+	{
+		SkinnedMeshRenderer hair = (SkinnedMeshRenderer)GameObject.Find("AvatorBone/hair").GetComponent(typeof(SkinnedMeshRenderer));
+		return hair.materials[0].GetTexture("_MainTex").name;
+	}
+
+	static bool Shown(string part)
+	{
+		return ((SkinnedMeshRenderer)GameObject.Find("AvatorBone/" + part).GetComponent(typeof(SkinnedMeshRenderer))).enabled;
+	}
+
+	[Fact]
+	public void SuitAndHairStyleDressTheDoll()
+	{
+		LoadAct("Main");
+		PlayerPrefs.SetString("UserAvatorCode", "m-02-000-01");
+		GameObject manager = GameObject.Find("AvatorManager");
+		GameObject button = new GameObject("BtnSuit");
+		btnAvatorSuitScript suit = (btnAvatorSuitScript)button.AddComponent(typeof(btnAvatorSuitScript));
+		suit._AvatorManager = manager;
+		suit._SuitGID = 6010;
+		DataSuitScript suits = (DataSuitScript)GameObject.Find("_storeData_").GetComponent("DataSuitScript");
+		Assert.True(suits.isSuitDataExist(6010));
+
+		btnAvatorHairStyleScript hairStyle = (btnAvatorHairStyleScript)button.AddComponent(typeof(btnAvatorHairStyleScript));
+		hairStyle._AvatorManager = manager;
+		hairStyle.SetHairStyle("001-03");
+		foreach (Transform t in GameObject.Find("AvatorBone").transform) Console.WriteLine("PART " + t.name + " " + (t.GetComponent(typeof(SkinnedMeshRenderer)) as SkinnedMeshRenderer)?.enabled);
+		Assert.Equal("tex-m-hair-001-03", HairTexture());
+		Assert.Equal("m-02-000-01", PlayerPrefs.GetString("UserAvatorCode"));
+		Assert.True(Shown("armor"));
+
+		button.SendMessage("OnClick");
+		Assert.True(Shown("suit"));
+		Assert.False(Shown("armor"));
+		Assert.Equal("tex-m-hair-000-01", HairTexture());
+		Assert.Equal(suits.GetSuitShowHead(6010), Shown("hair"));
+	}
+
+	[Fact]
+	public void JumpRisesAndLandsOnlyWhileRunning()
+	{
+		RunPGMainScript main = LoadAct("Main");
+		ActionScript action = main.GetActionScript();
+		action.DoAction();
+		Assert.False(action.isJump());
+
+		Begin(main, GameMode.Normal);
+		action.DoAction();
+		Assert.True(action.isJump());
+		EngineHost.Frames(2);
+		Assert.True(main.GetMovPosition().y > 5f);
+		EngineHost.Frames(4);
+		Assert.False(action.isJump());
+		Assert.True(Math.Abs(main.GetMovPosition().y) < 0.1f);
+	}
+
+	[Fact]
+	public void SkillButtonHealsAndItsSlotCoolsDown()
+	{
+		PlayerPrefs.SetString("UseSkill", "5050,0,0");
+		RunPGMainScript main = LoadAct("Main");
+		CamGUIScript cam = (CamGUIScript)GameObject.Find("GUI").GetComponent("CamGUIScript");
+		cam.m_btnSkillList = Many(3, i => { GameObject b = new GameObject("BtnSkill" + i); b.AddComponent(typeof(BoxCollider)); return b; });
+		cam.m_barSkillList = Many(3, i => { GameObject b = new GameObject("BarSkill" + i); b.AddComponent(typeof(UIFilledSprite)); return b; });
+		GameObject btn = cam.m_btnSkillList[0];
+		btnSkillScipt skill = (btnSkillScipt)btn.AddComponent(typeof(btnSkillScipt));
+		skill.g_SkillManager = GameObject.Find("SkillManager");
+		((BtnUseSkillScript)btn.AddComponent(typeof(BtnUseSkillScript)))._GuiScript = cam;
+		runGUI gui = main.GetGuiScript();
+		EngineHost.Frame();
+
+		// Before the run the skill does nothing.
+		btn.SendMessage("OnClick");
+		Begin(main, GameMode.Normal);
+		int def = gui.GetDef();
+		Assert.True(btn.collider.enabled);
+
+		btn.SendMessage("OnClick");
+		Assert.Equal(def + 50, gui.GetDef());
+		Assert.False(btn.collider.enabled);
+		EngineHost.RunFor(30f);
+		UIFilledSprite bar = (UIFilledSprite)cam.m_barSkillList[0].GetComponent(typeof(UIFilledSprite));
+		Assert.InRange(bar.fillAmount, 0.45f, 0.55f);
+		EngineHost.RunFor(31f);
+		Assert.Equal(1f, bar.fillAmount);
+		Assert.True(btn.collider.enabled);
+	}
+
+	[Fact]
+	public void CoinsMiceAndBlocksApplyWhenTriggered()
+	{
+		RunPGMainScript main = LoadAct("Main");
+		Begin(main, GameMode.Normal);
+		runGUI gui = main.GetGuiScript();
+		Collider player = PlayerCollider();
+		int money = gui.GetMoney(), def = gui.GetDef(), kills = gui.GetKillBoss();
+
+		GameObject coin = Spawn("item/item-a-none-money", typeof(ItemPositionScript), typeof(ItemMoneyScript));
+		coin.SendMessage("OnTriggerEnter", player);
+		coin.SendMessage("OnTriggerEnter", player);
+		Assert.Equal(money + 1, gui.GetMoney());
+		EngineHost.RunFor(0.6f);
+		Assert.Equal(-2000f, coin.transform.position.y);
+
+		GameObject mouse = Spawn("mob/90001", typeof(ItemPositionScript), typeof(MobFlyScript));
+		((MobFlyScript)mouse.GetComponent("MobFlyScript")).g_HasBomb = true;
+		mouse.SendMessage("OnTriggerEnter", player);
+		Assert.Equal(def - ((kills + 1) * 5 + 5), gui.GetDef());
+		Assert.Equal(-2000f, mouse.transform.position.y);
+
+		// A block while the player is in the air does no harm; on the ground it does.
+		def = gui.GetDef();
+		main.GetActionScript().DoAction();
+		Spawn("item/item-a-none-block", typeof(ItemBlockScript)).SendMessage("OnTriggerStay", player);
+		Assert.Equal(def, gui.GetDef());
+		EngineHost.Frames(6);
+		int energy = gui.GetBootEnergy();
+		Spawn("item/item-a-none-block", typeof(ItemBlockScript)).SendMessage("OnTriggerStay", player);
+		Assert.Equal(0, gui.GetDef());
+		Assert.Equal(energy - 15, gui.GetBootEnergy());
+		Assert.True(main.GetPlayerDontTrriger() == false);
+	}
+
+	/// <summary>The class judgement camera of the act scene (CamRouletteScript with its slots and icons).</summary>
+	static void JudgementCamera()
+	{
+		GameObject judge = new GameObject("ClassJudgeUI");
+		CamRouletteScript roulette = (CamRouletteScript)judge.AddComponent(typeof(CamRouletteScript));
+		roulette._texSlotList = Many(5, i => (UITexture)new GameObject("Slot" + i).AddComponent(typeof(UITexture)));
+		roulette._transSlotList = Many(5, i => roulette._texSlotList[i].transform);
+		roulette._posSlotList = Many(5, i => new GameObject("SlotPos" + i).transform);
+		roulette._texRouletteList = Many(5, i => (Texture)new Texture2D());
+		roulette._PlayerClassIconList = Many(4, i => (Texture)new Texture2D());
+		roulette._BossClassIconList = Many(3, i => (Texture)new Texture2D());
+		judge.SetActive(false);
+		((DataActScript)GameObject.Find("/_actData_").GetComponent("DataActScript"))._classJudgeCamera = judge;
+	}
+
+	[Fact]
+	public void BossIsChasedFoughtJudgedAndKilled()
+	{
+		RunPGMainScript main = LoadAct("Main");
+		JudgementCamera();
+		Prefab("mob/91000").AddComponent(typeof(BossEncounterScript));
+		Begin(main, GameMode.Normal);
+		EngineHost.RunFor(2f);
+		runGUI gui = main.GetGuiScript();
+		Transform boss = main.GetStreetScript().GetBossObj();
+		Vector3 landed = boss.position;
+		EngineHost.RunFor(1f);
+		Assert.NotEqual(landed, boss.position);
+
+		boss.gameObject.SendMessage("OnTriggerEnter", PlayerCollider());
+		Assert.Equal(GameStage.Fight, main.GetStageIndex());
+		// Each tap: a hit counted on the boss (the stand-in's Input has no touches).
+		BloodDigitScript blood = main.GetBloodScript();
+		while (gui.GetBossCurHp() > 0) blood.AddBloodDigit(boss, blood.CalcDamage());
+		int energy = gui.GetBootEnergy();
+
+		EngineHost.RunFor(3.1f);
+		Assert.True(main.IsGamePass());
+		EngineHost.RunFor(15f);
+		Assert.False(GameObject.Find("ClassJudgeUI"));
+		Assert.Null(main.GetStreetScript().GetBossObj());
+		Assert.Equal(1, gui.GetKillBoss());
+		Assert.True(gui.GetBootEnergy() >= Math.Min(energy + 30, gui.GetMaxBootEnergy()));
+		Assert.Equal(GameStage.Ending, main.GetStageIndex());
+	}
+
+	[Fact]
+	public void BossThrowMobSpawnsWhatGetSkillPicked()
+	{
+		RunPGMainScript main = LoadAct("Main", typeof(Act11));
+		foreach (string mob in new[] { "mob/90001", "mob/90002", "mob/90003" })
+		{
+			Prefab(mob).AddComponent(typeof(ItemPositionScript));
+			Prefab(mob).tag = "Mob";
+		}
+		foreach (string skill in new[] { "skill/BossSkill_block", "skill/BossSkill_bullet" })
+		{
+			Prefab(skill).AddComponent(typeof(BossSkillScript));
+			Prefab(skill).tag = "BossSkill";
+		}
+		Begin(main, GameMode.Normal);
+		EngineHost.RunFor(2f);
+		FrontWallScript street = main.GetStreetScript();
+		Transform boss = street.GetBossObj();
+
+		for (int i = 0; i < 30; i++) street.BossThrowMob();
+		GameObject[] mobs = GameObject.FindGameObjectsWithTag("Mob"), skills = GameObject.FindGameObjectsWithTag("BossSkill");
+		Assert.Equal(30, mobs.Length + skills.Length);
+		Assert.NotEmpty(mobs);
+		Assert.NotEmpty(skills);
+		// Mobs land on the boss's street; a line skill starts above the boss and flies at the player.
+		foreach (GameObject mob in mobs) Assert.Same(boss.parent, mob.transform.parent);
+		Vector3 start = skills[0].transform.position;
+		Assert.True(start.y > boss.position.y);
+		EngineHost.Frame();
+		Assert.True(Vector3.Distance(skills[0].transform.position, main.GetMovPosition()) < Vector3.Distance(start, main.GetMovPosition()));
+	}
+
+	[Fact]
+	public void HitEffectWaitsHalfASecondAfterTheMessage()
+	{
+		RunPGMainScript main = LoadAct("Main");
+		Begin(main, GameMode.Normal);
+		EngineHost.RunFor(2f);
+		// FrontWallScript's Start wired it to the main camera; the message reaches it and its
+		// coroutine puts up the hit effect, then takes it down after WaitForSeconds(0.5).
+		GameObject.Find("StreetManager").SendMessage("BossThrowItem");
+		Assert.True(GameObject.Find("HitEffect(Clone)"));
+		EngineHost.RunFor(0.4f);
+		Assert.True(GameObject.Find("HitEffect(Clone)"));
+		EngineHost.RunFor(0.2f);
+		Assert.False(GameObject.Find("HitEffect(Clone)"));
+	}
+}
