@@ -943,9 +943,9 @@ public class AppDaemon : GameCloudClientBase
 		tempList.Add(equipStrList[0]);  
 		tempList.Add(equipStrList[1]); 
 		tempList.Add(shoes);
-		tempList.Add(venturer);
 		tempList.Add(history);
 		tempList.Add(record);
+		tempList.Add(venturer);
 		tempList.Add(dragonSlayer);
 		tempList.Add(viptime);
 		tempList.Add(updatetime);

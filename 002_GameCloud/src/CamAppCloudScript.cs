@@ -937,6 +937,7 @@ public class CamAppCloudScript : MonoBehaviour {
 				break;
 			case 4:
 				if((appCloudStatus & AppDaemon.Status.USERNAME_UNKNOW) == 0) { break; }
+				AppCloud.SendAccountCreate(AppCloud.Account, AppCloud.Password, AppCloud.UserName, AppCloud.Email);
 				break;
             case 5:
                 AppCloud.SendAppLogout();

@@ -106,27 +106,142 @@ public class BootSyncTests : EngineTest
 
 	static void Type(GameObject field, string text) { field.GetComponent<UILabel>().text = text; }
 
-	// B3: what UserDataUpLoad and StoreDataUpLoad send comes down when the player logs in on another device.
+	// B3: what UserDataUpLoad and StoreDataUpLoad send comes down when the player's account boots on another device.
 	[Fact]
-	public void UploadedSaveAndStoreListComeDownAtLoginOnAnotherDevice()
+	public void UploadedSaveAndStoreListComeDownOnAnotherDevice()
 	{
 		BootAndStart(DataPath);
 		string account = PlayerPrefs.GetString("RunPG_playerAccount"), password = PlayerPrefs.GetString("RunPG_playerPassWord");
 		PlayerPrefs.SetString("UseWeapon", "1012,1021,1031");
-		PlayerPrefs.SetString("RunPG_playerMoney", "300");
 		PlayerPrefs.SetString("UserBestDataAchievement", "A1,A2");
 		CloudUI.UserDataUpload();
-		Cloud.StoreDataUpLoad("eqshoplist", "4011:1:0,4012:2:1", 300, 10);
+		Cloud.StoreDataUpLoad("wpshoplist", "1011:1:0,1012:1:1", 300, 12);
+
+		Boot(System.IO.Path.Combine(DataPath, "other"));
+		PlayerPrefs.SetString("RunPG_playerAccount", account);
+		PlayerPrefs.SetString("RunPG_playerPassWord", password);
+		Click("BtnStart");
+		Until(() => Popup() == "資料讀取完畢");
+		Assert.Equal("1012,1021,1031", PlayerPrefs.GetString("UseWeapon"));
+		Assert.Equal("300", PlayerPrefs.GetString("RunPG_playerMoney"));
+		Assert.Equal("12", PlayerPrefs.GetString("RunPG_playerBonus"));
+		Cloud.SendCheckUpdate();
+		Until(() => Cloud.GetDataUpdate == eCheckDataUpdate.got);
+		Assert.Equal("1011:1:0,1012:1:1", Cloud.MMDataUpdate.GetValueByKey("wpshoplist").Data.ToString());
+		Assert.Equal("A1,A2", Cloud.MMDataUpdate.GetValueByKey("history").Data.ToString());
+	}
+
+	// B4: a spent play comes back when the refill time has passed; the server counts plays until VIP.
+	[Fact]
+	public void SpentPlayRefillsWhenTimerPassesAndVipPlaysAreNotCounted()
+	{
+		BootAndStart(DataPath);
+		PUserData user = GameObject.Find("_gameData_").GetComponent<PUserData>();
+		user.UserPlayGame();
+		Assert.Equal("5", user.CheckPlayed());
+		Assert.StartsWith("09:5", user.GetRemainTime());
+		Assert.Equal(1, ServerPlays());
+
+		// Ten minutes on: the clock kept in "UserPlayedTime" is due.
+		PlayerPrefs.SetString("UserPlayedTime", DateTime.Now.AddSeconds(-1).Ticks.ToString());
+		user.InitialData();
+		user.TimeMachine();
+		Assert.Equal("6", user.CheckPlayed());
+		Assert.Equal("00:00", user.GetRemainTime());
+
+		user.OpenVIP();
+		Cloud.SendVIPPlayer();
+		Cloud.CheckUserPlayedTimes = eCheckUserPlayedTimes.none;
+		user.UserPlayGame();
+		Assert.Equal(1, PlayerPrefs.GetInt("Run_playerVIP"));
+		Assert.Equal(1, ServerPlays());
+	}
+
+	/// <summary>The plays the server counts (dev_chkplayedtimes), asked once the last dev_addplayedtimes is answered.</summary>
+	static int ServerPlays()
+	{
+		Until(() => Cloud.CheckUserPlayedTimes == eCheckUserPlayedTimes.got);
+		Cloud.CheckUserPlayedTimes = eCheckUserPlayedTimes.none;
+		Cloud.SendQueryUserPlayedTimes();
+		Until(() => Cloud.CheckUserPlayedTimes == eCheckUserPlayedTimes.got);
+		return Cloud.GetPlayerTimes;
+	}
+
+	// B5: a badge pack is chosen and bought in the store's cloud screen; billing answers unpaid.
+	[Fact]
+	public void BadgePurchaseReachesBillingWhichAnswersUnpaidAndGrantsNothing()
+	{
+		BootAndStart(DataPath);
+		Application.LoadLevel("Store");
+		CamStoreAppCloudScript store = GameObject.Find("StoreCloudUI").GetComponent<CamStoreAppCloudScript>();
+		GameObject product = new GameObject("product");
+		((BtnGameCloudBuy)product.AddComponent(typeof(BtnGameCloudBuy))).cloudCam = store.gameObject;
+		string shown = "";
+		foreach (string part in new[] { "spItem01", "spNum1", "spNum2", "spNum3", "spNum4" })
+		{
+			GameObject go = new GameObject(part);
+			go.transform.parent = product.transform;
+			go.AddComponent(part == "spItem01" ? typeof(UISprite) : typeof(UISlicedSprite));
+		}
+		store.storeBtnProducts = new[] { product };
+		Click("BtnMoney");
+		Until(() => product.name == "b01medal");
+		for (int i = 1; i <= 4; i++) shown += product.transform.Find("spNum" + i).GetComponent<UISlicedSprite>().spriteName;
+		Assert.Equal("0060", shown);
+
+		Click("b01medal");
+		Click("BtnBuyUp");
+		Until(() => (Cloud.AppCloudStatus & AppDaemon.Status.BUY_CHECK) != 0);
+		EngineHost.Frames(5);
+		Assert.Equal("10", PlayerPrefs.GetString("RunPG_playerBonus"));
+		Assert.Equal(0, PlayerPrefs.GetInt("Run_playerVIP"));
+	}
+
+	// B2: the login popup creates an account from the register page, and that account logs in from the login page.
+	[Fact]
+	public void RegisterPageCreatesAccountThatLoginPageLogsInWith()
+	{
+		Boot(DataPath);
+		Click("BtnRegister");
+		Type(CloudUI.labRegAccount, "runner01");
+		Type(CloudUI.labRegName, "Runner");
+		Type(CloudUI.labRegPass, "secret1");
+		Type(CloudUI.labChkPass, "secret1");
+		Until(() => Cloud.HasLogin());
+		Click("BtnRegOk");
+		Until(() => (Cloud.AppCloudStatus & AppDaemon.Status.USERNAME_UNKNOW) != 0);
+		CloudUI.OnButtonSwitch(4);
+		Until(() => PlayerPrefs.GetString("RunPG_playerAccount") == "runner01");
+		Assert.Equal("secret1", PlayerPrefs.GetString("RunPG_playerPassWord"));
 
 		Boot(System.IO.Path.Combine(DataPath, "other"));
 		Click("BtnLogin");
-		Type(CloudUI.labLoginAccount, account);
-		Type(CloudUI.labLoginPass, password);
+		Type(CloudUI.labLoginAccount, "runner01");
+		Type(CloudUI.labLoginPass, "secret1");
+		Until(() => Cloud.HasLogin());
 		Click("BtnLoginOk");
-		Until(() => Cloud.GetDataUpdate == eCheckDataUpdate.done);
-		Assert.Equal("1012,1021,1031", PlayerPrefs.GetString("UseWeapon"));
-		Assert.Equal("300", PlayerPrefs.GetString("RunPG_playerMoney"));
-		Assert.Equal("4011:1:0,4012:2:1", GameObject.Find("_storeData_").GetComponent<DataStoreScript>().GetArmorData());
-		Assert.Equal("A1,A2", Cloud.MMDataUpdate.GetValueByKey("history").Data.ToString());
+		Until(() => Cloud.HasLogin() && Cloud.Account == "runner01");
+		Assert.Equal("runner01", PlayerPrefs.GetString("RunPG_playerAccount"));
+	}
+
+	// B2's refusals: a wrong password logs nobody in; Facebook login meets the sign-in stand-in, which grants nothing.
+	[Fact]
+	public void WrongPasswordAndFacebookLoginLeaveThePlayerOut()
+	{
+		BootAndStart(DataPath);
+		string account = PlayerPrefs.GetString("RunPG_playerAccount");
+		Click("BtnLogin");
+		Type(CloudUI.labLoginAccount, account);
+		Type(CloudUI.labLoginPass, "wrong-password");
+		Click("BtnLoginOk");
+		Until(() => Popup() == "等待登入中..." && Cloud.AppCloudStatus == AppDaemon.Status.STATUS_NONE);
+		Assert.False(Cloud.HasLogin());
+
+		Click("BtnFacebook");
+		Until(() => GameCloud.GameCloudClientBase.FB_errorMsg() != string.Empty);
+		EngineHost.Frames(3);
+		Assert.False(Cloud.HasLogin());
+		Assert.Equal(string.Empty, Cloud.FacebookAccessToken);
+		Assert.Equal("10", PlayerPrefs.GetString("RunPG_playerBonus"));
 	}
 }

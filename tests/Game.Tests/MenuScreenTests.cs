@@ -7,7 +7,6 @@ using Xunit;
 /// <summary>Menu screens C9–C16: each reached from its button as the scene joins it.</summary>
 public class MenuScreenTests : EngineTest
 {
-	public MenuScreenTests() { Console.SetOut(new StreamWriter("/tmp/menu-log.txt", true) { AutoFlush = true }); }//TMP
 	static T Add<T>(GameObject go) where T : Component { return (T)go.AddComponent(typeof(T)); }
 
 	static GameObject Make(string name, GameObject parent = null, bool active = true)

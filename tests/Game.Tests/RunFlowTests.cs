@@ -39,7 +39,7 @@ public class RunFlowTests : EngineTest
 		gui = main.GetGuiScript();
 		guiGO = GameObject.Find("GUI");
 		hud = guiGO.GetComponent<SceneMainUIScript>();
-		// runGUI talks to the HUD through its inspector link to the GUI object.
+		// runGUI reaches the HUD through its inspector link to the GUI object (the roster leaves it empty).
 		gui.bossClassObj = guiGO;
 	}
 

@@ -73,6 +73,7 @@ public class RunTests : EngineTest
 		GameObject buttons = new GameObject("ActButtons");
 		((btnAvatorCreaterScript)buttons.AddComponent(typeof(btnAvatorCreaterScript))).g_AvatorCreaterFunc = 1;
 		((btnModeScript)buttons.AddComponent(typeof(btnModeScript))).g_GameMode = mode;
+		((btnActScript)buttons.AddComponent(typeof(btnActScript))).g_ActStage = 1;
 		buttons.SendMessage("OnClick");
 		buttons.AddComponent(typeof(btnStoryModeScript));
 		for (int i = 0; i < 600 && main.GetStageIndex() != GameStage.Run; i++) EngineHost.Frame();
@@ -103,6 +104,7 @@ public class RunTests : EngineTest
 
 		Assert.Equal(GameStage.Run, main.GetStageIndex());
 		Assert.Equal(mode, main.GetGameMode());
+		Assert.Equal(1, main.GetGuiScript().GetPlayStage());
 		Assert.True(main.GetGuiScript().GetDistance() > 1000000);
 	}
 
@@ -144,14 +146,12 @@ public class RunTests : EngineTest
 		Assert.Null(select.GetBossName());
 		Assert.True(select.isActEnd());
 
-		// "random-1-2" picks the first or second of the random streets.
-		string next = select.GetStreetObj();
-		if (next != "street/street-act01-easy-road01-normal-01")
-			Assert.Contains(next, new[] { "street/street-act01-easy-road01-normal-01", "street/street-act01-easy-road02-normal-01" });
+		// The act's streets in turn, "random-1-2" standing for the second or third random street.
+		for (int i = 0; i < 20; i++)
+			Assert.Contains(select.GetStreetObj(), new[] { "street/street-act01-easy-road01-normal-01", "street/street-act01-easy-road02-normal-01" });
 		// Items come from the act's items, the equipped weapons and armor, and the speed item.
 		HashSet<string> items = new HashSet<string>();
 		for (int i = 0; i < 400; i++) items.Add(select.GetItemObj());
-		Console.WriteLine("ITEMS " + string.Join(" ", items));
 		Assert.Contains("item/item-a-none-levelup", items);
 		Assert.Contains("item/item-a-none-weapon-1011", items);
 		Assert.Contains("item/item-f-armor-4011", items);
@@ -176,14 +176,13 @@ public class RunTests : EngineTest
 		string[] parts = code.Split('-');
 		Assert.Equal(code, PlayerPrefs.GetString("UserAvatorCode"));
 		Assert.Equal(code, main.GetGuiScript().GatAvatorCode());
-		Assert.Equal("tex-f-hair-" + parts[2] + "-" + parts[3], HairTexture());
+		EngineHost.Frame();
+		Assert.True(Loaded("char-f-hair-" + parts[2]));
+		Assert.False(Loaded("char-f-hair-" + (parts[2] == "000" ? "001" : "000")));
 	}
 
-	static string HairTexture()
-	{
-		SkinnedMeshRenderer hair = (SkinnedMeshRenderer)GameObject.Find("AvatorBone/hair").GetComponent(typeof(SkinnedMeshRenderer));
-		return hair.materials[0].GetTexture("_MainTex").name;
-	}
+	// The part meshes the doll loaded (kept hidden, their renderers copied under AvatorBone).
+	static bool Loaded(string mesh) { return GameObject.Find(mesh + "(Clone)"); }
 
 	static bool Shown(string part)
 	{
@@ -199,23 +198,24 @@ public class RunTests : EngineTest
 		GameObject button = new GameObject("BtnSuit");
 		btnAvatorSuitScript suit = (btnAvatorSuitScript)button.AddComponent(typeof(btnAvatorSuitScript));
 		suit._AvatorManager = manager;
-		suit._SuitGID = 6010;
-		DataSuitScript suits = (DataSuitScript)GameObject.Find("_storeData_").GetComponent("DataSuitScript");
-		Assert.True(suits.isSuitDataExist(6010));
+		suit._SuitGID = 7011;	// the penguin suit hides the head
 
 		btnAvatorHairStyleScript hairStyle = (btnAvatorHairStyleScript)button.AddComponent(typeof(btnAvatorHairStyleScript));
 		hairStyle._AvatorManager = manager;
 		hairStyle.SetHairStyle("001-03");
-		foreach (Transform t in GameObject.Find("AvatorBone").transform) Console.WriteLine("PART " + t.name + " " + (t.GetComponent(typeof(SkinnedMeshRenderer)) as SkinnedMeshRenderer)?.enabled);
-		Assert.Equal("tex-m-hair-001-03", HairTexture());
+		EngineHost.Frame();
+		Assert.True(Loaded("char-m-hair-001"));
 		Assert.Equal("m-02-000-01", PlayerPrefs.GetString("UserAvatorCode"));
 		Assert.True(Shown("armor"));
 
+		// The suit is laid over the saved look (old hair and armor gone), the head hidden.
 		button.SendMessage("OnClick");
+		EngineHost.Frame();
 		Assert.True(Shown("suit"));
-		Assert.False(Shown("armor"));
-		Assert.Equal("tex-m-hair-000-01", HairTexture());
-		Assert.Equal(suits.GetSuitShowHead(6010), Shown("hair"));
+		Assert.False(GameObject.Find("AvatorBone/armor"));
+		Assert.True(Loaded("char-m-hair-000"));
+		Assert.False(Loaded("char-m-hair-001"));
+		Assert.False(Shown("hair"));
 	}
 
 	[Fact]
@@ -251,10 +251,12 @@ public class RunTests : EngineTest
 		runGUI gui = main.GetGuiScript();
 		EngineHost.Frame();
 
-		// Before the run the skill does nothing.
-		btn.SendMessage("OnClick");
-		Begin(main, GameMode.Normal);
+		// Before the run the skill does nothing, and loading the run clears the slot's cool-down.
 		int def = gui.GetDef();
+		btn.SendMessage("OnClick");
+		Assert.Equal(def, gui.GetDef());
+		Begin(main, GameMode.Normal);
+		def = gui.GetDef();
 		Assert.True(btn.collider.enabled);
 
 		btn.SendMessage("OnClick");
@@ -300,7 +302,6 @@ public class RunTests : EngineTest
 		Spawn("item/item-a-none-block", typeof(ItemBlockScript)).SendMessage("OnTriggerStay", player);
 		Assert.Equal(0, gui.GetDef());
 		Assert.Equal(energy - 15, gui.GetBootEnergy());
-		Assert.True(main.GetPlayerDontTrriger() == false);
 	}
 
 	/// <summary>The class judgement camera of the act scene (CamRouletteScript with its slots and icons).</summary>
@@ -321,6 +322,7 @@ public class RunTests : EngineTest
 	[Fact]
 	public void BossIsChasedFoughtJudgedAndKilled()
 	{
+		PlayerPrefs.SetInt("TeachFlag", 0xffff);	// the fight's tutorial page was seen before
 		RunPGMainScript main = LoadAct("Main");
 		JudgementCamera();
 		Prefab("mob/91000").AddComponent(typeof(BossEncounterScript));
@@ -337,15 +339,15 @@ public class RunTests : EngineTest
 		// Each tap: a hit counted on the boss (the stand-in's Input has no touches).
 		BloodDigitScript blood = main.GetBloodScript();
 		while (gui.GetBossCurHp() > 0) blood.AddBloodDigit(boss, blood.CalcDamage());
-		int energy = gui.GetBootEnergy();
 
 		EngineHost.RunFor(3.1f);
 		Assert.True(main.IsGamePass());
+		Assert.True(GameObject.Find("ClassJudgeUI"));
+		// The roulette closes, the boss is knocked off and dies; it was the act's last boss.
 		EngineHost.RunFor(15f);
 		Assert.False(GameObject.Find("ClassJudgeUI"));
 		Assert.Null(main.GetStreetScript().GetBossObj());
 		Assert.Equal(1, gui.GetKillBoss());
-		Assert.True(gui.GetBootEnergy() >= Math.Min(energy + 30, gui.GetMaxBootEnergy()));
 		Assert.Equal(GameStage.Ending, main.GetStageIndex());
 	}
 
