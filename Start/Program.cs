@@ -50,20 +50,36 @@ namespace Start
 
             BlockingCollection<string> lines = new BlockingCollection<string>();
             new Thread(() => { string l; while ((l = Console.ReadLine()) != null) lines.Add(l); lines.Add("quit"); }) { IsBackground = true }.Start();
+            GameObject input = new GameObject("_input_");
+            ((TypedInput)input.AddComponent(typeof(TypedInput))).Lines = lines;
+            GameObject.DontDestroyOnLoad(input);
 
-            for (; ; )
+            while (!TypedInput.Quit)
             {
-                string line;
-                while (lines.TryTake(out line))
-                {
-                    line = line.Trim();
-                    if (line == "quit") { PlayerPrefs.Save(); server.Stop(); return; }
-                    if (line.StartsWith("click "))
-                        Console.WriteLine(Click(line.Substring(6).Trim()) ? "> clicked " + line.Substring(6).Trim() : "> no live object " + line.Substring(6).Trim());
-                }
                 try { EngineHost.Frame(); }
                 catch (Exception e) { Console.WriteLine(e); }
                 Thread.Sleep(33);
+            }
+            PlayerPrefs.Save();
+            server.Stop();
+        }
+    }
+
+    /// <summary>The typed lines, taken in a frame's Update as NGUI takes a touch: after the scene's Start.</summary>
+    public class TypedInput : MonoBehaviour
+    {
+        public static bool Quit;
+        public BlockingCollection<string> Lines;
+
+        void Update()
+        {
+            string line;
+            while (!Quit && Lines.TryTake(out line))
+            {
+                line = line.Trim();
+                if (line == "quit") Quit = true;
+                else if (line.StartsWith("click "))
+                    Console.WriteLine(Program.Click(line.Substring(6).Trim()) ? "> clicked " + line.Substring(6).Trim() : "> no live object " + line.Substring(6).Trim());
             }
         }
     }

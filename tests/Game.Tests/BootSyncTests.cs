@@ -99,6 +99,7 @@ public class BootSyncTests : EngineTest
 		Assert.Equal(uuid, Cloud.UUID);
 		Assert.Equal("1100", PlayerPrefs.GetString("RunPG_playerMoney"));
 		Assert.Equal("1011,1021,1031", PlayerPrefs.GetString("UseWeapon"));
+		Assert.Contains(1011, GameObject.Find("_gameData_").GetComponent<PStoreData>().UserWeaponList.Keys);
 		Assert.True(GameObject.Find("MainUI").activeSelf);
 		Assert.False(GameObject.Find("StartUI").GetComponent<SceneStartScript>().m_startPlane.activeSelf);
 		Assert.Equal("0001100", Sprites("numMoney", 7));
@@ -218,7 +219,7 @@ public class BootSyncTests : EngineTest
 		Click("BtnLogin");
 		Type(CloudUI.labLoginAccount, "runner01");
 		Type(CloudUI.labLoginPass, "secret1");
-		Until(() => Cloud.HasLogin());
+		Until(() => Cloud.HasLogin());   // connecting with nothing stored makes an instant account first (ConnectOk)
 		Click("BtnLoginOk");
 		Until(() => Cloud.HasLogin() && Cloud.Account == "runner01");
 		Assert.Equal("runner01", PlayerPrefs.GetString("RunPG_playerAccount"));
