@@ -18,16 +18,20 @@ namespace Start
         // "@path" points at another object of the scene (as GameObject, Transform or the field's script type);
         // "field=+Widget" makes a child object named after the field holding that widget (a label, a sprite);
         // "field=+Widget[N]" an array of N such children (field0..), "+[N]" of N plain objects;
+        // "field=+Texture2D[N]" an array of N blank assets of a type that is not a component (images);
+        // "tag=T" tags the object; "active=false" leaves it inactive (set last, after every link);
         // "field=" a reference the scene left empty (the code then finds the object by name).
         // A root named "Main Camera" is tagged MainCamera and given a Camera by the engine stand-in.
         const string Act = @"
-Main Camera: StaticObjScript RunPGMainScript runGUI ActionScript | g_streetMgr=@StreetManager; g_resourceMgr=@ResourceManager; g_avatorMgr=@AvatorManager; g_bloodManager=@BloodManager; g_AudioManager=@AudioManager; g_SkillManager=@SkillManager; g_FllowerManager=@FllowerManager
+GUI: Camera StaticObjScript SceneMainUIScript CamClearingScript CamGUIScript | mainCamera=@Main Camera; streetManager=@StreetManager; loadMenuGO=@_LoadMenu_; continueGO=@ContinueUI; icnBossClass=+UISprite[6]
+Main Camera: StaticObjScript RunPGMainScript runGUI ActionScript | g_streetMgr=@StreetManager; g_resourceMgr=@ResourceManager; g_avatorMgr=@AvatorManager; g_bloodManager=@BloodManager; g_AudioManager=@AudioManager; g_SkillManager=@SkillManager; g_FllowerManager=@FllowerManager; g_GUICamera=@GUI; g_TeachCamera=@TeachUI; g_BikeStartSignalCamera=@StartSignalUI; bossClassObj=@GUI
 _flow_: StaticObjScript
 StreetManager: StaticObjScript FrontWallScript FadeOutScript StreetSelectScript
 ResourceManager: StaticObjScript ResourceScript
-AvatorManager: StaticObjScript AvatorScript | g_ResourceMgr=@ResourceManager; g_Target=@AvatorBone
-AvatorBone: StaticObjScript Animation
-BloodManager: StaticObjScript BloodDigitScript
+AvatorManager: StaticObjScript AvatorScript | g_ResourceMgr=@ResourceManager; g_Target=@AvatorBone; g_WeaponPosHandR=@AvatorBone/Bip01 R Hand/Bip01 R Finger0
+AvatorBone: StaticObjScript Animation BoxCollider | tag=Player
+AvatorBone/Bip01 R Hand/Bip01 R Finger0
+BloodManager: StaticObjScript BloodDigitScript | g_BloodDigitImage=+Texture2D[10]
 AudioManager: StaticObjScript AudioScript | _AudioSourceList=+AudioSource[2]
 SkillManager: StaticObjScript SkillScript
 FllowerManager: StaticObjScript FllowerScript
@@ -36,7 +40,18 @@ BossShadow
 LevelUp: StaticObjScript
 PassUI: StaticObjScript CamPassScript | m_MainCameraObj=@Main Camera
 TeachUI: StaticObjScript CamTeachScript | m_MainObj=@Main Camera
-GUI: StaticObjScript SceneMainUIScript CamClearingScript CamGUIScript | mainCamera=@Main Camera; streetManager=@StreetManager; loadMenuGO=@_LoadMenu_
+TeachUI/BtnNext: BtnTeachScript | m_TeachScript=@TeachUI
+StartSignalUI: CamStartSignalScript | _mainObj=@Main Camera; _texDigit=+Texture2D[4]; active=false
+ClassJudgeUI: CamRouletteScript | _texSlotList=+UITexture[5]; _transSlotList=+[5]; _posSlotList=+[5]; _texRouletteList=+Texture2D[5]; _PlayerClassIconList=+Texture2D[4]; _BossClassIconList=+Texture2D[3]; active=false
+WantedUI: CamWantedScript | active=false
+WantedUI/BtnTarget_1: BtnWantedScript btnWantedModeScript | wantedCam=@WantedUI
+WantedUI/BtnTarget_2: BtnWantedScript btnWantedModeScript | wantedCam=@WantedUI
+ContinueUI: ContinueScript | _MainObj=@Main Camera; _LabMoney=+UILabel; _BtnMoney=@ContinueUI/BtnMoney; _BtnBonus=@ContinueUI/BtnBonus; active=false
+ContinueUI/BtnMoney: BoxCollider BtnContinueScript | _ContinueObj=@ContinueUI; _ButtonType=Continue_Money
+ContinueUI/BtnBonus: BoxCollider BtnContinueScript | _ContinueObj=@ContinueUI; _ButtonType=Continue_Bonus
+ContinueUI/BtnGiveUp: BtnContinueScript | _ContinueObj=@ContinueUI; _ButtonType=GiveUp
+_actData_ | _classJudgeCamera=@ClassJudgeUI; _wantedSysCamera=@WantedUI
+BtnAct: btnAvatorCreaterScript btnModeScript btnActScript | g_AvatorCreaterFunc=1; g_ActStage=1
 GUI/BtnPause: BtnTestScript | uiGO=@GUI
 GUI/BtnBack: BtnClearingScript | guiGO=@GUI
 GUI/BtnStore: BtnClearingScript | guiGO=@GUI
@@ -144,7 +159,7 @@ StoreBack/BtnCharge: BtnBuyScript | mainCam=@StoreMain
 ",
             ["Main"] = Act + "_actData_: ActBase Act1 DataActScript",
             ["Quest"] = Act + "_actData_: ActBase ActDemo DataActScript\nQuestUICamera: CamQuestScript | GUIGO=@GUI; mainScript=@GUI",
-            ["Arena"] = Act + "_actData_: ActBase ActRush DataActScript\nArenaUI: CamArenaScript | mainCamera=@Main Camera",
+            ["Arena"] = Act + "_actData_: ActBase ActRush DataActScript\nArenaUI: CamArenaScript | mainCamera=@Main Camera\nBtnAct | g_GameMode=Rush",
         };
 
         // Inspector values per scene, applied by SceneLinks before the scene's scripts wake.
@@ -181,6 +196,7 @@ StoreBack/BtnCharge: BtnBuyScript | mainCam=@StoreMain
                                 string[] widget = value.Substring(1).TrimEnd(']').Split('[');
                                 Type[] types = widget[0].Length > 0 ? new[] { FindType(widget[0]) } : new Type[0];
                                 int count = widget.Length > 1 ? int.Parse(widget[1]) : 0;
+                                if (types.Length > 0 && !typeof(Component).IsAssignableFrom(types[0])) { links.Add(new[] { path, field, value }); continue; }
                                 value = "";
                                 for (int i = 0; i < Math.Max(count, 1); i++)
                                 {
@@ -195,7 +211,7 @@ StoreBack/BtnCharge: BtnBuyScript | mainCam=@StoreMain
             }
         }
 
-        static Type FindType(string name)
+        internal static Type FindType(string name)
         {
             Type t = typeof(AppDaemon).Assembly.GetType(name) ?? typeof(GameObject).Assembly.GetType("UnityEngine." + name)
                 ?? typeof(GameObject).Assembly.GetType(name) ?? typeof(MetapsMain).Assembly.GetType(name);
@@ -212,8 +228,12 @@ StoreBack/BtnCharge: BtnBuyScript | mainCam=@StoreMain
     {
         void Awake()
         {
+            List<string[]> hidden = new List<string[]>();
             foreach (string[] link in Rosters.Links[gameObject.name.Substring("_links_".Length)])
-                Apply(GameObject.Find(link[0]), link[1], link[2]);
+                if (link[1] == "active") hidden.Add(link);
+                else if (link[1] == "tag") GameObject.Find(link[0]).tag = link[2];
+                else Apply(GameObject.Find(link[0]), link[1], link[2]);
+            foreach (string[] link in hidden) GameObject.Find(link[0]).SetActive(bool.Parse(link[2]));
             Destroy(gameObject);
         }
 
@@ -233,6 +253,13 @@ StoreBack/BtnCharge: BtnBuyScript | mainCam=@StoreMain
         static object Value(string value, Type type)
         {
             if (value.Length == 0) return null;
+            if (value.StartsWith("+"))
+            {
+                string[] asset = value.Substring(1).TrimEnd(']').Split('[');
+                Array assets = Array.CreateInstance(type.GetElementType(), int.Parse(asset[1]));
+                for (int i = 0; i < assets.Length; i++) assets.SetValue(Activator.CreateInstance(Rosters.FindType(asset[0])), i);
+                return assets;
+            }
             if (!value.StartsWith("@"))
                 return type.IsEnum ? Enum.Parse(type, value) : Convert.ChangeType(value, type, CultureInfo.InvariantCulture);
             if (type.IsArray)

@@ -844,11 +844,13 @@ namespace GameCloudServer
 		}
 
 		// The accounts and their saves outlive one run of the stand-in when the host names a state file.
+#pragma warning disable CS0649 // filled by the JSON reader
 		class SavedAccount
 		{
 			public string Uuid, Acc, Pwd, Name, Email, FbToken; public int Type, BonusDay; public bool ActiveRewarded;
 			public DateTime BonusDate, VipUntil; public Dictionary<string, System.Text.Json.JsonElement> Dev;
 		}
+#pragma warning restore CS0649
 		internal void Save(string path)
 		{
 			lock (m_server.Gate)

@@ -239,7 +239,7 @@ public class CloudClientTests : CloudTest
 		c.SendAccountFileUpload("saves", "slot1.dat", local);   // 30000 bytes written, 10000 appended
 		Assert.Contains("-->Success", Reply(strOnResponseToAccountFileWrite));
 		Assert.Contains("-->Success", Reply(strOnResponseToAccountFileAppend));
-		Assert.Single(Said.Where(s => s.StartsWith("SendAccountFileWrite:")));
+		Assert.Single(Said, s => s.StartsWith("SendAccountFileWrite:"));
 
 		c.m_downloadPath = Path.Combine(DataPath, "download") + "/";
 		c.SendAccountFileRead("saves", "slot1.dat");
