@@ -17,6 +17,8 @@ public abstract class EngineTest : IDisposable
 		DataPath = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
 		Directory.CreateDirectory(DataPath);
 		Application.persistentDataPath = DataPath;
+		// Never the fixed host of the code's default setting: the setting points at this machine.
+		PlayerPrefs.SetString("ApplyServerInfo", "{\"Name\":\"App1\",\"Host\":\"127.0.0.1\",\"Port\":9,\"AppID\":\"1234\",\"AppKey\":\"5678\"}");
 	}
 
 	public virtual void Dispose()

@@ -9,7 +9,6 @@ public class MenuStoreTests : EngineTest
 	// cloud setting points at loopback, where nothing answers (these screens work offline).
 	static void Open(string scene)
 	{
-		PlayerPrefs.SetString("ApplyServerInfo", "{\"Name\":\"App1\",\"Host\":\"127.0.0.1\",\"Port\":1,\"AppID\":\"1234\",\"AppKey\":\"5678\",\"FbAppID\":\"YOUR_FACEBOOK_APP_ID\",\"FbKeyHash\":\"\"}");
 		Start.Rosters.Register();
 		Application.LoadLevel(Start.Rosters.First);
 		Application.LoadLevel(scene);

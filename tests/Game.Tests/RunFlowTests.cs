@@ -28,8 +28,6 @@ public class RunFlowTests : EngineTest
 
 	void EnterRun()
 	{
-		// The cloud client, if anything woke it, would reach only loopback (closed port).
-		PlayerPrefs.SetString("ApplyServerInfo", "{\"Name\":\"App1\",\"Host\":\"127.0.0.1\",\"Port\":9,\"AppID\":\"1234\",\"AppKey\":\"5678\"}");
 		PlayerPrefs.SetString("GameName", "RunPG");
 		Start.Rosters.Register();
 		Application.LoadLevel(Start.Rosters.First);
