@@ -37,8 +37,6 @@ public class RunFlowTests : EngineTest
 		gui = main.GetGuiScript();
 		guiGO = GameObject.Find("GUI");
 		hud = guiGO.GetComponent<SceneMainUIScript>();
-		// runGUI reaches the HUD through its inspector link to the GUI object (the roster leaves it empty).
-		gui.bossClassObj = guiGO;
 	}
 
 	// D8: runGUI's money, distance and level reach the HUD's digits on the next frame.
@@ -216,27 +214,8 @@ public class RunFlowTests : EngineTest
 		Assert.False(main.IsGamePass() || passUI.activeSelf);
 	}
 
-	static GameObject Button(GameObject continueUI, string name, ContinueScript.ButtonContinue type)
-	{
-		GameObject go = new GameObject(name);
-		Add<BoxCollider>(go);
-		BtnContinueScript btn = Add<BtnContinueScript>(go);
-		btn._ContinueObj = continueUI;
-		btn._ButtonType = type;
-		return go;
-	}
-
-	ContinueScript MakeContinueUI()
-	{
-		GameObject ui = Make<ContinueScript>("ContinueUI", false);
-		ContinueScript script = ui.GetComponent<ContinueScript>();
-		script._MainObj = Camera.mainCamera.gameObject;
-		script._LabMoney = Make<UILabel>("labMoney");
-		script._BtnMoney = Button(ui, "BtnMoney", ContinueScript.ButtonContinue.Continue_Money);
-		script._BtnBonus = Button(ui, "BtnBonus", ContinueScript.ButtonContinue.Continue_Bonus);
-		hud.continueGO = ui;
-		return script;
-	}
+	// The scene's continue panel (hidden until a failed run offers it).
+	ContinueScript SceneContinueUI() { return hud.continueGO.GetComponent<ContinueScript>(); }
 
 	// D10: a failed Normal run offers to continue; paying coins resumes the run with 30 energy.
 	[Fact]
@@ -244,7 +223,7 @@ public class RunFlowTests : EngineTest
 	{
 		EnterRun();
 		PlayerPrefs.SetString("RunPG_playerMoney", "3000");
-		ContinueScript ui = MakeContinueUI();
+		ContinueScript ui = SceneContinueUI();
 		gui.SetMaxBootEnergy(100);
 		gui.DelBootEnergy(100);
 		main.GotoStage(GameStage.Ending);
@@ -268,7 +247,7 @@ public class RunFlowTests : EngineTest
 		EnterRun();
 		PlayerPrefs.SetString("RunPG_playerMoney", "6000");
 		PlayerPrefs.SetString("RunPG_playerBonus", "50");
-		ContinueScript ui = MakeContinueUI();
+		ContinueScript ui = SceneContinueUI();
 		gui.OpenContinueGUI();
 		ui._BtnMoney.SendMessage("OnClick");
 		gui.OpenContinueGUI();
@@ -380,7 +359,6 @@ public class RunFlowTests : EngineTest
 		EnterRun();
 		GameObject teachUI = GameObject.Find("TeachUI");
 		CamTeachScript teach = teachUI.GetComponent<CamTeachScript>();
-		main.g_TeachCamera = teachUI;
 		teachUI.SetActive(false);
 		GameObject hint = Make<newbitTeachScript>("hint");
 		hint.GetComponent<newbitTeachScript>().g_TeachType = TeachType.DamageHint;

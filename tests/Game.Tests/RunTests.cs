@@ -48,21 +48,7 @@ public class RunTests : EngineTest
 		cActBase table = ((ActBase)actData.GetComponent("ActBase")).ActData;
 		foreach (string[] names in new[] { table.NewbieStreetName, table.StreetName, table.RandomStreetName, new[] { table.JobStreetName, table.BossStreetName } })
 			foreach (string name in names) Street(name);
-		// The avatar's hand bone, the player's collider and the blood digit images.
-		Transform hand = Child(GameObject.Find("AvatorBone"), "Bip01 R Hand", 0);
-		AvatorScript avator = (AvatorScript)GameObject.Find("AvatorManager").GetComponent("AvatorScript");
-		avator.g_WeaponPosHandR = Child(hand.gameObject, "Bip01 R Finger0", 0);
-		GameObject.Find("AvatorBone").tag = "Player";
-		GameObject.Find("AvatorBone").AddComponent(typeof(BoxCollider));
-		((BloodDigitScript)GameObject.Find("BloodManager").GetComponent("BloodDigitScript")).g_BloodDigitImage = Many(10, i => new Texture2D());
-		// The GUI camera, and the bike race's start signal overlay.
 		RunPGMainScript main = (RunPGMainScript)Camera.mainCamera.GetComponent("RunPGMainScript");
-		main.g_GUICamera = (Camera)GameObject.Find("GUI").AddComponent(typeof(Camera));
-		main.g_BikeStartSignalCamera = new GameObject("StartSignalUI");
-		CamStartSignalScript signal = (CamStartSignalScript)main.g_BikeStartSignalCamera.AddComponent(typeof(CamStartSignalScript));
-		signal._mainObj = Camera.mainCamera.gameObject;
-		signal._texDigit = Many(4, i => (Texture)new Texture2D());
-		main.g_BikeStartSignalCamera.SetActive(false);
 		EngineHost.Frame();
 		return main;
 	}
@@ -304,27 +290,11 @@ public class RunTests : EngineTest
 		Assert.Equal(energy - 15, gui.GetBootEnergy());
 	}
 
-	/// <summary>The class judgement camera of the act scene (CamRouletteScript with its slots and icons).</summary>
-	static void JudgementCamera()
-	{
-		GameObject judge = new GameObject("ClassJudgeUI");
-		CamRouletteScript roulette = (CamRouletteScript)judge.AddComponent(typeof(CamRouletteScript));
-		roulette._texSlotList = Many(5, i => (UITexture)new GameObject("Slot" + i).AddComponent(typeof(UITexture)));
-		roulette._transSlotList = Many(5, i => roulette._texSlotList[i].transform);
-		roulette._posSlotList = Many(5, i => new GameObject("SlotPos" + i).transform);
-		roulette._texRouletteList = Many(5, i => (Texture)new Texture2D());
-		roulette._PlayerClassIconList = Many(4, i => (Texture)new Texture2D());
-		roulette._BossClassIconList = Many(3, i => (Texture)new Texture2D());
-		judge.SetActive(false);
-		((DataActScript)GameObject.Find("/_actData_").GetComponent("DataActScript"))._classJudgeCamera = judge;
-	}
-
 	[Fact]
 	public void BossIsChasedFoughtJudgedAndKilled()
 	{
 		PlayerPrefs.SetInt("TeachFlag", 0xffff);	// the fight's tutorial page was seen before
 		RunPGMainScript main = LoadAct("Main");
-		JudgementCamera();
 		Prefab("mob/91000").AddComponent(typeof(BossEncounterScript));
 		Begin(main, GameMode.Normal);
 		EngineHost.RunFor(2f);
