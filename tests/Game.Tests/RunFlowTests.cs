@@ -65,13 +65,7 @@ public class RunFlowTests : EngineTest
 	public void StartSignal_CountsDownThenReleasesThePause()
 	{
 		EnterRun();
-		GameObject signal = Make<CamStartSignalScript>("BikeStartSignal", false);
-		CamStartSignalScript script = signal.GetComponent<CamStartSignalScript>();
-		script._mainObj = Camera.mainCamera.gameObject;
-		script._texDigit = new Texture[] { new Texture2D(2, 2), new Texture2D(2, 2), new Texture2D(2, 2), new Texture2D(2, 2) };
-		script._uiDigit = Add<UITexture>(new GameObject("digit"));
-		script._uiMan = Add<UITexture>(new GameObject("man"));
-		main.g_BikeStartSignalCamera = signal;
+		CamStartSignalScript script = main.g_BikeStartSignalCamera.GetComponent<CamStartSignalScript>();
 
 		main.ShowStartSignal();
 		Assert.True(main.IsGamePass());
@@ -80,7 +74,7 @@ public class RunFlowTests : EngineTest
 		Assert.Same(script._texDigit[3], script._uiDigit.mainTexture);
 		Assert.False(main.IsGamePass());
 		EngineHost.RunFor(1.2f);
-		Assert.False(signal.activeSelf);
+		Assert.False(script.gameObject.activeSelf);
 	}
 
 	// D8: a level-up shows the billboard over the player's doll for 2 s (Normal mode only).
@@ -115,13 +109,7 @@ public class RunFlowTests : EngineTest
 
 	GameObject MakeWantedCamera()
 	{
-		GameObject wanted = Make<CamWantedScript>("WantedUI", false);
-		CamWantedScript cam = wanted.GetComponent<CamWantedScript>();
-		cam.m_labMajor = Make<UILabel>("labMajor");
-		cam.m_labSecondary = Make<UILabel>("labSecondary");
-		cam.m_ImgCompletedLogo = Make<UITexture>("logo");
-		foreach (string name in new[] { "BtnTarget_1", "BtnTarget_2" })
-			Make<BtnWantedScript>(name).GetComponent<BtnWantedScript>().wantedCam = wanted;
+		GameObject wanted = GameObject.Find("/_actData_").GetComponent<DataActScript>()._wantedSysCamera;
 		// Stage_PreLoading and runGUI.LoadActData take it from _actData_ (DataActScript) when the act has wanted missions.
 		main.SetWantedSysEnabled(true);
 		main.g_wantedCamera = wanted;
