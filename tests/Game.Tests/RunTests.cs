@@ -223,6 +223,26 @@ public class RunTests : EngineTest
 	}
 
 	[Fact]
+	public void TiltSteersSidewaysUpToTheLaneEdge()
+	{
+		RunPGMainScript main = LoadAct("Main");
+		Begin(main, GameMode.Normal);
+		main.g_playerSlideMax = 2f;
+		EngineHost.SetAcceleration(new Vector3(0.03f, 0, 0));	// inside the dead zone
+		EngineHost.Frames(2);
+		Assert.Equal(0f, main.GetMovPosition().x, 3);
+		EngineHost.SetAcceleration(new Vector3(0.5f, 0, 0));
+		EngineHost.Frames(2);
+		float right = main.GetMovPosition().x;
+		Assert.InRange(right, 0.1f, 1.99f);
+		EngineHost.Frames(10);
+		Assert.Equal(2f, main.GetMovPosition().x, 3);
+		EngineHost.SetAcceleration(new Vector3(-0.5f, 0, 0));
+		EngineHost.Frames(20);
+		Assert.Equal(-2f, main.GetMovPosition().x, 3);
+	}
+
+	[Fact]
 	public void SkillButtonHealsAndItsSlotCoolsDown()
 	{
 		PlayerPrefs.SetString("UseSkill", "5050,0,0");

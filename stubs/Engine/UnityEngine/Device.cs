@@ -13,7 +13,9 @@ namespace UnityEngine
     {
         public static int touchCount { get { return 0; } }
         public static Touch GetTouch(int index) { throw new System.IndexOutOfRangeException("Index out of bounds."); }
-        public static Vector3 acceleration { get { return Vector3.zero; } }
+        // The device's tilt: what EngineHost.SetAcceleration last gave it (level until then).
+        internal static Vector3 accelerationValue;
+        public static Vector3 acceleration { get { return accelerationValue; } }
         public static float GetAxis(string axisName) { return 0f; }
         public static bool GetButton(string buttonName) { return false; }
     }

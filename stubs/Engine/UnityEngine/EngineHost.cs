@@ -31,6 +31,9 @@ namespace UnityEngine
             list.Add(new KeyValuePair<string, Type[]>(objectPath, scripts));
         }
 
+        /// <summary>Holds the device at a tilt, as the player would (Input.acceleration).</summary>
+        public static void SetAcceleration(Vector3 value) { Input.accelerationValue = value; }
+
         public static void Frames(int n) { for (int i = 0; i < n; i++) Frame(); }
         public static void RunFor(float seconds)
         {
@@ -80,6 +83,7 @@ namespace UnityEngine
             time = 0; frameCount = 0; DeltaTime = 1f / 30f;
             Application.loadedLevelName = "";
             Resources.cache.Clear();
+            Input.accelerationValue = Vector3.zero;
         }
 
         // ---- scene ----
