@@ -440,7 +440,7 @@ public class AppDaemon : GameCloudClientBase
 			return;
 		}
 
-		m_appCloudStatus = Status.CONNECT_OK;
+		// The connection is ready once the answer to this challenge is accepted (ORTAppOpt).
 	}
 
 	//打入帳號

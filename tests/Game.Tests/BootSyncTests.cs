@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Threading;
 using GameCloudNetwork;
 using UnityEngine;
@@ -80,7 +81,16 @@ public class BootSyncTests : EngineTest
 	[Fact]
 	public void BootCreatesInstantAccountThenLogsInWithItAndOpensMenu()
 	{
-		BootAndStart(DataPath);
+		Boot(DataPath);
+		StringWriter log = new StringWriter();
+		TextWriter console = Console.Out;
+		Console.SetOut(log);
+		try { Click("BtnStart"); Until(() => Popup() == "資料更新完畢"); }
+		finally { Console.SetOut(console); }
+		// The instant account is asked for once the handshake is complete (its answer accepted), and once.
+		string said = log.ToString();
+		Assert.InRange(said.IndexOf("Call ORTAppOpt"), 0, said.IndexOf("SendAccountInstantCreate"));
+		Assert.Equal(said.IndexOf("SendAccountInstantCreate"), said.LastIndexOf("SendAccountInstantCreate"));
 		string account = PlayerPrefs.GetString("RunPG_playerAccount"), uuid = Cloud.UUID;
 		Assert.NotEqual("", PlayerPrefs.GetString("RunPG_playerPassWord"));
 		Assert.Equal("1100", PlayerPrefs.GetString("RunPG_playerMoney"));   // day 1 bonus 100 + activity reward 1000
