@@ -52,17 +52,6 @@ public class BootSyncTests : EngineTest
 
 	static void Click(string name) { Assert.True(Start.Program.Click(name), name); }
 
-	static void Until(Func<bool> done, double seconds = 10)
-	{
-		DateTime end = DateTime.Now.AddSeconds(seconds);
-		while (!done())
-		{
-			Assert.True(DateTime.Now < end, "timed out");
-			EngineHost.Frame();
-			Thread.Sleep(2);
-		}
-	}
-
 	static string Sprites(string board, int count)
 	{
 		string digits = "";

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text.RegularExpressions;
-using System.Threading;
 using GameCloud;
 using GameCloudNetwork;
 using UnityEngine;
@@ -50,18 +49,6 @@ public abstract class CloudTest : EngineTest
 	}
 
 	protected static T Add<T>(string name) where T : Component { return (T)new GameObject(name).AddComponent(typeof(T)); }
-
-	/// <summary>Runs frames until done, failing after the given seconds.</summary>
-	protected static void Until(Func<bool> done, double seconds = 5)
-	{
-		DateTime end = DateTime.Now.AddSeconds(seconds);
-		while (!done())
-		{
-			Assert.True(DateTime.Now < end, "timed out");
-			EngineHost.Frame();
-			Thread.Sleep(2);
-		}
-	}
 
 	protected bool Saw(string text) { lock (Said) return Said.Any(s => s.Contains(text)); }
 

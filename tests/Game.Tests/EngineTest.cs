@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Threading;
 using UnityEngine;
 using Xunit;
 
@@ -19,6 +20,18 @@ public abstract class EngineTest : IDisposable
 		Application.persistentDataPath = DataPath;
 		// Never the fixed host of the code's default setting: the setting points at this machine.
 		PlayerPrefs.SetString("ApplyServerInfo", "{\"Name\":\"App1\",\"Host\":\"127.0.0.1\",\"Port\":9,\"AppID\":\"1234\",\"AppKey\":\"5678\"}");
+	}
+
+	/// <summary>Runs frames, letting the network answer between them, until done; fails past the time.</summary>
+	protected static void Until(Func<bool> done, double seconds = 5)
+	{
+		DateTime end = DateTime.Now.AddSeconds(seconds);
+		while (!done())
+		{
+			Assert.True(DateTime.Now < end, "timed out");
+			EngineHost.Frame();
+			Thread.Sleep(2);
+		}
 	}
 
 	public virtual void Dispose()
