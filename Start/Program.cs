@@ -1,6 +1,7 @@
 // The start: the Unity player's part, headless. Points the client at the server stand-in on
 // loopback, registers the scene rosters, loads the first scene and runs frames; reads typed lines
-// ("click NAME" sends OnClick to that object as NGUI's touch does, "quit" ends).
+// ("click NAME" sends OnClick to that object as NGUI's touch does, "type NAME TEXT" sets the text of
+// that object's UILabel as NGUI's input field does, "quit" ends).
 using System;
 using System.Collections.Concurrent;
 using System.IO;
@@ -41,12 +42,22 @@ namespace Start
             return true;
         }
 
+        /// <summary>Sets the text of the live object's UILabel, as NGUI's input field does when the player types.</summary>
+        public static bool Type(string name, string text)
+        {
+            GameObject go = GameObject.Find(name);
+            UILabel label = go == null ? null : go.GetComponent<UILabel>();
+            if (label == null) return false;
+            label.text = text;
+            return true;
+        }
+
         public static void Main(string[] args)
         {
             string data = args.Length > 0 ? args[0] : Environment.GetEnvironmentVariable("GAME_DATA_PATH")
                 ?? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "RunnerGameStart");
             GameCloudServer.Server server = Boot(data);
-            Console.WriteLine("Player data in " + data + ". Type \"click NAME\" (e.g. click BtnStart, then click BtnStory) or \"quit\".");
+            Console.WriteLine("Player data in " + data + ". Type \"click NAME\" (e.g. click BtnStart, then click BtnStory), \"type NAME TEXT\" or \"quit\".");
 
             BlockingCollection<string> lines = new BlockingCollection<string>();
             new Thread(() => { string l; while ((l = Console.ReadLine()) != null) lines.Add(l); lines.Add("quit"); }) { IsBackground = true }.Start();
@@ -80,6 +91,12 @@ namespace Start
                 if (line == "quit") Quit = true;
                 else if (line.StartsWith("click "))
                     Console.WriteLine(Program.Click(line.Substring(6).Trim()) ? "> clicked " + line.Substring(6).Trim() : "> no live object " + line.Substring(6).Trim());
+                else if (line.StartsWith("type "))
+                {
+                    string[] words = line.Substring(5).Trim().Split(' ', 2);
+                    string text = words.Length > 1 ? words[1] : "";
+                    Console.WriteLine(Program.Type(words[0], text) ? "> typed into " + words[0] : "> no live label " + words[0]);
+                }
             }
         }
     }
