@@ -1061,6 +1061,8 @@ public class AppDaemon : GameCloudClientBase
 
 		if (error.IndexOf("1005") != -1) {
 			m_appCloudStatus = Status.BUY_CANCEL;
+		} else {
+			m_appCloudStatus = Status.BUY_ERROR;
 		}
 	}
 

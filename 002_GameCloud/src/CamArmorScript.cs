@@ -726,6 +726,7 @@ public class CamArmorScript : MonoBehaviour {
 
 		//寫入檔案資料
 		WritePlayerStoreData();
+		storebkScript.UpdatedPlayerData(GetArmorData());
 
 		//修改成使用者購買的最高等級
 		UpdatePlayerArmor(armorGID[curItemIndx]);
@@ -768,6 +769,7 @@ public class CamArmorScript : MonoBehaviour {
 		
 		//寫入檔案資料
 		WritePlayerStoreData();
+		storebkScript.UpdatedPlayerData(GetArmorData());
 
 		//修改成使用者購買的最高等級
 		UpdatePlayerArmor(armorGID[curItemIndx]);

@@ -417,6 +417,7 @@ public class CamItemScript : MonoBehaviour {
 		{ achievementScript.AdjustStoreBuy("E0005"); }
 
         WritePlayerStoreData();
+        storebkScript.UpdatedPlayerData(GetItemData());
         SetPlayerEquip();
         // Moves the slot on to the next level only if data for it exists, so the top level stays
         // shown once maxed.
@@ -443,6 +444,7 @@ public class CamItemScript : MonoBehaviour {
         { achievementScript.AdjustStoreBuy("E0005"); }
 
         WritePlayerStoreData();
+        storebkScript.UpdatedPlayerData(GetItemData());
         SetPlayerEquip();
         int GID = fileScript.GetNextLevelItemsGID(ItemGID[curItemIndx]);
         if (dataScript.isItemsDataExist(GID))

@@ -516,6 +516,7 @@ public class CamShoesScript : MonoBehaviour {
 
 		// Saving after each purchase keeps the file in step with owned shoes.
 		WritePlayerStoreData();		// Write Data
+		storebkScript.UpdatedPlayerData(GetShoesData());
 
 		ShowItemPlane();
 		RefreshBtnItemBuy(curItemIndx);
@@ -542,6 +543,7 @@ public class CamShoesScript : MonoBehaviour {
 			achievementScript.AdjustStoreBuy("E0005");
 
 		WritePlayerStoreData();		// Write Data
+		storebkScript.UpdatedPlayerData(GetShoesData());
 
 		ShowItemPlane();
 		RefreshBtnItemBuy(curItemIndx);

@@ -239,8 +239,8 @@ public class CamStoreBackScript : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// The upgrade panel uses only the name, state, confirm background, goods icon and progress
-	/// bar. Every other setter is a no-op while it is active.
+	/// The upgrade panel uses only the name, state, confirm button and its background, goods icon
+	/// and progress bar. Every other setter is a no-op while it is active.
 	/// </summary>
 	public void SetMergePlane()
 	{

@@ -662,6 +662,7 @@ public class CamStoreScript : MonoBehaviour
         // The save comes before the slot update and the move to the next level, so the file holds
         // the purchase even if a later step throws.
         WritePlayerStoreData();
+        storebkScript.UpdatedPlayerData(GetWeaponData());
 
         UpdatePlayerWeapon(weaponGID[curItemIndx]);
 
@@ -689,6 +690,7 @@ public class CamStoreScript : MonoBehaviour
             achievementScript.AdjustStoreBuy("E0005");
         }
         WritePlayerStoreData();
+        storebkScript.UpdatedPlayerData(GetWeaponData());
 
         UpdatePlayerWeapon(weaponGID[curItemIndx]);
 

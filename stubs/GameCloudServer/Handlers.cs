@@ -226,7 +226,7 @@ namespace GameCloudServer
 			c.Account = null;
 		}
 
-		MudDataMixedArray AppQuit(Req r) { EndSession(r.C); return Arr(0); }
+		MudDataMixedArray AppQuit(Req r) { EndSession(r.C); r.C.TagDue = true; return Arr(0); }
 
 		MudDataMixedArray GetUuid(Req r)
 		{
@@ -797,6 +797,7 @@ namespace GameCloudServer
 			a.BonusDay = a.BonusDate == DateTime.Today.AddDays(-1) ? a.BonusDay % Server.BonusDays.Length + 1 : 1;
 			a.BonusDate = DateTime.Today;
 			int[] gift = Server.BonusDays[a.BonusDay - 1];
+			Pay(a, gift);
 			return Arr(0, "RB", Arr("null", "RB" + a.BonusDay.ToString("D2") + gift[0].ToString("D2") + gift[1]));
 		}
 
@@ -805,7 +806,18 @@ namespace GameCloudServer
 		{
 			if (r.A.ActiveRewarded) return Arr(0, "AR", Arr("ERR011"));
 			r.A.ActiveRewarded = true;
+			foreach (int[] gift in Server.ActiveReward) Pay(r.A, gift);
 			return Arr(0, "AR", ToArr(new[] { "null" }.Concat(Server.ActiveReward.Select(g => "AR01" + g[0].ToString("D2") + g[1]))));
+		}
+
+		// A reward given is added to the saved game too, in the column AppDaemon's download reads into the
+		// key CamAppCloudScript pays it to (type 1 "gold" -> RunPG_playerMoney, 2 "emblem" -> RunPG_playerBonus),
+		// so the download that follows keeps it. With no saved game yet the client uploads its own, reward in.
+		static void Pay(Account a, int[] gift)
+		{
+			object old;
+			string column = gift[0] == 1 ? "gold" : "emblem";
+			if (a.Dev != null) a.Dev[column] = (a.Dev.TryGetValue(column, out old) && old is int ? (int)old : 0) + gift[1];
 		}
 
 		// The saved columns named in "table_name" when the player has a saved game (updatetime set).
@@ -863,6 +875,9 @@ namespace GameCloudServer
 				m_accounts.Add(new Account { Uuid = s.Uuid, Acc = s.Acc, Pwd = s.Pwd, Name = s.Name, Email = s.Email, FbToken = s.FbToken, Type = s.Type,
 					BonusDay = s.BonusDay, ActiveRewarded = s.ActiveRewarded, BonusDate = s.BonusDate, VipUntil = s.VipUntil,
 					Dev = s.Dev == null ? null : s.Dev.ToDictionary(kv => kv.Key, kv => kv.Value.ValueKind == System.Text.Json.JsonValueKind.Number ? (object)kv.Value.GetInt32() : kv.Value.ToString()) });
+			foreach (Account a in m_accounts)   // NewId goes on past the names it gave before
+				foreach (string id in new[] { a.Acc, a.Name })
+					if (id != null && System.Text.RegularExpressions.Regex.IsMatch(id, "^(guest|Player)\\d{6}$")) m_serial = Math.Max(m_serial, int.Parse(id.Substring(id.Length - 6)));
 		}
 
 		MudDataMixedArray Vip(Req r)

@@ -176,6 +176,9 @@ namespace GameCloudServer
 		byte m_sendKey, m_recvKey;
 		bool m_firstSend = true;
 		bool m_closed;
+		// The next packet opens with the version tag: the first one, and the first after app_quit, since
+		// the client's SRequest.Reset on logout composes the tag again while its cipher goes on.
+		internal bool TagDue = true;
 
 		// Session state the handlers keep on the connection.
 		public int AppId = -1;           // set once the challenge is answered
@@ -198,37 +201,41 @@ namespace GameCloudServer
 			RequestReader reader = new RequestReader(this);
 			byte[] encrypted = new byte[65536];
 			byte[] plain = new byte[65536];
-			byte[] pending = new byte[65536];  // deciphered bytes before the version tag is complete
+			byte[] pending = new byte[65536];  // deciphered bytes not yet handed on: a version tag, part of a packet
 			int pendingLen = 0;
-			bool firstRead = true, tagDone = false;
+			bool firstRead = true;
 			try
 			{
 				while (true)
 				{
-					int n = m_stream.Read(encrypted, 0, encrypted.Length);
+					int n = m_stream.Read(encrypted, 0, pending.Length - pendingLen);
 					if (n <= 0) break;
 					Utilities.DoDecrypt(encrypted, n, plain, ref m_recvKey, firstRead);
 					firstRead = false;
-					if (!tagDone)
+					Buffer.BlockCopy(plain, 0, pending, pendingLen, n);
+					pendingLen += n;
+					// One whole packet at a time: a request (app_quit) decides how the next one opens.
+					while (true)
 					{
-						if (pendingLen + n > pending.Length) break;
-						Buffer.BlockCopy(plain, 0, pending, pendingLen, n);
-						pendingLen += n;
-						int len = pendingLen;
-						Utilities.errorVersionTag err = Utilities.CheckPacketVersionTag(pending, ref len);
-						if (err == Utilities.errorVersionTag.NOT_ENOUTH_SIZE || err == Utilities.errorVersionTag.NOT_ENOUTH_SIZE_TAG_LENGTH)
-							continue;
-						if (err != Utilities.errorVersionTag.NO_ERROR)
+						if (TagDue)
 						{
-							m_server.Write("version tag refused: " + err);
-							break;
+							int len = pendingLen;
+							Utilities.errorVersionTag err = Utilities.CheckPacketVersionTag(pending, ref len);
+							if (err == Utilities.errorVersionTag.NOT_ENOUTH_SIZE || err == Utilities.errorVersionTag.NOT_ENOUTH_SIZE_TAG_LENGTH)
+								break;
+							if (err != Utilities.errorVersionTag.NO_ERROR) throw new System.IO.InvalidDataException("version tag refused: " + err);
+							TagDue = false;
+							pendingLen = len;
 						}
-						tagDone = true;
-						Buffer.BlockCopy(pending, 0, plain, 0, len);
-						n = len;
+						if (pendingLen < 2) break;
+						int offset = 0, size = Utilities.GetShortNTH(pending, ref offset);
+						if (size > pendingLen) break;
+						if (size < 6) throw new System.IO.InvalidDataException("packet length refused: " + size);
+						reader.ResolvePacket(pending, size);
+						reader.Dispatch();
+						pendingLen -= size;
+						Buffer.BlockCopy(pending, size, pending, 0, pendingLen);
 					}
-					if (n > 0) reader.ResolvePacket(plain, n);
-					reader.Dispatch();
 				}
 			}
 			catch (Exception ex)

@@ -102,11 +102,24 @@ public class BootSyncTests : EngineTest
 		Assert.True(GameObject.Find("MainUI").activeSelf);
 		Assert.False(GameObject.Find("StartUI").GetComponent<SceneStartScript>().m_startPlane.activeSelf);
 		Assert.Equal("0001100", Sprites("numMoney", 7));
+
+		// The server restarts from its saved state, where yesterday's bonus was the last: day 2's 200 coins
+		// stay after the save comes down; a new install gets a guest account of its own.
+		Quit();
+		m_server.Stop();
+		m_server = null;
+		string state = Path.Combine(DataPath, "ServerState.json");
+		File.WriteAllText(state, File.ReadAllText(state).Replace("\"BonusDate\":\"" + DateTime.Today.ToString("s"), "\"BonusDate\":\"" + DateTime.Today.AddDays(-1).ToString("s")));
+		BootAndStart(DataPath);
+		Assert.Equal("1300", PlayerPrefs.GetString("RunPG_playerMoney"));
+		BootAndStart(Path.Combine(DataPath, "other"));
+		Assert.NotEqual(account, PlayerPrefs.GetString("RunPG_playerAccount"));
 	}
 
 	static void Type(GameObject field, string text) { field.GetComponent<UILabel>().text = text; }
 
-	// B3: what UserDataUpLoad and StoreDataUpLoad send comes down when the player's account boots on another device.
+	// B3: what UserDataUpLoad sends, and a store purchase's list and coins (StoreDataUpLoad), come down
+	// when the player's account boots on another device.
 	[Fact]
 	public void UploadedSaveAndStoreListComeDownOnAnotherDevice()
 	{
@@ -115,7 +128,16 @@ public class BootSyncTests : EngineTest
 		PlayerPrefs.SetString("UseWeapon", "1012,1021,1031");
 		PlayerPrefs.SetString("UserBestDataAchievement", "A1,A2");
 		CloudUI.UserDataUpload();
-		Cloud.StoreDataUpLoad("wpshoplist", "1011:1:0,1012:1:1", 300, 12);
+		Application.LoadLevel("Store");
+		EngineHost.Frame();
+		CamStoreMainScript store = GameObject.Find("StoreMain").GetComponent<CamStoreMainScript>();
+		CamStoreScript page = GameObject.Find("WeaponUI").GetComponent<CamStoreScript>();
+		page.BtnIcon = new[] { new GameObject("tile0"), new GameObject("tile1") };   // a page's tiles are scene content
+		page.ImgEquip = new[] { new GameObject("mark0"), new GameObject("mark1") };
+		Click("StoreMain/BtnWeapon");
+		store.OnButtonClick("BtnItem01");
+		Click("StoreBack/BtnBuyUp");
+		Assert.Equal("900", PlayerPrefs.GetString("RunPG_playerMoney"));   // weapon 1012 for 200 coins
 
 		Boot(System.IO.Path.Combine(DataPath, "other"));
 		PlayerPrefs.SetString("RunPG_playerAccount", account);
@@ -123,11 +145,10 @@ public class BootSyncTests : EngineTest
 		Click("BtnStart");
 		Until(() => Popup() == "資料讀取完畢");
 		Assert.Equal("1012,1021,1031", PlayerPrefs.GetString("UseWeapon"));
-		Assert.Equal("300", PlayerPrefs.GetString("RunPG_playerMoney"));
-		Assert.Equal("12", PlayerPrefs.GetString("RunPG_playerBonus"));
+		Assert.Equal("900", PlayerPrefs.GetString("RunPG_playerMoney"));
 		Cloud.SendCheckUpdate();
 		Until(() => Cloud.GetDataUpdate == eCheckDataUpdate.got);
-		Assert.Equal("1011:1:0,1012:1:1", Cloud.MMDataUpdate.GetValueByKey("wpshoplist").Data.ToString());
+		Assert.Equal("1011:2:0,1021:1:0,1031:1:0", Cloud.MMDataUpdate.GetValueByKey("wpshoplist").Data.ToString());
 		Assert.Equal("A1,A2", Cloud.MMDataUpdate.GetValueByKey("history").Data.ToString());
 	}
 
@@ -191,8 +212,9 @@ public class BootSyncTests : EngineTest
 
 		Click("b01medal");
 		Click("BtnBuyUp");
-		Until(() => (Cloud.AppCloudStatus & AppDaemon.Status.BUY_CHECK) != 0);
-		EngineHost.Frames(5);
+		Until(() => (Cloud.AppCloudStatus & AppDaemon.Status.BUY_ERROR) != 0);   // the failed buy is told, not waited on
+		EngineHost.Frame();
+		Assert.Equal("something got error!!", store.labPopup.GetComponent<UILabel>().text);
 		Assert.Equal("10", PlayerPrefs.GetString("RunPG_playerBonus"));
 		Assert.Equal(0, PlayerPrefs.GetInt("Run_playerVIP"));
 	}

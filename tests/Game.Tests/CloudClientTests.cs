@@ -54,7 +54,10 @@ public class CloudClientTests : CloudTest
 		Reply(strOnResponseToAppLogin);
 		Assert.True(c.HasLogin() && SRequest.HasSessionID() && session.Length == 32);
 
+		Server.Log = text => { lock (Said) Said.Add(text); };
 		c.SendAppLogout();
+		c.SendAppGetTime();                 // still on this socket, opening with the version tag again
+		Until(() => Saw("get_time -> "));
 		Assert.Contains("Quit already", Reply(strOnResponseToAppLogout));
 		Assert.False(c.HasLogin() || SRequest.HasSessionID() || c.IsSocketConnected());
 		c.SendAppPing();                    // no live connection: the next one must still open with the version tag
@@ -373,8 +376,8 @@ public class PasswordAdvisorTests
 	[Fact] // A15
 	public void StrengthAndRules()
 	{
-		Assert.Equal(new[] { PasswordScore.Blank, PasswordScore.VeryWeak, PasswordScore.Weak, PasswordScore.Medium, PasswordScore.Strong, PasswordScore.VeryStrong },
-			new[] { "", "ab1", "abcdef", "abcdef1", "Abcdef1", "Abcdef1!" }.Select(PasswordAdvisor.CheckStrength));
+		Assert.Equal(new[] { PasswordScore.Blank, PasswordScore.VeryWeak, PasswordScore.Weak, PasswordScore.Medium, PasswordScore.Strong, PasswordScore.VeryStrong, PasswordScore.VeryStrong },
+			new[] { "", "ab1", "abcdef", "abcdef1", "Abcdef1", "Abcdef1!", "Abcdefghijk1!" }.Select(PasswordAdvisor.CheckStrength));
 		Assert.True(PasswordAdvisor.IsPasswordValid("Run4Fun!", PasswordAdvisor.PasswordRules.All));
 		Assert.False(PasswordAdvisor.IsPasswordValid("run4fun!", PasswordAdvisor.PasswordRules.MixedCase));
 		Assert.False(PasswordAdvisor.IsPasswordValid("Run4Fun", PasswordAdvisor.PasswordRules.SpecialChar));

@@ -121,7 +121,7 @@ namespace GameCloud
                 score++;
             }
 
-            return (PasswordScore)score;
+            return (PasswordScore)Math.Min(score, (int)PasswordScore.VeryStrong);
         }
 
     }
