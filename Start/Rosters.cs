@@ -22,9 +22,16 @@ namespace Start
         // "tag=T" tags the object; "active=false" leaves it inactive (set last, after every link);
         // "field=" a reference the scene left empty (the code then finds the object by name).
         // A root named "Main Camera" is tagged MainCamera and given a Camera by the engine stand-in.
-        const string Act = @"
-GUI: Camera StaticObjScript SceneMainUIScript CamClearingScript CamGUIScript | mainCamera=@Main Camera; streetManager=@StreetManager; loadMenuGO=@_LoadMenu_; continueGO=@ContinueUI; icnBossClass=+UISprite[6]
-Main Camera: StaticObjScript RunPGMainScript runGUI ActionScript | g_streetMgr=@StreetManager; g_resourceMgr=@ResourceManager; g_avatorMgr=@AvatorManager; g_bloodManager=@BloodManager; g_AudioManager=@AudioManager; g_SkillManager=@SkillManager; g_FllowerManager=@FllowerManager; g_GUICamera=@GUI; g_TeachCamera=@TeachUI; g_BikeStartSignalCamera=@StartSignalUI; bossClassObj=@GUI
+
+        // The roots kept by StaticObjScript from the first scene on: FlowClearScript deletes them before the
+        // Store, GoBackMenu brings them back. The Menu and the acts reach them through Camera.mainCamera (the
+        // Menu's stage and arena buttons make the doll and set the mode and stage before an act loads). What
+        // links them stands under them; the pause and hint cameras hide themselves, so their roots stay
+        // findable by FlowClearScript.
+        const string Kept = @"
+_LoadMenu_: Camera StaticObjScript
+GUI: Camera StaticObjScript SceneMainUIScript CamClearingScript CamGUIScript | mainCamera=@Main Camera; streetManager=@StreetManager; loadMenuGO=@_LoadMenu_; continueGO=@GUI/ContinueUI; icnBossClass=+UISprite[6]; m_btnSkillList=@GUI/BtnSkill0,@GUI/BtnSkill1,@GUI/BtnSkill2; btnSkill=@GUI/BtnSkill0,@GUI/BtnSkill1,@GUI/BtnSkill2; m_barSkillList=+UIFilledSprite[3]; barSkill=@GUI/m_barSkillList0,@GUI/m_barSkillList1,@GUI/m_barSkillList2; imgSkill=+UISlicedSprite[3]; uiSPLv=+UISlicedSprite[4]; uiSPAtk=+UISlicedSprite[4]; uiSPDef=+UISlicedSprite[4]; labMoney=+UILabel; labLevel=+UILabel; labDistance=+UILabel; labKillMobs=+UILabel; labKillBoss=+UILabel
+Main Camera: StaticObjScript RunPGMainScript runGUI ActionScript | g_streetMgr=@StreetManager; g_resourceMgr=@ResourceManager; g_avatorMgr=@AvatorManager; g_bloodManager=@BloodManager; g_AudioManager=@AudioManager; g_SkillManager=@SkillManager; g_FllowerManager=@FllowerManager; g_GUICamera=@GUI; g_TeachCamera=@TeachUI/Camera; g_BikeStartSignalCamera=@GUI/StartSignalUI; bossClassObj=@GUI
 _flow_: StaticObjScript
 StreetManager: StaticObjScript FrontWallScript FadeOutScript StreetSelectScript
 ResourceManager: StaticObjScript ResourceScript
@@ -36,40 +43,57 @@ AudioManager: StaticObjScript AudioScript | _AudioSourceList=+AudioSource[2]
 SkillManager: StaticObjScript SkillScript
 FllowerManager: StaticObjScript FllowerScript
 Directional light: StaticObjScript
-BossShadow
 LevelUp: StaticObjScript
-PassUI: StaticObjScript CamPassScript | m_MainCameraObj=@Main Camera
-TeachUI: StaticObjScript CamTeachScript | m_MainObj=@Main Camera
-TeachUI/BtnNext: BtnTeachScript | m_TeachScript=@TeachUI
-StartSignalUI: CamStartSignalScript | _mainObj=@Main Camera; _texDigit=+Texture2D[4]; active=false
+PassUI: StaticObjScript
+PassUI/Camera: CamPassScript | m_MainCameraObj=@Main Camera; m_BtnContinue=@PassUI/Camera/BtnContinue; m_WeaponIconObj=+UISlicedSprite; m_WeaponNameObj=+UILabel; m_WeaponPropertyObj=+UILabel; m_ClassIconObj=+UISlicedSprite; m_ClassNameObj=+UILabel; m_ClassPropertyObj=+UILabel; m_AgeObj=+UILabel; m_DistanceObj=+UILabel; active=false
+PassUI/Camera/BtnContinue: btnContinueScript | g_PassMenuCamera=@PassUI/Camera
+TeachUI: StaticObjScript
+TeachUI/Camera: CamTeachScript | m_MainObj=@Main Camera; active=false
+TeachUI/Camera/BtnNext: BtnTeachScript | m_TeachScript=@TeachUI/Camera
+GUI/StartSignalUI: CamStartSignalScript | _mainObj=@Main Camera; _texDigit=+Texture2D[4]; active=false
+GUI/ContinueUI: ContinueScript | _MainObj=@Main Camera; _LabMoney=+UILabel; _BtnMoney=@GUI/ContinueUI/BtnMoney; _BtnBonus=@GUI/ContinueUI/BtnBonus; active=false
+GUI/ContinueUI/BtnMoney: BoxCollider BtnContinueScript | _ContinueObj=@GUI/ContinueUI; _ButtonType=Continue_Money
+GUI/ContinueUI/BtnBonus: BoxCollider BtnContinueScript | _ContinueObj=@GUI/ContinueUI; _ButtonType=Continue_Bonus
+GUI/ContinueUI/BtnGiveUp: BtnContinueScript | _ContinueObj=@GUI/ContinueUI; _ButtonType=GiveUp
+GUI/BtnPause: btnPassModesScript | g_PassMenuCamera=@PassUI/Camera
+GUI/BtnSkill0: BoxCollider btnSkillScipt BtnUseSkillScript | g_SkillManager=@SkillManager; _GuiScript=@GUI; g_SkillIndx=0; _SkillIndx=0
+GUI/BtnSkill1: BoxCollider btnSkillScipt BtnUseSkillScript | g_SkillManager=@SkillManager; _GuiScript=@GUI; g_SkillIndx=1; _SkillIndx=1
+GUI/BtnSkill2: BoxCollider btnSkillScipt BtnUseSkillScript | g_SkillManager=@SkillManager; _GuiScript=@GUI; g_SkillIndx=2; _SkillIndx=2
+GUI/BtnBack: BtnClearingScript btnStartModeScript | guiGO=@GUI
+GUI/BtnStore: BtnClearingScript | guiGO=@GUI
+GUI/BtnReplay: btnRetryScript BtnClearingScript | guiGO=@GUI
+GUI/btnQuit: BtnClearingScript btnStartModeScript | guiGO=@GUI
+GUI/btnQuit_Imm: BtnClearingScript btnStartModeScript | guiGO=@GUI
+GUI/BtnBack_Imm: BtnClearingScript btnStartModeScript | guiGO=@GUI
+GUI/BtnGod: BtnClearingScript btnStartModeScript | guiGO=@GUI
+GUI/HistoryBtn: BtnClearingScript | guiGO=@GUI
+GUI/PlayerDataBtn: BtnClearingScript | guiGO=@GUI
+";
+
+        // An act scene's own objects; DataActScript hands its cameras and the player's shadow to the kept ones.
+        const string Act = @"
+BossShadow
+PlayerShadow: MeshRenderer
 ClassJudgeUI: CamRouletteScript | _texSlotList=+UITexture[5]; _transSlotList=+[5]; _posSlotList=+[5]; _texRouletteList=+Texture2D[5]; _PlayerClassIconList=+Texture2D[4]; _BossClassIconList=+Texture2D[3]; active=false
 WantedUI: CamWantedScript | active=false
 WantedUI/BtnTarget_1: BtnWantedScript btnWantedModeScript | wantedCam=@WantedUI
 WantedUI/BtnTarget_2: BtnWantedScript btnWantedModeScript | wantedCam=@WantedUI
-ContinueUI: ContinueScript | _MainObj=@Main Camera; _LabMoney=+UILabel; _BtnMoney=@ContinueUI/BtnMoney; _BtnBonus=@ContinueUI/BtnBonus; active=false
-ContinueUI/BtnMoney: BoxCollider BtnContinueScript | _ContinueObj=@ContinueUI; _ButtonType=Continue_Money
-ContinueUI/BtnBonus: BoxCollider BtnContinueScript | _ContinueObj=@ContinueUI; _ButtonType=Continue_Bonus
-ContinueUI/BtnGiveUp: BtnContinueScript | _ContinueObj=@ContinueUI; _ButtonType=GiveUp
-_actData_ | _classJudgeCamera=@ClassJudgeUI; _wantedSysCamera=@WantedUI
-BtnAct: btnAvatorCreaterScript btnModeScript btnActScript | g_AvatorCreaterFunc=1; g_ActStage=1
-GUI/BtnPause: BtnTestScript | uiGO=@GUI
-GUI/BtnBack: BtnClearingScript | guiGO=@GUI
-GUI/BtnStore: BtnClearingScript | guiGO=@GUI
-GUI/BtnReplay: BtnClearingScript | guiGO=@GUI
-GUI/btnQuit: BtnClearingScript | guiGO=@GUI
+_actData_ | _classJudgeCamera=@ClassJudgeUI; _wantedSysCamera=@WantedUI; _playerShadowObj=@PlayerShadow
+BtnStoryMode: btnStoryModeScript
 ";
 
         static readonly Dictionary<string, string> Scenes = new Dictionary<string, string>
         {
             [First] = @"
-_LoadMenu_: Camera StaticObjScript
 _storeData_: StaticObjScript DataStoreScript DataWeaponScript DataArmorScript DataShoesScript DataSkillScript DataItemsScript DataSuitScript DataRaffleScript DataPrizeScript DataAchievementScript
 _gameData_: StaticObjScript PStoreData PUserData
 _netObj_: StaticObjScript AppDaemon
-Loading: LoadingScript | g_LoadSceneName=Menu; g_StartAtPlane=StartAtLogin
-",
+" + Kept + "Loading: LoadingScript | g_LoadSceneName=Menu; g_StartAtPlane=StartAtLogin",
             ["Menu"] = @"
-Main Camera
+StageUI | btnStageList=@StageUI/BtnStage1,@StageUI/BtnStage2; icnLockList=+UISprite[2]
+StageUI/BtnStage1: BoxCollider btnAvatorCreaterScript btnModeScript btnActScript | g_AvatorCreaterFunc=1; g_ActStage=1
+StageUI/BtnStage2: BoxCollider
+MainUI/BtnArena: btnAvatorCreaterScript btnModeScript | g_AvatorCreaterFunc=1; g_GameMode=Rush
 _Event_: FlowEventScript
 AppCloudUI: CamAppCloudScript | m_CamAppCloud=@AppCloudUI; m_CamStart=@StartUI; m_CamMain=@MainUI; m_CamBonus=@BonusUI; m_ActRewardGO=@ActRewardUI; btnPopupOk=@AppCloudUI/btnPopupOk; btnRegOk=@AppCloudUI/BtnRegOk; m_btnStory=@StartUI/StartPlane/BtnStory; labPopup=+UILabel; labLog=+UILabel; labLoginAccount=+UILabel; labLoginPass=+UILabel; labRegAccount=+UILabel; labRegName=+UILabel; labRegPass=+UILabel; labChkPass=+UILabel; labChkAccount=+UILabel; labChkName=+UILabel
 AppCloudUI/btnPopupOk: BtnAppCloudScript | m_AppCloudCamera=@AppCloudUI; flag=21
@@ -114,7 +138,7 @@ ManualUI/BtnLeft: BtnManualScript | manualCamera=@ManualUI
 ManualUI/BtnBack: BtnManualScript | manualCamera=@ManualUI
 ",
             ["GoBackMain"] = "Loading: LoadingScript | g_LoadSceneName=Menu; g_StartAtPlane=UnKnown",
-            ["GoBackMenu"] = "Loading: LoadingScript | g_LoadSceneName=Menu; g_StartAtPlane=UnKnown",
+            ["GoBackMenu"] = Kept + "Loading: LoadingScript | g_LoadSceneName=Menu; g_StartAtPlane=UnKnown",
             ["PreAct"] = "Loading: FlowActScript",
             ["PreStore"] = "Loading: FlowClearScript",
             ["Store"] = @"
@@ -159,7 +183,7 @@ StoreBack/BtnCharge: BtnBuyScript | mainCam=@StoreMain
 ",
             ["Main"] = Act + "_actData_: ActBase Act1 DataActScript",
             ["Quest"] = Act + "_actData_: ActBase ActDemo DataActScript\nQuestUICamera: CamQuestScript | GUIGO=@GUI; mainScript=@GUI",
-            ["Arena"] = Act + "_actData_: ActBase ActRush DataActScript\nArenaUI: CamArenaScript | mainCamera=@Main Camera\nBtnAct | g_GameMode=Rush",
+            ["Arena"] = Act + "_actData_: ActBase ActRush DataActScript\nArenaUI: CamArenaScript | mainCamera=@Main Camera",
         };
 
         // Inspector values per scene, applied by SceneLinks before the scene's scripts wake.

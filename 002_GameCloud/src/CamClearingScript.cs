@@ -14,7 +14,6 @@ public class CamClearingScript : MonoBehaviour {
 	public GameObject historyGO;		// 本場紀錄
 	public GameObject playerDataGO;		// 玩家資料 (CamAchievementScript)
 	public GameObject newAchieveGO;		// 新成就提示
-	public GameObject mainUIGO;			// 主選單 (CamMainUIScript)
 
 	public GameObject labMoney;
 	public GameObject labLevel;
@@ -60,16 +59,12 @@ public class CamClearingScript : MonoBehaviour {
 
 	/// <summary>
 	/// The player takes the finished run's hero into immortal mode: its level, age and class are
-	/// saved for the next start, and the menu switches to the immortal board.
+	/// saved for the next start. The menu is not loaded during a run; it switches to the immortal
+	/// board when it wakes and finds runGUI's immortal flag set.
 	/// </summary>
 	public void GodChoice()
 	{
 		SaveGodData(GetRunGUI());
-
-		CamMainUIScript mainUIScript = GetMainUI();
-		if (mainUIScript) {
-			mainUIScript.OpenGodChoice();
-		}
 	}
 
 	public void ClickBtnMenu(string name)
@@ -115,13 +110,7 @@ public class CamClearingScript : MonoBehaviour {
 		UpdateBestData(gui, earned);
 
 		if (gui.isStageClear()) {
-			CamMainUIScript mainUIScript = GetMainUI();
-			if (mainUIScript && mainUIScript.stageCamera) {
-				CamStageScript stageScript = mainUIScript.stageCamera.GetComponent<CamStageScript>();
-				if (stageScript) {
-					stageScript.UpdateStage(gui.GetPlayStage());
-				}
-			}
+			CamStageScript.UpdateStage(gui.GetPlayStage());
 		}
 
 		if (isImmortal) {
@@ -197,12 +186,6 @@ public class CamClearingScript : MonoBehaviour {
 	{
 		SceneMainUIScript mainScript = GetComponent<SceneMainUIScript>();
 		return mainScript.mainCamera.GetComponent<runGUI>();
-	}
-
-	private CamMainUIScript GetMainUI()
-	{
-		if (!mainUIGO) { return null; }
-		return mainUIGO.GetComponent<CamMainUIScript>();
 	}
 
 	private void ShowAchievement(bool open)

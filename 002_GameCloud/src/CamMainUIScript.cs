@@ -138,6 +138,8 @@ public class CamMainUIScript : MonoBehaviour
 			runGUIScript = Camera.mainCamera.GetComponent<runGUI>();
 		else
 			runGUIScript = null;
+		// The results' BtnGod set runGUI's immortal flag; runGUI outlives the run, the menu does not.
+		immMode = runGUIScript && runGUIScript.GetImmortal();
 
 		updateTime = 0f;
 	}	

@@ -165,7 +165,7 @@ public class CamStageScript : MonoBehaviour
 		gameObject.SetActive(isVisibled);
 	}
 
-	public void UpdateStage(int iStage)
+	public static void UpdateStage(int iStage)
 	{
 		int iProc = PlayerPrefs.GetInt("MajorBossKill", 0);
 		

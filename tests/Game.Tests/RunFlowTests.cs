@@ -26,6 +26,8 @@ public class RunFlowTests : EngineTest
 
 	static string Sprite(GameObject go) { return go.GetComponent<UISlicedSprite>().spriteName; }
 
+	// The act loads its run at once (btnStoryModeScript); with no street content it stays loading
+	// past the first street prefab, which is enough for the HUD and the flow.
 	void EnterRun()
 	{
 		PlayerPrefs.SetString("GameName", "RunPG");
@@ -44,7 +46,6 @@ public class RunFlowTests : EngineTest
 	public void Hud_DrawsRunMoneyDistanceAndLevel()
 	{
 		EnterRun();
-		hud.uiSPLv = new[] { Add<UISlicedSprite>(new GameObject("lv0")), Add<UISlicedSprite>(new GameObject("lv1")) };
 		gui.OpenMainGUI(0);
 		gui.SetGoldbag(5000, 1f);
 		gui.AdjustMoney(1234);
@@ -174,32 +175,24 @@ public class RunFlowTests : EngineTest
 	public void Pause_ShowsHeroRecordAndContinueResumes()
 	{
 		EnterRun();
-		GameObject passUI = GameObject.Find("PassUI");
+		GameObject passUI = GameObject.Find("GUI/BtnPause").GetComponent<btnPassModesScript>().g_PassMenuCamera;
 		CamPassScript pass = passUI.GetComponent<CamPassScript>();
-		pass.m_ClassNameObj = Make<UILabel>("className");
-		pass.m_ClassPropertyObj = Make<UILabel>("classDes");
-		pass.m_ClassIconObj = Make<UISlicedSprite>("classIcon");
-		pass.m_DistanceObj = Make<UILabel>("distance");
-		GameObject pause = Make<btnPassModesScript>("BtnPass");
-		pause.GetComponent<btnPassModesScript>().g_PassMenuCamera = passUI;
-		GameObject resume = Make<btnContinueScript>("BtnContinue");
-		resume.GetComponent<btnContinueScript>().g_PassMenuCamera = passUI;
-		EngineHost.Frame();
+		Assert.False(passUI.activeSelf);
 
-		pause.SendMessage("OnClick");
-		Assert.False(main.IsGamePass());		// Start stage: nothing to pause
-
-		main.GotoStage(GameStage.Loading);
 		gui.AdjustDistance(1234);
 		gui.SetClass(2001);
-		pause.SendMessage("OnClick");
+		Start.Program.Click("GUI/BtnPause");
 		Assert.True(main.IsGamePass() && passUI.activeSelf && pass.m_HeroUIGO.activeSelf);
 		Assert.False(pass.m_RushUIGO.activeSelf);
 		Assert.Equal("1234", pass.m_DistanceObj.GetComponent<UILabel>().text);
 		Assert.Equal("法師", pass.m_ClassNameObj.GetComponent<UILabel>().text);
 
-		resume.SendMessage("OnClick");
+		EngineHost.Frame();
+		Start.Program.Click("BtnContinue");
 		Assert.False(main.IsGamePass() || passUI.activeSelf);
+		main.GotoStage(GameStage.Ending);
+		Start.Program.Click("GUI/BtnPause");
+		Assert.False(passUI.activeSelf);		// the run is over: nothing to pause
 	}
 
 	// The scene's continue panel (hidden until a failed run offers it).
@@ -257,7 +250,7 @@ public class RunFlowTests : EngineTest
 		gui.SetGoldbag(5000, 1f);
 		gui.AdjustMoney(300);
 		main.GotoStage(GameStage.Ending);
-		Make<btnRetryScript>("BtnRetry").SendMessage("OnClick");
+		Start.Program.Click("BtnReplay");
 		Assert.Equal(GameStage.Loading, main.GetStageIndex());
 		Assert.Equal(10000000, gui.GetMoney());
 	}
@@ -277,8 +270,6 @@ public class RunFlowTests : EngineTest
 	{
 		EnterRun();
 		CamClearingScript clearing = guiGO.GetComponent<CamClearingScript>();
-		clearing.labMoney = Make<UILabel>("labMoney");
-		clearing.labKillMobs = Make<UILabel>("labKillMobs");
 		PlayerPrefs.SetString("RunPG_playerMoney", "500");
 		FinishRun(1000);
 		gui.OpenFinishGUI();
@@ -317,13 +308,65 @@ public class RunFlowTests : EngineTest
 		Assert.False(clearing.clearingGO.activeSelf);
 		Assert.Equal(3, PlayerPrefs.GetInt("UserPlayed"));
 		Assert.Equal(3002, gui.GetClassCode());
-		Assert.Equal(2, gui.GetPlayerLevel());
+		Assert.Equal(1, gui.GetPlayerLevel());		// the run starts again with the hero's level
 
-		GameObject god = new GameObject("BtnGod");
-		Add<BtnClearingScript>(god).guiGO = guiGO;
-		god.SendMessage("OnClick");
+		gui.AdjustExpPoint(100);
+		Start.Program.Click("BtnGod");
 		Assert.Equal(2, PlayerPrefs.GetInt("Immortal_user_level"));
 		Assert.Equal("GoBackMain", Application.loadedLevelName);
+		// The menu takes the choice from runGUI: its stage button starts the hero's next run.
+		RunTests.MenuAgain();
+		RunTests.ToAct("Main");
+		Assert.Equal(2, gui.GetPlayerLevel());
+		Assert.Equal(3002, gui.GetClassCode());
+	}
+
+	// D11 (issue 16): back to the menu and the next stage, or through the store, keep one set of the
+	// kept roots, and nothing throws.
+	[Fact]
+	public void BackToMenuOrStoreThenPlayAgainKeepsOneSetOfRoots()
+	{
+		StringWriter log = new StringWriter();
+		TextWriter console = System.Console.Out;
+		System.Console.SetOut(log);
+		try
+		{
+			RunTests.LoadAct("Main");
+			EngineHost.RunFor(1f);
+			RunTests.BackToMenu();
+			RunTests.ToAct("Main");
+			EngineHost.RunFor(1f);
+			Start.Program.Click("BtnStore");
+			for (int i = 0; i < 10 && Application.loadedLevelName != "Store"; i++) EngineHost.Frame();
+			Start.Program.Click("StoreMain/BtnBack");
+			RunTests.MenuAgain();
+			RunTests.ToAct("Main");
+			EngineHost.RunFor(6f);
+		}
+		finally { System.Console.SetOut(console); }
+		Assert.Single(GameObject.FindGameObjectsWithTag("MainCamera"));
+		Assert.Single(GameObject.FindGameObjectsWithTag("Player"));
+		Assert.Equal(GameStage.Run, Camera.mainCamera.GetComponent<RunPGMainScript>().GetStageIndex());
+		Assert.DoesNotContain("Exception", log.ToString());
+	}
+
+	// D11 (issue 16): a cleared stage raises "MajorBossKill", and the stage map opens the next stage.
+	[Fact]
+	public void Results_ClearedStageOpensTheNextOnTheStageMap()
+	{
+		RunTests.OpenMenu();
+		Start.Program.Click("MainUI/BtnStart");
+		Assert.False(GameObject.Find("StageUI/BtnStage2").collider.enabled);
+		RunTests.ToAct("Main");
+		EngineHost.Frame();
+		runGUI gui = Camera.mainCamera.GetComponent<runGUI>();
+		gui.SetStageClear(true);		// as Stage_PreEnding does when the act's last boss is down
+		gui.OpenFinishGUI();
+		Assert.Equal(1, PlayerPrefs.GetInt("MajorBossKill"));
+
+		RunTests.BackToMenu();
+		Start.Program.Click("MainUI/BtnStart");
+		Assert.True(GameObject.Find("StageUI/BtnStage2").collider.enabled);
 	}
 
 	// D11: "Store" leaves the run through PreStore, whose FlowClearScript drops the run's kept roots.
@@ -345,22 +388,19 @@ public class RunFlowTests : EngineTest
 	public void TeachHint_ShowsItsPagesOnceAndResumes()
 	{
 		EnterRun();
-		GameObject teachUI = GameObject.Find("TeachUI");
-		CamTeachScript teach = teachUI.GetComponent<CamTeachScript>();
-		teachUI.SetActive(false);
+		GameObject teachUI = main.g_TeachCamera;
+		Assert.False(teachUI.activeSelf);		// hidden until a hint shows it
 		GameObject hint = Make<newbitTeachScript>("hint");
 		hint.GetComponent<newbitTeachScript>().g_TeachType = TeachType.DamageHint;
-		GameObject next = new GameObject("BtnNext");
-		Add<BtnTeachScript>(next).m_TeachScript = teach;
 
 		// The damage hint is two pages: a tap in the first 1.5 s is ignored, the second page stays, the next tap closes.
 		hint.SendMessage("OnClick");
 		Assert.True(teachUI.activeSelf && main.IsGamePass());
-		next.SendMessage("OnClick");
+		Start.Program.Click("BtnNext");
 		EngineHost.RunFor(1.6f);
-		next.SendMessage("OnClick");
+		Start.Program.Click("BtnNext");
 		Assert.True(teachUI.activeSelf);
-		next.SendMessage("OnClick");
+		Start.Program.Click("BtnNext");
 		Assert.False(teachUI.activeSelf || main.IsGamePass());
 
 		hint.SendMessage("OnClick");

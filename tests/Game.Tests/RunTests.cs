@@ -34,34 +34,59 @@ public class RunTests : EngineTest
 		return t;
 	}
 
-	static T[] Many<T>(int n, Func<int, T> make) { T[] a = new T[n]; for (int i = 0; i < n; i++) a[i] = make(i); return a; }
-
-	/// <summary>The persistent roots of the first scene, then the act scene (its table replaced when
-	/// the scene holds another act), with the scene content the roster leaves out.</summary>
-	static RunPGMainScript LoadAct(string scene, Type act = null)
+	/// <summary>The first scene with its kept roots, the menu, and the stage button (the arena's for
+	/// "Arena"), which makes the doll and sets the mode and the stage before the act scene loads (its
+	/// table replaced when the scene holds another act); then the street content the prefabs leave out.</summary>
+	internal static RunPGMainScript LoadAct(string scene, Type act = null)
 	{
-		Start.Rosters.Register();
-		Application.LoadLevel(Start.Rosters.First);
-		Application.LoadLevel(scene);
+		OpenMenu();
+		ToAct(scene);
 		GameObject actData = GameObject.Find("/_actData_");
 		if (act != null) actData.AddComponent(act);
 		cActBase table = ((ActBase)actData.GetComponent("ActBase")).ActData;
 		foreach (string[] names in new[] { table.NewbieStreetName, table.StreetName, table.RandomStreetName, new[] { table.JobStreetName, table.BossStreetName } })
 			foreach (string name in names) Street(name);
-		RunPGMainScript main = (RunPGMainScript)Camera.mainCamera.GetComponent("RunPGMainScript");
-		EngineHost.Frame();
-		return main;
+		return (RunPGMainScript)Camera.mainCamera.GetComponent("RunPGMainScript");
 	}
 
-	/// <summary>The act scene's buttons: dress the avatar, pick the mode, start the story.</summary>
-	static void Begin(RunPGMainScript main, GameMode mode)
+	/// <summary>The first scene with its kept roots, then the main menu opened.</summary>
+	internal static void OpenMenu()
 	{
-		GameObject buttons = new GameObject("ActButtons");
-		((btnAvatorCreaterScript)buttons.AddComponent(typeof(btnAvatorCreaterScript))).g_AvatorCreaterFunc = 1;
-		((btnModeScript)buttons.AddComponent(typeof(btnModeScript))).g_GameMode = mode;
-		((btnActScript)buttons.AddComponent(typeof(btnActScript))).g_ActStage = 1;
-		buttons.SendMessage("OnClick");
-		buttons.AddComponent(typeof(btnStoryModeScript));
+		Start.Rosters.Register();
+		Application.LoadLevel(Start.Rosters.First);
+		Application.LoadLevel("Menu");
+		EngineHost.Frame();
+		Start.Program.Click("BtnStory");
+	}
+
+	/// <summary>From the open main menu, the stage (or arena) button, then the loading screen.</summary>
+	internal static void ToAct(string scene)
+	{
+		if (scene != "Arena") Start.Program.Click("MainUI/BtnStart");
+		Start.Program.Click(scene == "Arena" ? "MainUI/BtnArena" : "StageUI/BtnStage1");
+		for (int i = 0; i < 10 && Application.loadedLevelName != scene; i++) EngineHost.Frame();
+		Assert.Equal(scene, Application.loadedLevelName);
+	}
+
+	/// <summary>The results' Back: GoBackMain's loading screen, then the main menu again.</summary>
+	internal static void BackToMenu()
+	{
+		Start.Program.Click("BtnBack");
+		MenuAgain();
+	}
+
+	/// <summary>A loading screen back to the menu, which opens the main menu again.</summary>
+	internal static void MenuAgain()
+	{
+		for (int i = 0; i < 10 && Application.loadedLevelName != "Menu"; i++) EngineHost.Frame();
+		Assert.Equal("Menu", Application.loadedLevelName);
+		EngineHost.Frame();
+		Start.Program.Click("BtnStory");
+	}
+
+	/// <summary>The act starts its run by itself (btnStoryModeScript): loading, opening, run.</summary>
+	static void Begin(RunPGMainScript main)
+	{
 		for (int i = 0; i < 600 && main.GetStageIndex() != GameStage.Run; i++) EngineHost.Frame();
 	}
 
@@ -81,16 +106,15 @@ public class RunTests : EngineTest
 	public void RunStartsFromTheActSceneInEachMode(GameMode mode, string scene, Type act)
 	{
 		RunPGMainScript main = LoadAct(scene, act);
-		Assert.Equal(GameStage.Start, main.GetStageIndex());
-
-		Begin(main, mode);
+		if (mode == GameMode.Bike) main.SetGameMode(mode);	// no roster button picks the bike race
+		Begin(main);
 		// Only the bike race has its boss from the start.
 		Assert.Equal(mode == GameMode.Bike, main.GetStreetScript().GetBossObj() != null);
 		EngineHost.RunFor(5f);
 
 		Assert.Equal(GameStage.Run, main.GetStageIndex());
 		Assert.Equal(mode, main.GetGameMode());
-		Assert.Equal(1, main.GetGuiScript().GetPlayStage());
+		Assert.Equal(scene == "Main" ? 1 : 0, main.GetGuiScript().GetPlayStage());	// the arena is no stage
 		Assert.True(main.GetGuiScript().GetDistance() > 1000000);
 	}
 
@@ -121,7 +145,7 @@ public class RunTests : EngineTest
 	public void StreetsBossesAndItemsFollowTheActTable()
 	{
 		RunPGMainScript main = LoadAct("Main");
-		Begin(main, GameMode.Normal);
+		Begin(main);
 		EngineHost.RunFor(2f);
 
 		// The first shift after the opening brought the act's only boss, with its base health.
@@ -148,26 +172,26 @@ public class RunTests : EngineTest
 	[Fact]
 	public void AvatarCodeIsSavedOnceAndRestored()
 	{
+		// The stage button made the doll and saved its code.
 		RunPGMainScript main = LoadAct("Main");
-		GameObject button = new GameObject("BtnAvator");
-		((btnAvatorCreaterScript)button.AddComponent(typeof(btnAvatorCreaterScript))).g_AvatorCreaterFunc = 1;
-
-		button.SendMessage("OnClick");
 		string code = PlayerPrefs.GetString("UserAvatorCode");
 		// With no sex saved yet the doll is a girl, as the store's hair list assumes.
 		Assert.StartsWith("f-", code);
 		Assert.True(main.GetAvatorScript().IsReady());
 
-		for (int i = 0; i < 5; i++) button.SendMessage("OnClick");
+		// The next stage's button restores the saved doll (its part meshes load in the menu).
+		BackToMenu();
+		Start.Program.Click("MainUI/BtnStart");
+		Start.Program.Click("StageUI/BtnStage1");
 		string[] parts = code.Split('-');
 		Assert.Equal(code, PlayerPrefs.GetString("UserAvatorCode"));
 		Assert.Equal(code, main.GetGuiScript().GatAvatorCode());
-		EngineHost.Frame();
 		Assert.True(Loaded("char-f-hair-" + parts[2]));
 		Assert.False(Loaded("char-f-hair-" + (parts[2] == "000" ? "001" : "000")));
 	}
 
-	// The part meshes the doll loaded (kept hidden, their renderers copied under AvatorBone).
+	// The part meshes the doll loaded (kept hidden, their renderers copied under AvatorBone; the
+	// loaded meshes are the scene's, the copies are kept).
 	static bool Loaded(string mesh) { return GameObject.Find(mesh + "(Clone)"); }
 
 	static bool Shown(string part)
@@ -212,7 +236,7 @@ public class RunTests : EngineTest
 		action.DoAction();
 		Assert.False(action.isJump());
 
-		Begin(main, GameMode.Normal);
+		Begin(main);
 		action.DoAction();
 		Assert.True(action.isJump());
 		EngineHost.Frames(2);
@@ -226,7 +250,7 @@ public class RunTests : EngineTest
 	public void TiltSteersSidewaysUpToTheLaneEdge()
 	{
 		RunPGMainScript main = LoadAct("Main");
-		Begin(main, GameMode.Normal);
+		Begin(main);
 		main.g_playerSlideMax = 2f;
 		EngineHost.SetAcceleration(new Vector3(0.03f, 0, 0));	// inside the dead zone
 		EngineHost.Frames(2);
@@ -247,23 +271,20 @@ public class RunTests : EngineTest
 	{
 		PlayerPrefs.SetString("UseSkill", "5050,0,0");
 		RunPGMainScript main = LoadAct("Main");
+		// The menu lists the equipped skills at log-in; the HUD keeps a button for each.
+		((PStoreData)GameObject.Find("_gameData_").GetComponent("PStoreData")).UserSkillList = new Dictionary<int, string> { { 5050, "icon_skill5" } };
 		CamGUIScript cam = (CamGUIScript)GameObject.Find("GUI").GetComponent("CamGUIScript");
-		cam.m_btnSkillList = Many(3, i => { GameObject b = new GameObject("BtnSkill" + i); b.AddComponent(typeof(BoxCollider)); return b; });
-		cam.m_barSkillList = Many(3, i => { GameObject b = new GameObject("BarSkill" + i); b.AddComponent(typeof(UIFilledSprite)); return b; });
-		GameObject btn = cam.m_btnSkillList[0];
-		btnSkillScipt skill = (btnSkillScipt)btn.AddComponent(typeof(btnSkillScipt));
-		skill.g_SkillManager = GameObject.Find("SkillManager");
-		((BtnUseSkillScript)btn.AddComponent(typeof(BtnUseSkillScript)))._GuiScript = cam;
+		GameObject btn = GameObject.Find("GUI/BtnSkill0");
 		runGUI gui = main.GetGuiScript();
-		EngineHost.Frame();
 
 		// Before the run the skill does nothing, and loading the run clears the slot's cool-down.
 		int def = gui.GetDef();
 		btn.SendMessage("OnClick");
 		Assert.Equal(def, gui.GetDef());
-		Begin(main, GameMode.Normal);
+		Begin(main);
 		def = gui.GetDef();
 		Assert.True(btn.collider.enabled);
+		Assert.False(GameObject.Find("GUI/BtnSkill1"));		// no second skill
 
 		btn.SendMessage("OnClick");
 		Assert.Equal(def + 50, gui.GetDef());
@@ -280,7 +301,7 @@ public class RunTests : EngineTest
 	public void CoinsMiceAndBlocksApplyWhenTriggered()
 	{
 		RunPGMainScript main = LoadAct("Main");
-		Begin(main, GameMode.Normal);
+		Begin(main);
 		runGUI gui = main.GetGuiScript();
 		Collider player = PlayerCollider();
 		int money = gui.GetMoney(), def = gui.GetDef(), kills = gui.GetKillBoss();
@@ -316,7 +337,7 @@ public class RunTests : EngineTest
 		PlayerPrefs.SetInt("TeachFlag", 0xffff);	// the fight's tutorial page was seen before
 		RunPGMainScript main = LoadAct("Main");
 		Prefab("mob/91000").AddComponent(typeof(BossEncounterScript));
-		Begin(main, GameMode.Normal);
+		Begin(main);
 		EngineHost.RunFor(2f);
 		runGUI gui = main.GetGuiScript();
 		Transform boss = main.GetStreetScript().GetBossObj();
@@ -355,7 +376,7 @@ public class RunTests : EngineTest
 			Prefab(skill).AddComponent(typeof(BossSkillScript));
 			Prefab(skill).tag = "BossSkill";
 		}
-		Begin(main, GameMode.Normal);
+		Begin(main);
 		EngineHost.RunFor(2f);
 		FrontWallScript street = main.GetStreetScript();
 		Transform boss = street.GetBossObj();
@@ -377,7 +398,7 @@ public class RunTests : EngineTest
 	public void HitEffectWaitsHalfASecondAfterTheMessage()
 	{
 		RunPGMainScript main = LoadAct("Main");
-		Begin(main, GameMode.Normal);
+		Begin(main);
 		EngineHost.RunFor(2f);
 		// FrontWallScript's Start wired it to the main camera; the message reaches it and its
 		// coroutine puts up the hit effect, then takes it down after WaitForSeconds(0.5).
