@@ -65,7 +65,7 @@ namespace Start
             ((TypedInput)input.AddComponent(typeof(TypedInput))).Lines = lines;
             GameObject.DontDestroyOnLoad(input);
 
-            while (!TypedInput.Quit)
+            while (!TypedInput.Quit && !EngineHost.QuitRequested)
             {
                 try { EngineHost.Frame(); }
                 catch (Exception e) { Console.WriteLine(e); }

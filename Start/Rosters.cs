@@ -21,6 +21,7 @@ namespace Start
         // "field=+Texture2D[N]" an array of N blank assets of a type that is not a component (images);
         // "tag=T" tags the object; "active=false" leaves it inactive (set last, after every link);
         // "field=" a reference the scene left empty (the code then finds the object by name).
+        // A template the code instantiates (a list row, a prompt) sits under an inactive holder: only its copies are live.
         // A root named "Main Camera" is tagged MainCamera and given a Camera by the engine stand-in.
         const string Act = @"
 GUI: Camera StaticObjScript SceneMainUIScript CamClearingScript CamGUIScript | mainCamera=@Main Camera; streetManager=@StreetManager; loadMenuGO=@_LoadMenu_; continueGO=@ContinueUI; icnBossClass=+UISprite[6]
@@ -70,14 +71,20 @@ Loading: LoadingScript | g_LoadSceneName=Menu; g_StartAtPlane=StartAtLogin
 ",
             ["Menu"] = @"
 Main Camera
-_Event_: FlowEventScript
-AppCloudUI: CamAppCloudScript | m_CamAppCloud=@AppCloudUI; m_CamStart=@StartUI; m_CamMain=@MainUI; m_CamBonus=@BonusUI; m_ActRewardGO=@ActRewardUI; btnPopupOk=@AppCloudUI/btnPopupOk; btnRegOk=@AppCloudUI/BtnRegOk; m_btnStory=@StartUI/StartPlane/BtnStory; labPopup=+UILabel; labLog=+UILabel; labLoginAccount=+UILabel; labLoginPass=+UILabel; labRegAccount=+UILabel; labRegName=+UILabel; labRegPass=+UILabel; labChkPass=+UILabel; labChkAccount=+UILabel; labChkName=+UILabel
+_Event_: FlowEventScript | _EventObjList=@_Event_/Prompts/RateUs
+_Event_/Prompts | active=false
+_Event_/Prompts/RateUs/BtnRate: BtnRateUsScript | _BtnType=Rate; _Bonus=20; _Root=@_Event_/Prompts/RateUs
+_Event_/Prompts/RateUs/BtnRemind: BtnRateUsScript | _BtnType=ReMind; _Root=@_Event_/Prompts/RateUs
+_Event_/Prompts/RateUs/BtnNever: BtnRateUsScript | _BtnType=Never; _Root=@_Event_/Prompts/RateUs
+AppCloudUI: CamAppCloudScript | m_CamStart=@StartUI; m_CamMain=@MainUI; m_CamBonus=@BonusUI; m_ActRewardGO=@ActRewardUI; btnPopupOk=@AppCloudUI/btnPopupOk; btnRegOk=@AppCloudUI/BtnRegSend; btnRegCancel=@AppCloudUI/BtnRegCancel; m_btnStory=@StartUI/StartPlane/BtnStory; labPopup=+UILabel; labLog=+UILabel; labLoginAccount=+UILabel; labLoginPass=+UILabel; labRegAccount=+UILabel; labRegName=+UILabel; labRegPass=+UILabel; labChkPass=+UILabel; labChkAccount=+UILabel; labChkName=+UILabel
 AppCloudUI/btnPopupOk: BtnAppCloudScript | m_AppCloudCamera=@AppCloudUI; flag=21
 AppCloudUI/BtnLogin: BtnAppCloudScript | m_AppCloudCamera=@AppCloudUI; flag=11
 AppCloudUI/BtnLoginOk: BtnAppCloudScript | m_AppCloudCamera=@AppCloudUI; flag=5
 AppCloudUI/BtnRegister: BtnAppCloudScript | m_AppCloudCamera=@AppCloudUI; flag=2
 AppCloudUI/BtnRegOk: BtnAppCloudScript | m_AppCloudCamera=@AppCloudUI; flag=3
 AppCloudUI/BtnFacebook: BtnAppCloudScript | m_AppCloudCamera=@AppCloudUI; flag=31
+AppCloudUI/BtnRegSend: BtnAppCloudScript | m_AppCloudCamera=@AppCloudUI; flag=4; active=false
+AppCloudUI/BtnRegCancel: BtnAppCloudScript | m_AppCloudCamera=@AppCloudUI; flag=12; active=false
 StartUI: SceneStartScript | m_CamAppCloud=@AppCloudUI; m_CamMain=@MainUI; m_startPlane=@StartUI/StartPlane; labCreateName=+UILabel
 StartUI/StartPlane/BtnStart: BtnCreateScript | mainUICamera=@StartUI
 StartUI/StartPlane/BtnCreate: BtnCreateScript | mainUICamera=@StartUI
@@ -94,21 +101,27 @@ MainUI/BtnSk1: BtnMainUIScript | mainCamera=@MainUI
 MainUI/BtnShoes: BtnMainUIScript | mainCamera=@MainUI
 MainUI/BtnOption: BtnMainUIScript BtnOptionUIScript | mainCamera=@MainUI; m_OptionCamera=@OptionUI
 MainUI/BtnManual: BtnMainUIScript BtnManualScript | mainCamera=@MainUI; manualCamera=@ManualUI
+MainUI/BtnLeaveGame: BtnLeaveGameScript
 StageUI: CamStageScript
 StageUI/BtnGoBack: BtnMainUIScript | mainCamera=@MainUI
 StageUI/BtnStage1: BtnStoryScript | mainCamera=@MainUI; actName=Main; checkPlayed=true
-BonusUI: BonusScript | m_todayBonusLab=+UILabel; m_todayBonusSp=+UISprite; m_labBonus=+UILabel[5]; m_spBonus=+UISprite[5]; m_spGots=+[5]
+StageUI/Map
+StageUI/BtnNavigationLeft: BtnNavigationLeftScript | spMap=@StageUI/Map; btnActGroup=+[9]
+StageUI/TouchControl: TouchControlScript | _Content=@StageUI/Map
+StageUI/PanelLeft: TouchPanelScript | _Dir=Left; _controler=@StageUI/TouchControl
+StageUI/PanelRight: TouchPanelScript | _Dir=Forward; _controler=@StageUI/TouchControl
+BonusUI: BonusScript | m_loginBonusGO=@BonusUI; m_todayBonusLab=+UILabel; m_todayBonusSp=+UISprite; m_labBonus=+UILabel[5]; m_spBonus=+UISprite[5]; m_spGots=+[5]; active=false
 BonusUI/BtnBonusDay: BtnBonusDayScript | m_camBonusGO=@BonusUI
-ActRewardUI: ActRewardScript
+ActRewardUI: ActRewardScript | m_actRewardGO=@ActRewardUI; m_rewardRows=+[3]; m_labRewards=+UILabel[3]; m_spRewards=+UISprite[3]; m_spTypes=+UISprite[3]; active=false
 ActRewardUI/BtnActReward: BtnActRewardScript | m_ActRewardGO=@ActRewardUI
-OptionUI: CamOptionScript | m_MainUICamera=@MainUI
+OptionUI: CamOptionScript | m_MainUICamera=@MainUI; active=false
 OptionUI/BtnMusic1: BtnMusicScript | m_OptionCamera=@OptionUI
 OptionUI/BtnMusic2: BtnMusicScript | m_OptionCamera=@OptionUI
 OptionUI/BtnSound1: BtnMusicScript | m_OptionCamera=@OptionUI
 OptionUI/BtnSound2: BtnMusicScript | m_OptionCamera=@OptionUI
 OptionUI/BtnVibrate: BtnMusicScript | m_OptionCamera=@OptionUI
 OptionUI/BtnBack: BtnMusicScript | m_OptionCamera=@OptionUI
-ManualUI: CamManualScript | MainUICam=@MainUI
+ManualUI: CamManualScript | MainUICam=@MainUI; txtPage=+[3]; BtnRight=@ManualUI/BtnRight; BtnLeft=@ManualUI/BtnLeft; active=false
 ManualUI/BtnRight: BtnManualScript | manualCamera=@ManualUI
 ManualUI/BtnLeft: BtnManualScript | manualCamera=@ManualUI
 ManualUI/BtnBack: BtnManualScript | manualCamera=@ManualUI
@@ -158,8 +171,29 @@ StoreBack/BtnMoneyRefresh: BtnBuyScript | mainCam=@StoreMain
 StoreBack/BtnCharge: BtnBuyScript | mainCam=@StoreMain
 ",
             ["Main"] = Act + "_actData_: ActBase Act1 DataActScript",
-            ["Quest"] = Act + "_actData_: ActBase ActDemo DataActScript\nQuestUICamera: CamQuestScript | GUIGO=@GUI; mainScript=@GUI",
-            ["Arena"] = Act + "_actData_: ActBase ActRush DataActScript\nArenaUI: CamArenaScript | mainCamera=@Main Camera\nBtnAct | g_GameMode=Rush",
+            ["Quest"] = Act + "_actData_: ActBase ActDemo DataActScript\nQuestUICamera: CamQuestScript | GUIGO=@GUI; mainScript=@GUI; QuestListGO=@QuestUICamera/StorageGO/QuestListGO" + @"
+QuestUICamera/StorageGO | active=false
+QuestUICamera/StorageGO/QuestListGO: UIDragPanelContents
+QuestUICamera/StorageGO/QuestListGO/LabMsg: UILabel
+QuestUICamera/StorageGO/QuestListGO/LabCoin: UILabel
+QuestUICamera/StorageGO/QuestListGO/LabBadge: UILabel
+QuestUICamera/StorageGO/QuestListGO/LabUnlock: UILabel
+QuestUICamera/StorageGO/QuestListGO/IconCoin
+QuestUICamera/StorageGO/QuestListGO/IconXmark_1
+QuestUICamera/StorageGO/QuestListGO/IconBadge
+QuestUICamera/StorageGO/QuestListGO/IconXmark_2
+QuestUICamera/StorageGO/QuestListGO/IconUnlock
+QuestUICamera/StorageGO/QuestListGO/IconStamp
+QuestUICamera/StorageGO/QuestListGO/BtnGet: BtnQuestListScript
+QuestUICamera/BtnAdv: BtnQuestScript | questCamera=@QuestUICamera
+QuestUICamera/BtnFight: BtnQuestScript | questCamera=@QuestUICamera
+QuestUICamera/BtnEtc: BtnQuestScript | questCamera=@QuestUICamera
+QuestUICamera/BtnBack: BtnQuestScript | questCamera=@QuestUICamera",
+            ["Arena"] = Act + "_actData_: ActBase ActRush DataActScript\nArenaUI: CamArenaScript | mainCamera=@Main Camera" + @"
+ArenaUI/BtnBrave: BtnArenaScript | arenaCamera=@ArenaUI
+ArenaUI/BtnFriend: BtnArenaScript | arenaCamera=@ArenaUI
+ArenaUI/BtnWorld: BtnArenaScript | arenaCamera=@ArenaUI
+ArenaUI/BtnBack: BtnArenaScript | arenaCamera=@ArenaUI" + "\nBtnAct | g_GameMode=Rush",
         };
 
         // Inspector values per scene, applied by SceneLinks before the scene's scripts wake.

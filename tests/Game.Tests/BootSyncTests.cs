@@ -104,7 +104,7 @@ public class BootSyncTests : EngineTest
 		Assert.Equal("0001100", Sprites("numMoney", 7));
 	}
 
-	static void Type(GameObject field, string text) { field.GetComponent<UILabel>().text = text; }
+	static void Type(string field, string text) { Assert.True(Start.Program.Type(field, text), field); }
 
 	// B3: what UserDataUpLoad and StoreDataUpLoad send comes down when the player's account boots on another device.
 	[Fact]
@@ -203,36 +203,47 @@ public class BootSyncTests : EngineTest
 	{
 		Boot(DataPath);
 		Click("BtnRegister");
-		Type(CloudUI.labRegAccount, "runner01");
-		Type(CloudUI.labRegName, "Runner");
-		Type(CloudUI.labRegPass, "secret1");
-		Type(CloudUI.labChkPass, "secret1");
+		Type("labRegAccount", "runner01");
+		Type("labRegName", "Runner");
+		Type("labRegPass", "secret1");
+		Type("labChkPass", "secret1");
 		Until(() => Cloud.HasLogin());
 		Click("BtnRegOk");
-		Until(() => (Cloud.AppCloudStatus & AppDaemon.Status.USERNAME_UNKNOW) != 0);
-		CloudUI.OnButtonSwitch(4);
+		Until(() => GameObject.Find("BtnRegSend") != null);   // shown once the account and name are free
+		Click("BtnRegSend");
 		Until(() => PlayerPrefs.GetString("RunPG_playerAccount") == "runner01");
 		Assert.Equal("secret1", PlayerPrefs.GetString("RunPG_playerPassWord"));
 
 		Boot(System.IO.Path.Combine(DataPath, "other"));
 		Click("BtnLogin");
-		Type(CloudUI.labLoginAccount, "runner01");
-		Type(CloudUI.labLoginPass, "secret1");
+		Type("labLoginAccount", "runner01");
+		Type("labLoginPass", "secret1");
 		Until(() => Cloud.HasLogin());   // connecting with nothing stored makes an instant account first (ConnectOk)
 		Click("BtnLoginOk");
 		Until(() => Cloud.HasLogin() && Cloud.Account == "runner01");
 		Assert.Equal("runner01", PlayerPrefs.GetString("RunPG_playerAccount"));
 	}
 
-	// B2's refusals: a wrong password logs nobody in; Facebook login meets the sign-in stand-in, which grants nothing.
+	// B2's refusals: an empty field is refused before anything is sent; a wrong password logs nobody in;
+	// Facebook login meets the sign-in stand-in, which grants nothing.
 	[Fact]
 	public void WrongPasswordAndFacebookLoginLeaveThePlayerOut()
 	{
 		BootAndStart(DataPath);
 		string account = PlayerPrefs.GetString("RunPG_playerAccount");
+		Click("BtnRegister");
+		Type("labRegAccount", "");
+		Type("labRegName", "Runner");
+		Type("labRegPass", "secret1");
+		Type("labChkPass", "secret1");
+		Click("BtnRegOk");
+		Assert.Equal("帳號太短!!", Popup());
+		EngineHost.Frames(10);
+		Assert.Null(GameObject.Find("BtnRegSend"));
+
 		Click("BtnLogin");
-		Type(CloudUI.labLoginAccount, account);
-		Type(CloudUI.labLoginPass, "wrong-password");
+		Type("labLoginAccount", account);
+		Type("labLoginPass", "wrong-password");
 		Click("BtnLoginOk");
 		Until(() => Popup() == "等待登入中..." && Cloud.AppCloudStatus == AppDaemon.Status.STATUS_NONE);
 		Assert.False(Cloud.HasLogin());

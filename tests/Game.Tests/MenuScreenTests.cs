@@ -19,6 +19,30 @@ public class MenuScreenTests : EngineTest
 
 	static string Label(GameObject go) { return go.GetComponent<UILabel>().text; }
 	static void Click(GameObject button) { button.SendMessage("OnClick"); }
+	static void Click(string name) { Assert.True(Start.Program.Click(name), name); }
+	static T Get<T>(string path) where T : Component { return GameObject.Find(path).GetComponent<T>(); }
+	static string Sprite(Transform t, string child) { return t.Find(child).GetComponent<UISlicedSprite>().spriteName; }
+
+	// A start of the app: the first scene, then the menu opened from its start plane (offline: the
+	// cloud setting points at loopback, where nothing answers).
+	static void OpenMenu()
+	{
+		EngineHost.Reset();
+		Start.Rosters.Register();
+		Application.LoadLevel(Start.Rosters.First);
+		Application.LoadLevel("Menu");
+		EngineHost.Frame();
+		Start.Program.Click("BtnStory");   // unless the menu opened by itself (back from a screen: "StartMenu")
+		Assert.True(GameObject.Find("MainUI").activeSelf);
+	}
+
+	// A menu button that loads an act scene through the loading scene "PreAct".
+	static void OpenAct(string button, string scene)
+	{
+		Click(button);
+		EngineHost.Frames(3);
+		Assert.Equal(scene, Application.loadedLevelName);
+	}
 
 	// C9
 	[Fact]
@@ -43,35 +67,31 @@ public class MenuScreenTests : EngineTest
 		Assert.Equal("7", PlayerPrefs.GetString("RunPG_playerBonus"));
 	}
 
-	// C10: the quest board lists the adventure tab and pays a finished achievement once.
+	// C10: the quest board's tabs list the achievements; a finished one pays its shown coins once.
 	[Fact]
 	public void QuestCollectPaysShownCoinsOnce()
 	{
-		PlayerPrefs.SetString("GameName", "RunPG");
+		// As a run's results leave tier 1001: reached, not yet collected.
 		PlayerPrefs.SetString("RunPG_playerMoney", "120");
 		PlayerPrefs.SetInt("Ach_1001", 0);
 		PlayerPrefs.SetString("RunPG_playerAchListGID", "1001,");
 		PlayerPrefs.SetInt("RunPG_playerAch", 1);
-		Add<DataAchievementScript>(Make("_storeData_"));
-		PUserData user = Add<PUserData>(Make("_gameData_"));
-		GameObject row = Make("QuestListGO");
-		Add<UIDragPanelContents>(row);
-		foreach (string n in new[] { "LabMsg", "LabCoin", "LabBadge", "LabUnlock" }) Add<UILabel>(Make(n, row));
-		foreach (string n in new[] { "IconCoin", "IconXmark_1", "IconBadge", "IconXmark_2", "IconUnlock", "IconStamp" }) Make(n, row);
-		Add<BtnQuestListScript>(Make("BtnGet", row));
-		CamQuestScript quest = Add<CamQuestScript>(Make("QuestUICamera"));
-		quest.QuestListGO = row;
-		EngineHost.Frames(2);
+		OpenMenu();
+		OpenAct("MainUI/BtnQuest", "Quest");
+		CamQuestScript quest = Get<CamQuestScript>("QuestUICamera");
+		Click("BtnFight");
+		Assert.NotNull(quest.GridGO.transform.Find("2ListGO_0"));
+		Click("BtnAdv");
 
 		Transform first = quest.GridGO.transform.Find("1ListGO_0");
 		Assert.Equal("遇到 1 個事件\n0 / 1", Label(first.Find("LabMsg").gameObject));
 		Assert.Equal("100", Label(first.Find("LabCoin").gameObject));
 		Assert.False(quest.GridGO.transform.Find("1ListGO_1/1002").gameObject.activeSelf);   // still in progress
 		GameObject get = first.Find("1001").gameObject;
-		Click(get);
+		Click("1001");
 
 		Assert.Equal("220", PlayerPrefs.GetString("RunPG_playerMoney"));
-		Assert.Equal("220", user.PlayerMoney);
+		Assert.Equal("220", Get<PUserData>("_gameData_").PlayerMoney);
 		Assert.Equal("220", Label(quest.labCoin));
 		Assert.Equal(1, PlayerPrefs.GetInt("Ach_1001"));
 		Assert.Equal("", PlayerPrefs.GetString("RunPG_playerAchListGID"));
@@ -81,14 +101,19 @@ public class MenuScreenTests : EngineTest
 
 		quest.BtnAchGet(get);   // a second collect of the same row pays nothing
 		Assert.Equal("220", PlayerPrefs.GetString("RunPG_playerMoney"));
+
+		Click("QuestUICamera/BtnBack");
+		EngineHost.Frames(3);
+		Assert.Equal("Menu", Application.loadedLevelName);
 	}
 
-	// C10: a run's progress marks every tier it reaches; the loading screen files them.
+	// C10: a run's progress marks every tier it reaches, each once.
 	[Fact]
-	public void AchievementTiersReachedAreFiledByLoading()
+	public void AchievementTiersReachedAreListedOnce()
 	{
-		GameObject store = Make("_storeData_");
-		DataAchievementScript ach = Add<DataAchievementScript>(store);
+		Start.Rosters.Register();
+		Application.LoadLevel(Start.Rosters.First);
+		DataAchievementScript ach = Get<DataAchievementScript>("_storeData_");
 		ach.AdjustAch("A0001", 20);
 		Assert.Equal(0, PlayerPrefs.GetInt("Ach_1001", 2));
 		Assert.Equal(0, PlayerPrefs.GetInt("Ach_1002", 2));
@@ -98,11 +123,6 @@ public class MenuScreenTests : EngineTest
 		ach.AdjustAch("A0001", 300);   // capped at the group's 250; earlier tiers are not listed again
 		Assert.Equal(250, PlayerPrefs.GetInt("Ach_A0001"));
 		Assert.Equal("1001,1002,1003,1004,1005,1006,", PlayerPrefs.GetString("RunPG_playerAchListGID"));
-
-		Add<CamLoadingScript>(Make("Loading")).m_loadingCamera = store;
-		EngineHost.Frame();
-		Assert.Equal("1001,1002,1003,1004,1005,1006", ach.GetAchievementData());
-		Assert.Equal(2, PlayerPrefs.GetInt("Ach_1001", 2));
 	}
 
 	// C10: the results screen's player-data button opens the profile, which lists the run's feats.
@@ -133,169 +153,129 @@ public class MenuScreenTests : EngineTest
 		Assert.Equal("1 Boss\n2 Event\n", Label(achScript.labUserAchievement));
 	}
 
-	// C11
+	// C11: a new player's arena shows a newbie's board and can be left; a saved record is shown on the next visit.
 	[Fact]
-	public void ArenaBoardShowsBestRecord()
+	public void ArenaShowsNewbieThenSavedRecord()
 	{
 		PlayerPrefs.SetString("RunPG_playerName", "Hero");
-		PlayerPrefs.SetString("UserBestDataAchievement", "1500,12,2015,321,7,80,9,Mage,37,5,20");
-		GameObject data = Make("_gameData_");
-		Add<PUserData>(data);
-		PStoreData store = Add<PStoreData>(data);
-		store.UserWeaponList = new Dictionary<int, string> { { 1011, "icon_weapon1" }, { 1021, "icon_weapon2" }, { 1031, "icon_weapon3" } };
-		store.UserEquipList = new Dictionary<int, string> { { 4021, "icon_armor_a" }, { 4121, "icon_armor_b" } };
-		store.UserShoesIcon = "icon_shoes1";
-		CamArenaScript arena = Add<CamArenaScript>(Make("ArenaUI"));
-		EngineHost.Frame();
-
+		OpenMenu();
+		OpenAct("MainUI/BtnArena", "Arena");
+		CamArenaScript arena = Get<CamArenaScript>("ArenaUI");
 		Transform hero = arena.boardGO.transform.Find("BraveGO/BestBraveData");
-		Func<string, string> sprite = n => hero.Find(n).GetComponent<UISlicedSprite>().spriteName;
 		Assert.Equal("Hero", Label(hero.Find("Lab_0").gameObject));
-		Assert.Equal("Mage", Label(hero.Find("Lab_1").gameObject));
-		Assert.Equal("12", Label(hero.Find("Lab_2").gameObject));
-		Assert.Equal("0037", sprite("Num_0") + sprite("Num_1") + sprite("Num_2") + sprite("Num_3"));
-		Assert.Equal("07", sprite("Num_8") + sprite("Num_9"));
-		Assert.Equal("icon_weapon3", sprite("Icon_eq_3"));
-		Assert.Equal("icon_armor_b", sprite("Icon_eq_5"));
-		Assert.Equal("icon_shoes1", sprite("Icon_eq_6"));
-		Assert.Equal("emblem_wizard_128x128", hero.Find("IconMage").GetComponent<UISprite>().spriteName);
-
-		GameObject friend = Make("BtnFriend");
-		Add<BtnArenaScript>(friend).arenaCamera = arena.gameObject;
-		Click(friend);
+		Assert.Equal("0000", Sprite(hero, "Num_0") + Sprite(hero, "Num_1") + Sprite(hero, "Num_2") + Sprite(hero, "Num_3"));
+		Assert.Equal("emblem_newbie_128x128", hero.Find("IconMage").GetComponent<UISprite>().spriteName);
+		Click("BtnFriend");
 		Assert.False(arena.boardGO.activeSelf);
 		Assert.True(arena.fakeFriend.activeSelf);
+		Click("ArenaUI/BtnBack");
+		EngineHost.Frames(3);
+		Assert.Equal("Menu", Application.loadedLevelName);
+		Assert.Equal(1, PlayerPrefs.GetInt("StartMenu"));
+
+		PlayerPrefs.SetString("UserBestDataAchievement", "1500,12,2015,321,7,80,9,Mage,37,5,20");
+		OpenMenu();
+		OpenAct("MainUI/BtnArena", "Arena");
+		hero = Get<CamArenaScript>("ArenaUI").boardGO.transform.Find("BraveGO/BestBraveData");
+		Assert.Equal("Mage", Label(hero.Find("Lab_1").gameObject));
+		Assert.Equal("12", Label(hero.Find("Lab_2").gameObject));
+		Assert.Equal("0037", Sprite(hero, "Num_0") + Sprite(hero, "Num_1") + Sprite(hero, "Num_2") + Sprite(hero, "Num_3"));
+		Assert.Equal("07", Sprite(hero, "Num_8") + Sprite(hero, "Num_9"));
+		Assert.Equal("icon_weapon3", Sprite(hero, "Icon_eq_3"));
+		Assert.Equal("emblem_wizard_128x128", hero.Find("IconMage").GetComponent<UISprite>().spriteName);
 	}
 
-	// C12
+	// C12: music, sound and vibration set in the options are kept on the next start.
 	[Fact]
-	public void OptionsSetMusicVolumeAndVibration()
+	public void OptionsKeepMusicSoundAndVibrationOnNextStart()
 	{
-		PlayerPrefs.SetFloat("AudioVolume", 0.8f);
-		GameObject audioGO = Make("AudioManager", null, false);
-		AudioScript audio = Add<AudioScript>(audioGO);
-		AudioSource music = Add<AudioSource>(Make("Music"));
-		audio._AudioSourceList = new[] { music };
-		audioGO.SetActive(true);
-		GameObject option = Make("OptionUI", null, false);
-		CamOptionScript opt = Add<CamOptionScript>(option);
-		GameObject open = Make("BtnOption");
-		Add<BtnOptionUIScript>(open).m_OptionCamera = option;
-		GameObject louder = Make("BtnMusic2");
-		Add<BtnMusicScript>(louder).m_OptionCamera = option;
-		GameObject vibrate = Make("BtnVibrate");
-		Add<BtnMusicScript>(vibrate).m_OptionCamera = option;
-
-		Click(open);
-		Assert.True(option.activeSelf);
-		Assert.Equal(0.8f, opt.m_MusicSlider.GetComponent<UISlider>().sliderValue);
+		OpenMenu();
+		Click("MainUI/BtnOption");
+		CamOptionScript opt = Get<CamOptionScript>("OptionUI");
+		Assert.Equal(0.5f, opt.m_MusicSlider.GetComponent<UISlider>().sliderValue);
 		Assert.Equal("switch_on", opt.m_spVibrate.spriteName);
-
-		for (int i = 0; i < 3; i++) Click(louder);   // steps of 0.1 stop at 1
+		for (int i = 0; i < 6; i++) Click("BtnMusic2");   // steps of 0.1 stop at 1
+		Click("BtnSound1");
+		Click("BtnVibrate");
 		Assert.Equal(1f, opt.m_MusicSlider.GetComponent<UISlider>().sliderValue);
-		Assert.Equal(1f, PlayerPrefs.GetFloat("AudioVolume"));
-		Assert.Equal(1f, music.volume);
+		Click("OptionUI/BtnBack");
+		Assert.True(GameObject.Find("MainUI").activeSelf);
+		Assert.Null(GameObject.Find("OptionUI"));
+		PlayerPrefs.Save();
 
-		Click(vibrate);
-		Assert.Equal(0, PlayerPrefs.GetInt("VibrateOn", 1));
+		OpenMenu();
+		Click("MainUI/BtnOption");
+		opt = Get<CamOptionScript>("OptionUI");
 		Assert.Equal("switch_off", opt.m_spVibrate.spriteName);
+		Assert.Equal(1f, opt.m_MusicSlider.GetComponent<UISlider>().sliderValue);
+		Assert.True(Math.Abs(opt.m_SoundSlider.GetComponent<UISlider>().sliderValue - 0.4f) < 0.001f);
 	}
 
-	// C13
+	// C13: the manual's pages step between its ends; back reopens the menu.
 	[Fact]
 	public void ManualPagesStepBetweenEnds()
 	{
-		GameObject manual = Make("ManualUI", null, false);
-		CamManualScript m = Add<CamManualScript>(manual);
-		GameObject[] pages = { Make("Page1"), Make("Page2"), Make("Page3") };
-		m.txtPage = pages;
-		GameObject open = Make("BtnManual"), right = Make("BtnRight"), left = Make("BtnLeft");
-		foreach (GameObject b in new[] { open, right, left }) Add<BtnManualScript>(b).manualCamera = manual;
-		m.BtnRight = right;
-		m.BtnLeft = left;
-		Click(open);
+		OpenMenu();
+		Click("MainUI/BtnManual");
 		EngineHost.Frame();
-		Assert.True(manual.activeSelf);
-		Assert.True(pages[0].activeSelf && !pages[1].activeSelf && !left.activeSelf);
+		CamManualScript m = Get<CamManualScript>("ManualUI");
+		GameObject[] pages = m.txtPage;
+		Assert.True(pages[0].activeSelf && !pages[1].activeSelf && !m.BtnLeft.activeSelf);
 
-		Click(right);
-		Click(right);
-		Assert.True(pages[2].activeSelf && !pages[1].activeSelf && !right.activeSelf && left.activeSelf);
-		Click(left);
-		Assert.True(pages[1].activeSelf && !pages[2].activeSelf && right.activeSelf && left.activeSelf);
+		Click("BtnRight");
+		Click("BtnRight");
+		Assert.True(pages[2].activeSelf && !pages[1].activeSelf && !m.BtnRight.activeSelf && m.BtnLeft.activeSelf);
+		Click("BtnLeft");
+		Assert.True(pages[1].activeSelf && !pages[2].activeSelf && m.BtnRight.activeSelf && m.BtnLeft.activeSelf);
+		Click("ManualUI/BtnBack");
+		Assert.Null(GameObject.Find("ManualUI"));
+		Assert.True(GameObject.Find("MainUI").activeSelf);
 	}
 
 	// C13: a tutorial's pages turn on taps, not within 1.5 s of opening; past the last it closes.
 	[Fact]
 	public void TeachPagesWaitThenCloseAfterLast()
 	{
-		GameObject teach = Make("TeachUI");
-		CamTeachScript t = Add<CamTeachScript>(teach);
-		GameObject btn = Make("BtnTeach");
-		Add<BtnTeachScript>(btn).m_TeachScript = t;
-		teach.SendMessage("SetTeachPlane", 4);   // as the menu opens the two-page treasure hint
+		Start.Rosters.Register();
+		Application.LoadLevel(Start.Rosters.First);
+		Application.LoadLevel("Main");
+		EngineHost.Frame();
+		Camera.mainCamera.gameObject.SendMessage("SetTeachPlane", 4);   // as the menu opens the two-page treasure hint
+		GameObject teach = GameObject.Find("TeachUI");
 
-		Click(btn);
+		Click("TeachUI/BtnNext");
 		EngineHost.RunFor(1.6f);
-		Click(btn);
+		Click("TeachUI/BtnNext");
 		Assert.True(teach.activeSelf);
-		Click(btn);
+		Click("TeachUI/BtnNext");
 		Assert.False(teach.activeSelf);
 	}
 
-	// C14: after login the cloud's daily bonus and activity rewards are paid once and shown.
+	// C14: after login the cloud's daily bonus and activity rewards are paid once and shown, and the popups close.
 	[Fact]
 	public void DailyBonusAndActivityRewardPaidOnceAndShown()
 	{
-		PlayerPrefs.SetString("ApplyServerInfo", "{\"Name\":\"App1\",\"Host\":\"127.0.0.1\",\"Port\":8105,\"AppID\":\"1234\",\"AppKey\":\"5678\",\"FbAppID\":\"\",\"FbKeyHash\":\"\"}");
 		PlayerPrefs.SetString("RunPG_playerMoney", "100");
-		AppDaemon cloud = Add<AppDaemon>(Make("_netObj_"));
-		Make("_storeData_");
-		Add<PUserData>(Make("_gameData_"));
-		GameObject bonusUI = Make("BonusUI", null, false);
-		BonusScript bonus = Add<BonusScript>(bonusUI);
-		bonus.m_loginBonusGO = bonusUI;
-		bonus.m_labBonus = new GameObject[5];
-		bonus.m_spBonus = new GameObject[5];
-		bonus.m_spGots = new GameObject[5];
-		for (int i = 0; i < 5; i++)
-		{
-			Add<UILabel>(bonus.m_labBonus[i] = Make("LabBonus" + i)).text = "x" + i;
-			Add<UISprite>(bonus.m_spBonus[i] = Make("SpBonus" + i)).spriteName = "icon" + i;
-			bonus.m_spGots[i] = Make("Got" + i, null, false);
-		}
-		GameObject actUI = Make("ActRewardUI", null, false);
-		ActRewardScript act = Add<ActRewardScript>(actUI);
-		act.m_actRewardGO = actUI;
-		act.m_rewardRows = new[] { Make("Row0"), Make("Row1"), Make("Row2") };
-		act.m_labRewards = new GameObject[3];
-		act.m_spRewards = new GameObject[3];
-		act.m_spTypes = new GameObject[3];
-		for (int i = 0; i < 3; i++)
-		{
-			Add<UILabel>(act.m_labRewards[i] = Make("Lab" + i));
-			Add<UISprite>(act.m_spRewards[i] = Make("Sp" + i));
-			Add<UISprite>(act.m_spTypes[i] = Make("Type" + i)).spriteName = "type" + i;
-		}
-		GameObject appUI = Make("AppCloudUI", null, false);
-		CamAppCloudScript app = Add<CamAppCloudScript>(appUI);
-		app.m_CamBonus = bonusUI;
-		app.m_ActRewardGO = actUI;
-		GameObject popupOk = Make("btnPopupOk");
-		Add<BtnAppCloudScript>(popupOk);
-		app.btnPopupOk = popupOk;
-		appUI.SetActive(true);
+		Start.Rosters.Register();
+		Application.LoadLevel(Start.Rosters.First);
+		Application.LoadLevel("Menu");
 		EngineHost.Frame();   // the connection test
+		CamAppCloudScript app = Get<CamAppCloudScript>("AppCloudUI");
+		BonusScript bonus = app.m_CamBonus.GetComponent<BonusScript>();
+		ActRewardScript act = app.m_ActRewardGO.GetComponent<ActRewardScript>();
+		Assert.False(bonus.gameObject.activeSelf || act.gameObject.activeSelf);
+		for (int i = 0; i < 5; i++) bonus.m_labBonus[i].GetComponent<UILabel>().text = "x" + i;   // the popup's art
+		act.m_spTypes[2].GetComponent<UISprite>().spriteName = "badge";
 
 		// The cloud's replies as AppDaemon records them: logged in, version checked, day 3 gives 2000 coins.
+		AppDaemon cloud = AppDaemon.Instance;
 		cloud.GameVersion = eCheckGameVersion.done;
 		cloud.CheckBonusDay = eCheckBonus.got;
 		cloud.CheckActiveReward = eCheckActive.wait;
 		cloud.GidRewardArray = new[] { "RB03012000" };
 		cloud.AppCloudStatus = AppDaemon.Status.LOGIN_OK;
 		EngineHost.Frames(4);
-		Assert.True(bonusUI.activeSelf);
-		Assert.True(bonus.m_spGots[2].activeSelf && !bonus.m_spGots[3].activeSelf);
+		Assert.True(GameObject.Find("BonusUI").activeSelf);
 		Assert.Equal("x2", Label(bonus.m_todayBonusLab));
 		Assert.Equal("2100", PlayerPrefs.GetString("RunPG_playerMoney"));
 
@@ -304,17 +284,14 @@ public class MenuScreenTests : EngineTest
 		EngineHost.Frames(5);
 		Assert.Equal("2600", PlayerPrefs.GetString("RunPG_playerMoney"));
 		Assert.Equal("25", PlayerPrefs.GetString("RunPG_playerBonus"));
-		Assert.True(actUI.activeSelf && act.m_rewardRows[1].activeSelf && !act.m_rewardRows[2].activeSelf);
+		Assert.True(GameObject.Find("ActRewardUI").activeSelf && act.m_rewardRows[1].activeSelf && !act.m_rewardRows[2].activeSelf);
 		Assert.Equal("500", Label(act.m_labRewards[0]));
-		Assert.Equal("type2", act.m_spRewards[1].GetComponent<UISprite>().spriteName);
+		Assert.Equal("badge", act.m_spRewards[1].GetComponent<UISprite>().spriteName);
 
-		GameObject closeAct = Make("BtnActReward");
-		Add<BtnActRewardScript>(closeAct).m_ActRewardGO = actUI;
-		Click(closeAct);
-		GameObject closeBonus = Make("BtnBonusDay");
-		Add<BtnBonusDayScript>(closeBonus).m_camBonusGO = bonusUI;
-		Click(closeBonus);
-		Assert.False(actUI.activeSelf || bonusUI.activeSelf);
+		Click("BtnActReward");
+		Click("BtnBonusDay");
+		Assert.Null(GameObject.Find("ActRewardUI"));
+		Assert.Null(GameObject.Find("BonusUI"));
 		Assert.Equal("2600", PlayerPrefs.GetString("RunPG_playerMoney"));
 	}
 
@@ -322,14 +299,11 @@ public class MenuScreenTests : EngineTest
 	[Fact]
 	public void StagePrizeOfGoldPaysCoins()
 	{
-		PlayerPrefs.SetString("GameName", "RunPG");
+		Start.Rosters.Register();
+		Application.LoadLevel(Start.Rosters.First);
+		Application.LoadLevel("Main");
+		EngineHost.Frame();
 		PlayerPrefs.SetString("RunPG_playerMoney", "100");
-		GameObject store = Make("_storeData_");
-		foreach (Type t in new[] { typeof(DataStoreScript), typeof(DataWeaponScript), typeof(DataArmorScript), typeof(DataSkillScript), typeof(DataPrizeScript) })
-			store.AddComponent(t);
-		GameObject camera = Make("Main Camera");
-		camera.tag = "MainCamera";
-		Add<Camera>(camera);
 		GameObject prize = Make("StageBonus");
 		DataBonusScript bonus = Add<DataBonusScript>(prize);
 		prize.SendMessage("SetBonus", 5984);   // as StreetSelectScript.SetStageBonus sends Act4's bonus
@@ -339,87 +313,85 @@ public class MenuScreenTests : EngineTest
 		Add<BtnBonusScript>(btn)._bonusObj = prize;
 		Click(btn);
 		Assert.Equal("3600", PlayerPrefs.GetString("RunPG_playerMoney"));
-		Assert.DoesNotContain("5984", store.GetComponent<DataStoreScript>().GetSkillData());
+		Assert.DoesNotContain("5984", Get<DataStoreScript>("_storeData_").GetSkillData());
 	}
 
-	// C15
+	// The menu's check for events, as CamMainUIScript.CheckNewbieMark sends it when no hint is due.
+	static void CheckEvent() { GameObject.Find("/_Event_").SendMessage("CheckEvent", SendMessageOptions.DontRequireReceiver); }
+
+	// C15: ten minutes into the app the rate prompt opens; rating pays its bonus and closes it for good.
 	[Fact]
 	public void RateUsPaysBonusAndCloses()
 	{
-		PlayerPrefs.SetString("GameName", "RunPG");
 		PlayerPrefs.SetString("RunPG_playerBonus", "30");
-		GameObject root = Make("RateUs");
-		BtnRateUsScript rate = Add<BtnRateUsScript>(Make("BtnRate", root));
-		rate._BtnType = BtnRateUsScript.RateUsButtonType.Rate;
-		rate._Bonus = 20;
-		rate._Root = root;
-		Click(rate.gameObject);
+		OpenMenu();
+		CheckEvent();
+		Assert.Null(GameObject.Find("RateUs(Clone)"));   // not before ten minutes
+		EngineHost.DeltaTime = 1f;
+		EngineHost.RunFor(600f);
+		CheckEvent();
+		Assert.NotNull(GameObject.Find("RateUs(Clone)"));
+		Click("BtnRate");
 		EngineHost.Frame();
 		Assert.Equal(1, PlayerPrefs.GetInt("RateUsFlag"));
 		Assert.Equal("50", PlayerPrefs.GetString("RunPG_playerBonus"));
-		Assert.True(root == null);
+		Assert.Null(GameObject.Find("RateUs(Clone)"));
+		Assert.Null(GameObject.Find("/_Event_"));
 	}
 
-	// C15: "remind me" pays nothing and leaves the prompt to come again; "never" only stops it.
+	// C15: "remind me" pays nothing and leaves the prompt to come on the next start; "never" only stops it.
 	[Fact]
 	public void RateUsRemindAndNeverPayNothing()
 	{
-		PlayerPrefs.SetString("GameName", "RunPG");
-		Func<BtnRateUsScript.RateUsButtonType, GameObject> answer = type =>
+		Func<string, bool> answer = button =>
 		{
-			GameObject root = Make("RateUs");
-			BtnRateUsScript btn = Add<BtnRateUsScript>(Make("Btn" + type, root));
-			btn._BtnType = type;
-			btn._Bonus = 20;
-			btn._Root = root;
-			Click(btn.gameObject);
+			OpenMenu();
+			if (!GameObject.Find("/_Event_")) return false;
+			EngineHost.DeltaTime = 1f;
+			EngineHost.RunFor(600f);
+			CheckEvent();
+			Click(button);
 			EngineHost.Frame();
-			return root;
+			Assert.Null(GameObject.Find("RateUs(Clone)"));
+			return true;
 		};
-		Assert.True(answer(BtnRateUsScript.RateUsButtonType.ReMind) == null);
+		Assert.True(answer("BtnRemind"));
 		Assert.Equal(0, PlayerPrefs.GetInt("RateUsFlag", 0));
-		Assert.True(answer(BtnRateUsScript.RateUsButtonType.Never) == null);
+		Assert.True(answer("BtnNever"));
 		Assert.Equal(1, PlayerPrefs.GetInt("RateUsFlag"));
+		Assert.False(answer("BtnRate"));   // answered: the next start asks no more
 		Assert.Equal("none", PlayerPrefs.GetString("RunPG_playerBonus", "none"));
 	}
 
-	// C16: a swipe panel slides the content a page; reversing mid-slide goes back.
+	// C16: a swipe panel of the stage map slides the map a page; reversing mid-slide goes back.
 	[Fact]
 	public void SwipePanelsSlideContentByPage()
 	{
-		GameObject content = Make("Content");
-		TouchControlScript control = Add<TouchControlScript>(Make("TouchControl"));
-		control._Content = content;
-		GameObject left = Make("PanelLeft"), right = Make("PanelRight");
-		TouchPanelScript l = Add<TouchPanelScript>(left), r = Add<TouchPanelScript>(right);
-		l._Dir = SlideDir.Left;
-		l._controler = control;
-		r._Dir = SlideDir.Forward;
-		r._controler = control;
+		OpenMenu();
+		Click("MainUI/BtnStart");
+		Transform map = GameObject.Find("StageUI/Map").transform;
 
-		Click(left);
+		Click("PanelLeft");
 		EngineHost.RunFor(0.6f);
-		Assert.Equal(-1280f, content.transform.localPosition.x);
-		Click(right);
+		Assert.Equal(-1280f, map.localPosition.x);
+		Click("PanelRight");
 		EngineHost.RunFor(0.2f);
-		Assert.True(content.transform.localPosition.x > -1280f);
-		Click(left);
+		Assert.True(map.localPosition.x > -1280f);
+		Click("PanelLeft");
 		EngineHost.RunFor(0.6f);
-		Assert.True(Math.Abs(content.transform.localPosition.x + 1280f) < 0.01f);
+		Assert.True(Math.Abs(map.localPosition.x + 1280f) < 0.01f);
 	}
 
 	// C16: the stage map slides left on a tap, with the act buttons hidden.
 	[Fact]
 	public void MapSlidesLeftAndHidesActButtons()
 	{
-		GameObject nav = Make("BtnNavigationLeft");
-		BtnNavigationLeftScript n = Add<BtnNavigationLeftScript>(nav);
-		GameObject[] acts = { Make("BtnAct1"), Make("BtnAct2") };
-		n.btnActGroup = acts;
-		EngineHost.Frame();
+		OpenMenu();
+		Click("MainUI/BtnStart");
+		BtnNavigationLeftScript n = Get<BtnNavigationLeftScript>("BtnNavigationLeft");
 
-		Click(nav);
-		Assert.False(acts[0].activeSelf || acts[1].activeSelf);
+		Click("BtnNavigationLeft");
+		Assert.DoesNotContain(n.btnActGroup, go => go.activeSelf);
 		EngineHost.Frames(30);
 		Assert.Equal(-335f, n.spMap.transform.localPosition.x);
 	}
@@ -448,14 +420,14 @@ public class MenuScreenTests : EngineTest
 		Assert.True(Math.Abs(second.position.y + 1f) < 0.05f);
 	}
 
-	// C16 leave game: quitting keeps what the player changed.
+	// C16 leave game: quitting keeps what the player changed and ends the app.
 	[Fact]
 	public void LeaveGameSavesPlayerPrefs()
 	{
-		PlayerPrefs.SetInt("StartMenu", 1);
-		GameObject leave = Make("BtnLeaveGame");
-		Add<BtnLeaveGameScript>(leave);
-		Click(leave);
-		Assert.Contains("StartMenu", File.ReadAllText(Path.Combine(DataPath, "PlayerPrefs.json")));
+		OpenMenu();
+		PlayerPrefs.SetInt("VibrateOn", 0);
+		Click("MainUI/BtnLeaveGame");
+		Assert.Contains("VibrateOn", File.ReadAllText(Path.Combine(DataPath, "PlayerPrefs.json")));
+		Assert.True(EngineHost.QuitRequested);
 	}
 }

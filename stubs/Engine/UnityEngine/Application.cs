@@ -23,7 +23,7 @@ namespace UnityEngine
         public static void LoadLevel(string name) { EngineHost.LoadLevel(name, false); }
         public static AsyncOperation LoadLevelAsync(string name) { return EngineHost.LoadLevel(name, true); }
         public static void OpenURL(string url) { Debug.Log("OpenURL " + url); }
-        public static void Quit() { PlayerPrefs.Save(); }
+        public static void Quit() { PlayerPrefs.Save(); EngineHost.QuitRequested = true; }
     }
 
     public static class Debug

@@ -9,6 +9,8 @@ namespace UnityEngine
     public static class EngineHost
     {
         public static float DeltaTime = 1f / 30f;
+        /// <summary>Set by Application.Quit: the host ends the player.</summary>
+        public static bool QuitRequested;
 
         static readonly List<GameObject> scene = new List<GameObject>();
         static readonly List<Coroutine> coroutines = new List<Coroutine>();
@@ -80,7 +82,7 @@ namespace UnityEngine
             foreach (GameObject go in scene.ToArray()) if (go && go.transform.parent == null) DestroyNow(go);
             scene.Clear(); coroutines.Clear(); destroyQueue.Clear(); rosters.Clear();
             pendingLevel = null; pendingOp = null; Building = false; loading = false;
-            time = 0; frameCount = 0; DeltaTime = 1f / 30f;
+            time = 0; frameCount = 0; DeltaTime = 1f / 30f; QuitRequested = false;
             Application.loadedLevelName = "";
             Resources.cache.Clear();
             Input.accelerationValue = Vector3.zero;
