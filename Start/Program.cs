@@ -32,11 +32,12 @@ namespace Start
             return server;
         }
 
-        /// <summary>Sends OnClick to the live object of that name; false when there is none.</summary>
+        /// <summary>Sends OnClick to the live object of that name; false when there is none or the
+        /// code has switched its collider off (NGUI's touch misses such a button).</summary>
         public static bool Click(string name)
         {
             GameObject go = GameObject.Find(name);
-            if (go == null) return false;
+            if (go == null || (go.collider != null && !go.collider.enabled)) return false;
             go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
             return true;
         }

@@ -3,7 +3,9 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using System.Linq;
 using System.Reflection;
+using System.Text.RegularExpressions;
 using UnityEngine;
 
 namespace Start
@@ -20,7 +22,8 @@ namespace Start
         // "field=+Widget[N]" an array of N such children (field0..), "+[N]" of N plain objects;
         // "field=+Texture2D[N]" an array of N blank assets of a type that is not a component (images);
         // "tag=T" tags the object; "active=false" leaves it inactive (set last, after every link);
-        // "field=" a reference the scene left empty (the code then finds the object by name).
+        // "field=" a reference the scene left empty (the code then finds the object by name);
+        // "[01-18]" in a path makes one object per number: the line is repeated with 01, 02, … in its place.
         // A root named "Main Camera" is tagged MainCamera and given a Camera by the engine stand-in.
         const string Act = @"
 GUI: Camera StaticObjScript SceneMainUIScript CamClearingScript CamGUIScript | mainCamera=@Main Camera; streetManager=@StreetManager; loadMenuGO=@_LoadMenu_; continueGO=@ContinueUI; icnBossClass=+UISprite[6]
@@ -118,23 +121,58 @@ ManualUI/BtnBack: BtnManualScript | manualCamera=@ManualUI
             ["PreAct"] = "Loading: FlowActScript",
             ["PreStore"] = "Loading: FlowClearScript",
             ["Store"] = @"
-StoreMain: CamStoreMainScript | m_StoreCameraObj=@StoreBack; m_PageCameraObj=@WeaponUI; m_ArmorCameraObj=@ArmorUI; m_ShoesCameraObj=@ShoesUI; m_ItemsCameraObj=@ItemsUI; m_RaffleCameraObj=@RaffleUI; m_SkillCameraObj=@SkillUI; m_SuitCameraObj=@SuitUI; m_CloudCameraObj=@StoreCloudUI; m_AppCloudObj=; m_StoreBackObj=@StoreBG; m_FreeBadgeObj=@FreeBadgeUI; m_MergeCameraObj=@MergeUI; m_HairStyleCameraObj=@HairStyleUI; m_OnSaleBoardGO=+UISprite
-StoreBack: CamStoreBackScript | m_MainCameraObj=@StoreMain
+StoreMain: CamStoreMainScript | m_StoreCameraObj=@StoreBack; m_PageCameraObj=@WeaponUI; m_ArmorCameraObj=@ArmorUI; m_ShoesCameraObj=@ShoesUI; m_ItemsCameraObj=@ItemsUI; m_RaffleCameraObj=@RaffleUI; m_SkillCameraObj=@SkillUI; m_SuitCameraObj=@SuitUI; m_CloudCameraObj=@StoreCloudUI; m_AppCloudObj=; m_StoreBackObj=@StoreBG; m_FreeBadgeObj=@FreeBadgeUI; m_MergeCameraObj=@MergeUI; m_HairStyleCameraObj=@HairStyleUI; m_FashionCameraObj=@FashionUI; m_OnSaleBoardGO=+UISprite; m_PlayerMoneyObj=+UISprite[7]; m_PlayerBadgeObj=+UISprite[5]
+StoreBack: CamStoreBackScript | m_MainCameraObj=@StoreMain; m_PlayerMoneyObj=+UISlicedSprite[5]; m_PlayerBonusObj=+UISlicedSprite[5]; m_GroupStoreObj=@StoreBack/Store; m_GroupSuitObj=@StoreBack/Suit; m_GroupMergeObj=@StoreBack/Merge; m_BtnStoreBuyObj=@StoreBack/Store/BtnBuyUp; m_BtnStoreExchangeObj=@StoreBack/Store/BtnExchange; m_BtnStoreEquipObj=@StoreBack/Store/BtnEquip; m_BtnStoreMergeObj=@StoreBack/Store/BtnMerge; m_BtnStoreChargeObj=@StoreBack/Store/BtnCharge; m_BtnSuitExchangeObj=@StoreBack/Suit/BtnExchange; m_BtnSuitEquipObj=@StoreBack/Suit/BtnEquip; m_BtnSuitChargeObj=@StoreBack/Suit/BtnCharge; m_BtnMergeConfirmMergeObj=@StoreBack/Merge/BtnConfirmMerge; active=false
 StoreBG: StoreBGScript | BackSize=1; BackLen=2; BackWid=1
 StoreBG/AllBackLogoGO
-WeaponUI: CamStoreScript | storebkCamGO=@StoreBack
-ArmorUI: CamArmorScript | storebkCamGO=@StoreBack
-ShoesUI: CamShoesScript | storebkCamGO=@StoreBack
-ItemsUI: CamItemScript | storebkCamGO=@StoreBack
-SkillUI: CamSkillScript | storebkCamGO=@StoreBack
-SuitUI: CamSuitScript | storebkCamGO=@StoreBack
-RaffleUI: CamRaffleScript | storebkCamGO=@StoreBack; weaponCamGO=@WeaponUI; armorCamGO=@ArmorUI; skillCamGO=@SkillUI
-MergeUI: CamMergeScript | _storebkCamGO=@StoreBack; _mainCamGO=@StoreMain; _weaponCamGO=@WeaponUI; _armorCamGO=@ArmorUI; _skillCamGO=@SkillUI
-HairStyleUI: CamHairStyleScript DataHairStyleScript | _storebkCamGO=@StoreBack; _mainCamGO=@StoreMain
-FreeBadgeUI: CamFreeBadgeScript | metapsObj=@Metaps
+WeaponUI: CamStoreScript | storebkCamGO=@StoreBack; dialogCamGO=@WeaponSlotUI; icnWeapon=+UISlicedSprite[3]; icnWeaponLv=+UISlicedSprite[3]; BtnIcon=+UISprite[18]; ImgBG=+UISlicedSprite[18]; LabName=+UILabel[18]; LabLock=+UISlicedSprite[18]; ImgEquip=+[18]; active=false
+WeaponUI/BtnItem[01-18]: BtnBuyScript | mainCam=@StoreMain
+WeaponSlotUI | active=false
+WeaponSlotUI/BtnSlot[1-3]: BtnBuyScript | mainCam=@StoreMain
+WeaponSlotUI/BtnOK: BtnBuyScript | mainCam=@StoreMain
+ArmorUI: CamArmorScript | storebkCamGO=@StoreBack; dialogCamGO=@ArmorSlotUI; icnArmor=+UISlicedSprite[2]; icnArmorLv=+UISlicedSprite[2]; BtnIcon=+UISprite[9]; ImgBG=+UISlicedSprite[9]; LabName=+UILabel[9]; LabLock=+UISlicedSprite[9]; ImgEquip=+[9]; active=false
+ArmorUI/BtnItem[01-09]: BtnBuyScript | mainCam=@StoreMain
+ArmorSlotUI | active=false
+ArmorSlotUI/BtnSlot[1-2]: BtnBuyScript | mainCam=@StoreMain
+ArmorSlotUI/BtnOK: BtnBuyScript | mainCam=@StoreMain
+ShoesUI: CamShoesScript | storebkCamGO=@StoreBack; dialogCamGO=@ShoesSlotUI; icnShoes=+UISlicedSprite; BtnIcon=+UISprite[10]; ImgBG=+UISlicedSprite[10]; LabName=+UILabel[10]; ImgEquip=+[10]; active=false
+ShoesUI/BtnItem[01-10]: BtnBuyScript | mainCam=@StoreMain
+ShoesSlotUI | active=false
+ShoesSlotUI/BtnSlot1: BtnBuyScript | mainCam=@StoreMain
+ShoesSlotUI/BtnOK: BtnBuyScript | mainCam=@StoreMain
+ItemsUI: CamItemScript | storebkCamGO=@StoreBack; BtnIcon=+UISprite[3]; ImgBG=+UISlicedSprite[3]; LabName=+UILabel[3]; active=false
+ItemsUI/BtnItem[01-03]: BtnBuyScript | mainCam=@StoreMain
+SkillUI: CamSkillScript | storebkCamGO=@StoreBack; dialogCamGO=@SkillSlotUI; icnSkill=+UISlicedSprite[3]; icnSkillLv=+UISlicedSprite[3]; BtnIcon=+UISprite[13]; ImgBG=+UISlicedSprite[13]; LabLock=+UISlicedSprite[13]; LabName=+UILabel[13]; ImgEquip=+[13]; active=false
+SkillUI/BtnItem[01-13]: BtnBuyScript | mainCam=@StoreMain
+SkillSlotUI | active=false
+SkillSlotUI/BtnSlot[1-3]: BtnBuyScript | mainCam=@StoreMain
+SkillSlotUI/BtnOK: BtnBuyScript | mainCam=@StoreMain
+FashionUI | active=false
+FashionUI/BtnSuit: BtnStoreEventScript | m_MainCameraObj=@StoreMain
+FashionUI/BtnHair: BtnStoreEventScript | m_MainCameraObj=@StoreMain
+SuitUI: CamSuitScript | storebkCamGO=@StoreBack; avatorGO=@AvatorManager; BtnIcon=+UISprite[11]; ImgBG=+UISlicedSprite[11]; ImgEquip=+[11]; LabName=+UILabel[11]; active=false
+SuitUI/BtnItem[01-11]: BtnBuyScript | mainCam=@StoreMain
+HairStyleUI: CamHairStyleScript DataHairStyleScript btnAvatorHairStyleScript | _storebkCamGO=@StoreBack; _mainCamGO=@StoreMain; _avatorGO=@AvatorManager; _AvatorManager=@AvatorManager; _ItemObj=@Templates/HairItem; _parentPlane=@HairStyleUI; active=false
+AvatorManager: AvatorScript | g_ResourceMgr=@ResourceManager; g_Target=@AvatorBone
+ResourceManager: ResourceScript
+AvatorBone
+RaffleUI: CamRaffleScript | storebkCamGO=@StoreBack; dialogCamGO=@PrizeUI; weaponCamGO=@WeaponUI; armorCamGO=@ArmorUI; skillCamGO=@SkillUI; icnPrize=+UISlicedSprite; icnPrizeName=+UILabel; BtnIcon=+UISprite[11]; ImgBG=+UISlicedSprite[11]; LabLock=+UISlicedSprite[11]; LabName=+UILabel[11]; active=false
+RaffleUI/BtnItem[01-11]: BtnBuyScript | mainCam=@StoreMain
+PrizeUI | active=false
+PrizeUI/BtnOK: BtnBuyScript | mainCam=@StoreMain
+MergeUI: CamMergeScript | _storebkCamGO=@StoreBack; _mainCamGO=@StoreMain; _weaponCamGO=@WeaponUI; _armorCamGO=@ArmorUI; _skillCamGO=@SkillUI; _ItemObj=@Templates/MergeItem; _parentPlane=@MergeUI; active=false
+Templates | active=false
+Templates/HairItem: BtnStoreHairStyleScript BtnBuyScript | _Item=+UISprite; _Name=+UILabel; _Equip=+
+Templates/MergeItem: BtnStoreItemScript BtnBuyScript | _Item=+UISprite; _Name=+UILabel; _NumList=+UISprite[2]
+FreeBadgeUI: CamFreeBadgeScript | metapsObj=@Metaps; LabMsg=+UILabel; active=false
+FreeBadgeUI/BtnOK: BtnBuyScript | mainCam=@StoreMain
 Metaps: MetapsMain
-StoreCloudUI: CamStoreAppCloudScript | m_WeaponCamGO=@WeaponUI; m_ArmorCamGO=@ArmorUI; m_StoreCamGO=@StoreBack; m_MainCamGO=@StoreMain; btnPopupOk=@StoreCloudUI/btnPopupOk; labPopup=+UILabel; labLoging=+UILabel; labLog=+UILabel
+StoreCloudUI: CamStoreAppCloudScript | m_WeaponCamGO=@WeaponUI; m_ArmorCamGO=@ArmorUI; m_StoreCamGO=@StoreBack; m_MainCamGO=@StoreMain; btnPopupOk=@StoreCloudUI/btnPopupOk; btnPopupCancel=@StoreCloudUI/btnPopupCancel; labPopup=+UILabel; labLoging=+UILabel; labLog=+UILabel; storeBtnProducts=@StoreCloudUI/Product1,@StoreCloudUI/Product2,@StoreCloudUI/Product3; active=false
 StoreCloudUI/btnPopupOk: BtnStoreAppSwitchScript | m_AppCloudCamera=@StoreCloudUI; flag=21
+StoreCloudUI/btnPopupCancel: BtnStoreAppSwitchScript | m_AppCloudCamera=@StoreCloudUI; flag=21
+StoreCloudUI/Product[1-3]: BtnGameCloudBuy | cloudCam=@StoreCloudUI
+StoreCloudUI/Product[1-3]/spItem01: UISprite
+StoreCloudUI/Product[1-3]/spNum[1-4]: UISlicedSprite
 StoreMain/BtnBack: BtnStoreEventScript | m_MainCameraObj=@StoreMain
 StoreMain/BtnWeapon: BtnStoreEventScript | m_MainCameraObj=@StoreMain
 StoreMain/BtnEquip: BtnStoreEventScript | m_MainCameraObj=@StoreMain
@@ -142,25 +180,35 @@ StoreMain/BtnSkill: BtnStoreEventScript | m_MainCameraObj=@StoreMain
 StoreMain/BtnShoes: BtnStoreEventScript | m_MainCameraObj=@StoreMain
 StoreMain/BtnItem: BtnStoreEventScript | m_MainCameraObj=@StoreMain
 StoreMain/BtnMoney: BtnStoreEventScript | m_MainCameraObj=@StoreMain
-StoreMain/BtnSuit: BtnStoreEventScript | m_MainCameraObj=@StoreMain
-StoreMain/BtnHair: BtnStoreEventScript | m_MainCameraObj=@StoreMain
 StoreMain/BtnFashion: BtnStoreEventScript | m_MainCameraObj=@StoreMain
 StoreMain/BtnSkin: BtnStoreEventScript | m_MainCameraObj=@StoreMain
-StoreMain/BtnMerge: BtnStoreEventScript | m_MainCameraObj=@StoreMain
 StoreMain/BtnFreeBadge: BtnStoreEventScript | m_MainCameraObj=@StoreMain
-StoreBack/BtnBuyUp: BtnBuyScript | mainCam=@StoreMain
 StoreBack/btnBack: BtnBuyScript | mainCam=@StoreMain
-StoreBack/BtnEquip: BtnBuyScript | mainCam=@StoreMain
-StoreBack/BtnExchange: BtnBuyScript | mainCam=@StoreMain
-StoreBack/BtnMerge: BtnBuyScript | mainCam=@StoreMain
-StoreBack/BtnConfirmMerge: BtnBuyScript | mainCam=@StoreMain
 StoreBack/BtnMoneyRefresh: BtnBuyScript | mainCam=@StoreMain
-StoreBack/BtnCharge: BtnBuyScript | mainCam=@StoreMain
+StoreBack/Store/BtnBuyUp: BtnBuyScript BoxCollider | mainCam=@StoreMain
+StoreBack/Store/BtnExchange: BtnBuyScript BoxCollider | mainCam=@StoreMain
+StoreBack/Store/BtnEquip: BtnBuyScript BoxCollider | mainCam=@StoreMain
+StoreBack/Store/BtnMerge: BtnBuyScript BoxCollider | mainCam=@StoreMain
+StoreBack/Store/BtnCharge: BtnBuyScript | mainCam=@StoreMain
+StoreBack/Suit/BtnBuyUp: BtnBuyScript | mainCam=@StoreMain
+StoreBack/Suit/BtnExchange: BtnBuyScript BoxCollider | mainCam=@StoreMain
+StoreBack/Suit/BtnEquip: BtnBuyScript BoxCollider | mainCam=@StoreMain
+StoreBack/Suit/BtnCharge: BtnBuyScript | mainCam=@StoreMain
+StoreBack/Merge/BtnConfirmMerge: BtnBuyScript BoxCollider | mainCam=@StoreMain
 ",
             ["Main"] = Act + "_actData_: ActBase Act1 DataActScript",
             ["Quest"] = Act + "_actData_: ActBase ActDemo DataActScript\nQuestUICamera: CamQuestScript | GUIGO=@GUI; mainScript=@GUI",
             ["Arena"] = Act + "_actData_: ActBase ActRush DataActScript\nArenaUI: CamArenaScript | mainCamera=@Main Camera\nBtnAct | g_GameMode=Rush",
         };
+
+        // Prefabs the code loads by path and whose project scripts it uses ("path: Script"); their art stays blank.
+        const string Prefabs = @"
+box/box_paper: BoxScript
+box/box_wooden: BoxScript
+box/box_silver: BoxScript
+box/box_golden: BoxScript
+box/box_Skill_Lv[1-3]: BoxScript
+";
 
         // Inspector values per scene, applied by SceneLinks before the scene's scripts wake.
         internal static readonly Dictionary<string, List<string[]>> Links = new Dictionary<string, List<string[]>>();
@@ -169,12 +217,14 @@ StoreBack/BtnCharge: BtnBuyScript | mainCam=@StoreMain
         public static void Register()
         {
             Links.Clear();
+            foreach (string[] prefab in Prefabs.Split('\n', StringSplitOptions.RemoveEmptyEntries).SelectMany(Expand).Select(l => l.Split(':')))
+                EngineHost.RegisterPrefab(prefab[0].Trim(), prefab[1].Split(' ', StringSplitOptions.RemoveEmptyEntries).Select(FindType).ToArray());
             foreach (KeyValuePair<string, string> scene in Scenes)
             {
                 List<string[]> links = new List<string[]>();
                 Links[scene.Key] = links;
                 EngineHost.Register(scene.Key, "_links_" + scene.Key, typeof(SceneLinks));
-                foreach (string raw in scene.Value.Split('\n'))
+                foreach (string raw in scene.Value.Split('\n').SelectMany(Expand))
                 {
                     string line = raw.Trim();
                     if (line.Length == 0) continue;
@@ -209,6 +259,15 @@ StoreBack/BtnCharge: BtnBuyScript | mainCam=@StoreMain
                         }
                 }
             }
+        }
+
+        // A line whose path holds "[a-b]" becomes one line per number from a to b (zero-padded as a).
+        static IEnumerable<string> Expand(string line)
+        {
+            Match m = Regex.Match(line.Split('|')[0], @"\[(\d+)-(\d+)\]");
+            if (!m.Success) return new[] { line };
+            int from = int.Parse(m.Groups[1].Value), to = int.Parse(m.Groups[2].Value);
+            return Enumerable.Range(from, to - from + 1).SelectMany(n => Expand(line.Replace(m.Value, n.ToString().PadLeft(m.Groups[1].Length, '0'))));
         }
 
         internal static Type FindType(string name)

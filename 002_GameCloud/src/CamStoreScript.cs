@@ -199,7 +199,7 @@ public class CamStoreScript : MonoBehaviour
     {
         if (null == dataScript) { return; }
         if (null == storebkScript) { return; }
-        string sUseWeapon = PlayerPrefs.GetString("UseWeapon");
+        string sUseWeapon = PlayerPrefs.GetString("UseWeapon", "1011,1021,1031");
         char[] splitter = { ',' };
         string[] sWeaponGID = sUseWeapon.Split(splitter);
         int i = 0;
@@ -208,7 +208,7 @@ public class CamStoreScript : MonoBehaviour
 
         for (i = 0; i < sWeaponGID.Length; i++)
         {
-            // Empty entries, such as from an unset "UseWeapon" preference, are skipped but still
+            // Empty entries, such as from an empty "UseWeapon" preference, are skipped but still
             // use up a slot index.
             if (sWeaponGID[i] == string.Empty) { continue; }
             // int.Parse throws on any entry that is not a number.
@@ -558,7 +558,7 @@ public class CamStoreScript : MonoBehaviour
         if (3 <= Indx) { return; }
         int buyGID = GetPlayerBuyMaxGID(weaponGID[curItemIndx]);
         if (0 == buyGID) { return; }
-        string sUseWeapon = PlayerPrefs.GetString("UseWeapon");
+        string sUseWeapon = PlayerPrefs.GetString("UseWeapon", "1011,1021,1031");
         char[] splitter = { ',' };
         string[] sWeaponGID = sUseWeapon.Split(splitter);
         // The swap below needs all three slot entries.
@@ -588,7 +588,7 @@ public class CamStoreScript : MonoBehaviour
 
     private void UpdatePlayerWeapon(int iGID)
     {
-        string sUseWeapon = PlayerPrefs.GetString("UseWeapon");
+        string sUseWeapon = PlayerPrefs.GetString("UseWeapon", "1011,1021,1031");
         char[] splitter = { ',' };
         string[] sWeaponGID = sUseWeapon.Split(splitter);
         if (sWeaponGID.Length < 3) { return; }      // 트럭구성에 문제가 있음
@@ -705,10 +705,11 @@ public class CamStoreScript : MonoBehaviour
     private void InitialPlayerStoreData()
     {
         if (null == dataScript) { return; }
-        string sUseWeapon = PlayerPrefs.GetString("UseWeapon");
+        string sUseWeapon = PlayerPrefs.GetString("UseWeapon", "1011,1021,1031");
         char[] splitter = { ',' };
         string[] sWeaponGID = sUseWeapon.Split(splitter);
-        // First run with no save file: only the currently equipped weapons become owned.
+        // First run with no save file: only the currently equipped weapons (unset: the starter three,
+        // as the menu shows them) become owned.
         foreach ( string sGID in sWeaponGID )
         {
             if (sGID != string.Empty)

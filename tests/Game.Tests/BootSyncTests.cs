@@ -172,27 +172,24 @@ public class BootSyncTests : EngineTest
 	public void BadgePurchaseReachesBillingWhichAnswersUnpaidAndGrantsNothing()
 	{
 		BootAndStart(DataPath);
-		Application.LoadLevel("Store");
-		CamStoreAppCloudScript store = GameObject.Find("StoreCloudUI").GetComponent<CamStoreAppCloudScript>();
-		GameObject product = new GameObject("product");
-		((BtnGameCloudBuy)product.AddComponent(typeof(BtnGameCloudBuy))).cloudCam = store.gameObject;
-		string shown = "";
-		foreach (string part in new[] { "spItem01", "spNum1", "spNum2", "spNum3", "spNum4" })
-		{
-			GameObject go = new GameObject(part);
-			go.transform.parent = product.transform;
-			go.AddComponent(part == "spItem01" ? typeof(UISprite) : typeof(UISlicedSprite));
-		}
-		store.storeBtnProducts = new[] { product };
+		Click("BtnStory");
+		Click("BtnStore");
+		Until(() => GameObject.Find("StoreMain") != null);
+		EngineHost.Frame();
 		Click("BtnMoney");
-		Until(() => product.name == "b01medal");
-		for (int i = 1; i <= 4; i++) shown += product.transform.Find("spNum" + i).GetComponent<UISlicedSprite>().spriteName;
+		Until(() => GameObject.Find("v01vip") != null);
+		string shown = "";
+		for (int i = 1; i <= 4; i++) shown += GameObject.Find("b01medal/spNum" + i).GetComponent<UISlicedSprite>().spriteName;
 		Assert.Equal("0060", shown);
 
-		Click("b01medal");
-		Click("BtnBuyUp");
-		Until(() => (Cloud.AppCloudStatus & AppDaemon.Status.BUY_CHECK) != 0);
-		EngineHost.Frames(5);
+		foreach (string product in new[] { "b01medal", "v01vip" })
+		{
+			Click(product);
+			Click("BtnExchange");
+			Until(() => (Cloud.AppCloudStatus & (AppDaemon.Status.BUY_CHECK | AppDaemon.Status.BUY_ERROR)) != 0);
+			EngineHost.Frames(5);
+			Click(GameObject.Find("btnPopupCancel") ? "btnPopupCancel" : "btnPopupOk");
+		}
 		Assert.Equal("10", PlayerPrefs.GetString("RunPG_playerBonus"));
 		Assert.Equal(0, PlayerPrefs.GetInt("Run_playerVIP"));
 	}

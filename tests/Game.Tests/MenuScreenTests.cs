@@ -25,20 +25,16 @@ public class MenuScreenTests : EngineTest
 	public void FreeBadgeWallOpensFromStoreAndGrantsNothing()
 	{
 		PlayerPrefs.SetString("RunPG_playerBonus", "7");
-		GameObject metaps = Make("Metaps");
-		Add<MetapsMain>(metaps);
-		GameObject cam = Make("FreeBadgeUI", null, false);
-		CamFreeBadgeScript free = Add<CamFreeBadgeScript>(cam);
-		free.metapsObj = metaps;
-		Add<BtnFreeBadgeScript>(Make("BtnFreeBadge"))._CamFreeBadge = cam;
+		Start.Rosters.Register();
+		Application.LoadLevel(Start.Rosters.First);
+		Application.LoadLevel("Store");
+		EngineHost.Frame();
 
-		Click(GameObject.Find("BtnFreeBadge"));
-		Assert.True(cam.activeSelf);
-		Assert.Equal("需網路才能使用此區功能，\n請檢查網路是否已連線。", Label(free.LabMsg));
+		Assert.True(Start.Program.Click("BtnFreeBadge"));
+		GameObject cam = GameObject.Find("FreeBadgeUI");
+		Assert.Equal("需網路才能使用此區功能，\n請檢查網路是否已連線。", Label(cam.GetComponent<CamFreeBadgeScript>().LabMsg));
 
-		GameObject ok = Make("BtnOK");
-		Add<BtnEventScript>(ok)._BtnEventObj = cam;
-		Click(ok);   // hides the prompt and launches the wall
+		Assert.True(Start.Program.Click("BtnOK"));   // hides the prompt and launches the wall
 		Assert.False(cam.activeSelf);
 		Assert.Equal("7", PlayerPrefs.GetString("RunPG_playerBonus"));
 	}

@@ -15,15 +15,6 @@ public class MenuStoreTests : EngineTest
 		EngineHost.Frame();
 	}
 
-	// Two tiles of a store page, as its scene holds them (arrays are scene content).
-	static GameObject[] Tiles(params System.Type[] widgets)
-	{
-		GameObject[] tiles = { new GameObject("tile0"), new GameObject("tile1") };
-		foreach (GameObject tile in tiles)
-			foreach (System.Type widget in widgets) tile.AddComponent(widget);
-		return tiles;
-	}
-
 	static T Get<T>(string path) where T : Component { return GameObject.Find(path).GetComponent<T>(); }
 
 	static string Sprite(GameObject go) { return go.GetComponent<UISlicedSprite>().spriteName; }
@@ -31,6 +22,10 @@ public class MenuStoreTests : EngineTest
 	static string Sprite(string path) { return Sprite(GameObject.Find(path)); }
 
 	static bool Owned(int gid) { return Get<DataWeaponScript>("_storeData_").isWeaponBuying(gid); }
+
+	static string Coins { get { return PlayerPrefs.GetString("RunPG_playerMoney"); } }
+
+	static void Click(params string[] names) { foreach (string name in names) Assert.True(Start.Program.Click(name), name); }
 
 	[Fact]
 	public void MainMenuBoardShowsCoinsBadgesEquipmentAndPlaysLeft()
@@ -87,25 +82,30 @@ public class MenuStoreTests : EngineTest
 	}
 
 	[Fact]
-	public void WeaponUpgradeIsBoughtWithCoinsAndSaved()
+	public void WeaponShoesAndItemAreBoughtWithCoinsAndSavedAndTooDearOneIsRefused()
 	{
-		// Coins as a finished run leaves them (the menu's key); no cloud save was ever downloaded.
-		PlayerPrefs.SetString("RunPG_playerMoney", "500");
-		PlayerPrefs.SetString("UseWeapon", "1011,1021,1031");
+		// A new player's coins; no store save yet, so the starter weapons are owned.
+		PlayerPrefs.SetString("RunPG_playerMoney", "1300");
 		Open("Store");
-		CamStoreMainScript store = Get<CamStoreMainScript>("StoreMain");
-		CamStoreScript page = Get<CamStoreScript>("WeaponUI");
-		page.BtnIcon = Tiles(); page.ImgEquip = Tiles();
 
-		Start.Program.Click("StoreMain/BtnWeapon");
-		store.OnButtonClick("BtnItem01");
-		Start.Program.Click("StoreBack/BtnBuyUp");
-
-		Assert.Equal("300", PlayerPrefs.GetString("RunPG_playerMoney"));
-		Assert.True(Owned(1012));
+		Click("BtnWeapon", "BtnItem01", "BtnBuyUp");
+		Assert.Equal("1100", Coins);
 		Assert.Equal("1012,1021,1031", PlayerPrefs.GetString("UseWeapon"));
-		Assert.StartsWith("1011:2:", Get<DataStoreScript>("_storeData_").GetWeaponData());
+		Click("BtnBuyUp");
+		Assert.Equal("900", Coins);
+		Assert.StartsWith("1011:3:", Get<DataStoreScript>("_storeData_").GetWeaponData());
 		Assert.True(File.Exists(Path.Combine(DataPath, "store.pritefen")));
+
+		Click("btnBack", "BtnShoes", "BtnItem02", "BtnBuyUp");
+		Assert.Equal("400", Coins);
+		Assert.Equal("2011,2021", Get<DataStoreScript>("_storeData_").GetShoesData());
+
+		Click("btnBack", "BtnItem", "BtnItem03", "BtnBuyUp");
+		Assert.Equal("150", Coins);
+		Assert.Equal("3041", PlayerPrefs.GetString("UseINN"));
+		Assert.False(Start.Program.Click("BtnBuyUp"));	// the next level costs 500: greyed
+		Assert.Equal("150", Coins);
+		Assert.Equal("3010,3030,3041", Get<DataStoreScript>("_storeData_").GetItemData());
 	}
 
 	[Fact]
@@ -113,41 +113,35 @@ public class MenuStoreTests : EngineTest
 	{
 		PlayerPrefs.SetString("RunPG_playerBonus", "10");
 		Open("Store");
-		CamStoreMainScript store = Get<CamStoreMainScript>("StoreMain");
-		CamStoreBackScript back = Get<CamStoreBackScript>("StoreBack");
-		CamArmorScript page = Get<CamArmorScript>("ArmorUI");
-		page.BtnIcon = Tiles(); page.ImgEquip = Tiles();
 
-		Start.Program.Click("StoreMain/BtnEquip");
-		store.OnButtonClick("BtnItem01");
+		Click("BtnEquip", "BtnItem01");
+		CamStoreBackScript back = Get<CamStoreBackScript>("StoreBack");
 		Assert.Equal("15", back.m_StoreCostBonusObj.GetComponent<UILabel>().text);
 		Assert.Equal("btn_exchange_gray", Sprite(back.m_BtnStoreExchangeBackGroundObj));
 		Assert.True(back.m_BtnStoreChargeObj.activeSelf);
 
-		Start.Program.Click("StoreBack/BtnExchange");
+		Assert.False(Start.Program.Click("BtnExchange"));
 		Assert.Equal("10", PlayerPrefs.GetString("RunPG_playerBonus"));
 		Assert.False(Get<DataArmorScript>("_storeData_").isArmorBuying(4012));
 	}
 
 	[Fact]
-	public void EquippingAWeaponSwapsSlotsAndSkipsUnownedOnes()
+	public void EquippingWeaponAndArmorSwapsSlotsAndSkipsUnownedOnes()
 	{
 		PlayerPrefs.SetString("UseWeapon", "1011,1031,1041");
 		Open("Store");
-		CamStoreMainScript store = Get<CamStoreMainScript>("StoreMain");
+
+		Click("BtnWeapon", "BtnItem02");
 		CamStoreScript page = Get<CamStoreScript>("WeaponUI");
-		page.BtnIcon = Tiles(); page.ImgEquip = Tiles();
-		Start.Program.Click("StoreMain/BtnWeapon");
+		Assert.False(Start.Program.Click("BtnEquip"));
 
-		store.OnButtonClick("BtnItem02");
-		store.OnButtonClick("BtnSlot1");
-		Assert.Equal("1011,1031,1041", PlayerPrefs.GetString("UseWeapon"));
-
-		store.OnButtonClick("BtnItem01");
-		store.OnButtonClick("BtnSlot2");
+		Click("BtnItem01", "BtnEquip", "BtnSlot2", "BtnOK");
 		Assert.Equal("1031,1011,1041", PlayerPrefs.GetString("UseWeapon"));
 		Assert.True(page.ImgEquip[0].activeSelf);
 		Assert.False(page.ImgEquip[1].activeSelf);
+
+		Click("btnBack", "BtnEquip", "BtnItem03", "BtnEquip", "BtnSlot1");
+		Assert.Equal("4211,4111", PlayerPrefs.GetString("UseArmor"));
 	}
 
 	[Fact]
@@ -155,22 +149,19 @@ public class MenuStoreTests : EngineTest
 	{
 		PlayerPrefs.SetString("UseSkill", "5010,0,0");
 		Open("Store");
-		CamStoreMainScript store = Get<CamStoreMainScript>("StoreMain");
+
+		Click("BtnSkill");
 		CamStoreBackScript back = Get<CamStoreBackScript>("StoreBack");
 		CamSkillScript page = Get<CamSkillScript>("SkillUI");
-		page.BtnIcon = Tiles(); page.ImgEquip = Tiles(); page.ImgBG = Tiles(typeof(UISlicedSprite)); page.LabName = Tiles(typeof(UILabel));
-
-		Start.Program.Click("StoreMain/BtnSkill");
 		Assert.Equal("item_box_green", Sprite(page.ImgBG[0]));
 		Assert.Equal("item_box_gray", Sprite(page.ImgBG[1]));
 		Assert.Equal("萬有磁力 1", page.LabName[0].GetComponent<UILabel>().text);
 		Assert.True(File.Exists(Path.Combine(DataPath, "skill.pritefen")));
 
-		store.OnButtonClick("BtnItem02");
+		Click("BtnItem02");
 		Assert.Equal(back.GetLockMsg(), back.m_StoreStateObj.GetComponent<UILabel>().text);
 
-		store.OnButtonClick("BtnItem01");
-		store.OnButtonClick("BtnSlot3");
+		Click("BtnItem01", "BtnEquip", "BtnSlot3");
 		Assert.Equal("0,0,5010", PlayerPrefs.GetString("UseSkill"));
 	}
 
@@ -178,50 +169,45 @@ public class MenuStoreTests : EngineTest
 	public void SuitIsExchangedForBadgesAndWornAndHairIsBoughtWithCoins()
 	{
 		PlayerPrefs.SetString("RunPG_playerBonus", "1000");
-		PlayerPrefs.SetString("RunPG_playerMoney", "100000");
-		PlayerPrefs.SetString("UserAvatorCode", "m01-t01-h01-x01");
+		PlayerPrefs.SetString("RunPG_playerMoney", "300");
 		Open("Store");
-		CamStoreMainScript store = Get<CamStoreMainScript>("StoreMain");
-		CamSuitScript suits = Get<CamSuitScript>("SuitUI");
-		suits.BtnIcon = Tiles(); suits.ImgEquip = Tiles();
 		DataSuitScript suitData = Get<DataSuitScript>("_storeData_");
-		DataHairStyleScript hairData = Get<DataHairStyleScript>("HairStyleUI");
 		int suit = suitData.GetSuitGID()[1];
 
-		Start.Program.Click("StoreMain/BtnSuit");
-		store.OnButtonClick("BtnItem02");
-		Start.Program.Click("StoreBack/BtnExchange");
+		Click("BtnFashion", "BtnSuit", "BtnItem02", "BtnExchange");
+		CamSuitScript suits = Get<CamSuitScript>("SuitUI");
 		Assert.Equal((1000 - int.Parse(suitData.GetSuitBonus(suit))).ToString(), PlayerPrefs.GetString("RunPG_playerBonus"));
 		Assert.True(suitData.isSuitBuying(suit));
-		Start.Program.Click("StoreBack/BtnEquip");
+		Click("BtnEquip");
 		Assert.Equal(suit.ToString(), PlayerPrefs.GetString("UseSuit"));
 		Assert.True(suits.ImgEquip[1].activeSelf);
 
-		Start.Program.Click("StoreBack/btnBack");
-		int hair = hairData.GetHairStyleFGID()[1];
-		Start.Program.Click("StoreMain/BtnHair");
-		store.OnButtonClick(hair.ToString());
-		Start.Program.Click("StoreBack/BtnBuyUp");
-		Assert.Equal((100000 - int.Parse(hairData.GetHairStyleMoney(hair))).ToString(), PlayerPrefs.GetString("RunPG_playerMoney"));
-		Assert.Equal("m01-t01-" + hairData.GetHairStyleSN(hair) + "-" + hairData.GetHairStyleTex(hair), PlayerPrefs.GetString("UserAvatorCode"));
+		// A new player has no look yet: picking a style dresses the store's doll, which saves one.
+		Click("btnBack", "BtnFashion", "BtnHair");
+		DataHairStyleScript hairData = Get<DataHairStyleScript>("HairStyleUI");
+		int hair = hairData.GetHairStyleFGID()[4];
+		Click(hair.ToString());
+		Assert.NotEqual("", PlayerPrefs.GetString("UserAvatorCode"));
+		Click("BtnBuyUp");
+		Assert.Equal("100", Coins);
+		Assert.EndsWith("-" + hairData.GetHairStyleSN(hair) + "-" + hairData.GetHairStyleTex(hair), PlayerPrefs.GetString("UserAvatorCode"));
+		Click(hairData.GetHairStyleFGID()[5].ToString(), "BtnBuyUp");
+		Assert.Equal("100", Coins);
 	}
 
 	[Fact]
-	public void TreasureBoxSpendsBadgesAndGrantsOneOfItsPrizes()
+	public void TreasureBoxSpendsBadgesOpensAndGrantsOneOfItsPrizes()
 	{
 		PlayerPrefs.SetString("RunPG_playerBonus", "100");
 		Open("Store");
-		CamStoreMainScript store = Get<CamStoreMainScript>("StoreMain");
-		CamStoreBackScript back = Get<CamStoreBackScript>("StoreBack");
-		CamRaffleScript raffle = Get<CamRaffleScript>("RaffleUI");
-		raffle.BtnIcon = Tiles();
 		DataRaffleScript boxes = Get<DataRaffleScript>("_storeData_");
 		DataPrizeScript prizes = Get<DataPrizeScript>("_storeData_");
 
-		store.ButtonEvent("BtnSkin");
-		store.OnButtonClick("BtnItem01");
+		Click("BtnSkin", "BtnItem01");
+		CamStoreBackScript back = Get<CamStoreBackScript>("StoreBack");
+		CamRaffleScript raffle = Get<CamRaffleScript>("RaffleUI");
 		int price = int.Parse(back.m_StoreCostBonusObj.GetComponent<UILabel>().text);
-		Start.Program.Click("StoreBack/BtnExchange");
+		Click("BtnExchange");
 
 		Assert.Equal((100 - price).ToString(), PlayerPrefs.GetString("RunPG_playerBonus"));
 		int prize = 0;
@@ -232,7 +218,13 @@ public class MenuStoreTests : EngineTest
 		if (prizes.isTreasure(prize))
 			Assert.True(Owned(prize));
 		else
-			Assert.Equal(prizes.GetPrizeMoney(prize), PlayerPrefs.GetString("RunPG_playerMoney"));
+			Assert.Equal(prizes.GetPrizeMoney(prize), Coins);
+		// The box (its prefab's BoxScript) opens and goes; the prize popup closes on OK.
+		EngineHost.Frames(2);
+		Assert.Null(GameObject.Find("box_paper(Clone)"));
+		Assert.NotNull(GameObject.Find("PrizeUI"));
+		Click("BtnOK");
+		Assert.Null(GameObject.Find("PrizeUI"));
 	}
 
 	[Fact]
@@ -240,31 +232,24 @@ public class MenuStoreTests : EngineTest
 	{
 		Open("Store");
 		Get<DataStoreScript>("_storeData_").SetWeaponData("1011:5:0,1021:1:2");
-		CamStoreMainScript store = Get<CamStoreMainScript>("StoreMain");
-		CamStoreBackScript back = Get<CamStoreBackScript>("StoreBack");
-		CamMergeScript merge = Get<CamMergeScript>("MergeUI");
-		CamStoreScript page = Get<CamStoreScript>("WeaponUI");
-		page.BtnIcon = Tiles(); page.ImgEquip = Tiles();
-		Collider confirm = back.m_BtnMergeConfirmMergeObj.collider;
-		merge._ItemObj = new GameObject("MergeItem");
-		merge._ItemObj.AddComponent(typeof(BtnStoreItemScript));
-		merge._ItemObj.AddComponent(typeof(BtnBuyScript));
 
-		Start.Program.Click("StoreMain/BtnWeapon");
-		store.OnButtonClick("BtnItem01");
-		Start.Program.Click("StoreBack/BtnMerge");
+		Click("BtnWeapon", "BtnItem01", "BtnMerge");
+		Collider confirm = Get<CamStoreBackScript>("StoreBack").m_BtnMergeConfirmMergeObj.collider;
+		CamMergeScript merge = Get<CamMergeScript>("MergeUI");
 		// The confirm button stays out of reach until the bar is full (level 6 takes two copies).
 		Assert.False(confirm.enabled);
-		GameObject copy = merge._srcMergeItemList[System.Array.IndexOf(merge._srcMergeGIDList, 1021)];
-		copy.SendMessage("OnClick");
+		string copy = System.Array.IndexOf(merge._srcMergeGIDList, 1021).ToString();
+		Click(copy);
 		Assert.False(confirm.enabled);
-		copy.SendMessage("OnClick");
+		Click(copy);
 		Assert.True(confirm.enabled);
 
-		Start.Program.Click("StoreBack/BtnConfirmMerge");
+		Click("BtnConfirmMerge");
 		Assert.True(Owned(1016));
 		Assert.Equal(0, Get<DataWeaponScript>("_storeData_").GetWeaponCount(1021));
 		Assert.StartsWith("1011:6:", Get<DataStoreScript>("_storeData_").GetWeaponData());
 		Assert.False(confirm.enabled);
+		Click("btnBack");
+		Assert.NotNull(GameObject.Find("WeaponUI"));
 	}
 }

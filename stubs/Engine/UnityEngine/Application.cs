@@ -90,7 +90,8 @@ namespace UnityEngine
         }
     }
 
-    // Assets are blanks named after their path (the last part of it), one per path and type.
+    // Assets are blanks named after their path (the last part of it), one per path and type; a prefab
+    // holds the project scripts the host registered for its path.
     public static class Resources
     {
         internal static readonly Dictionary<string, Object> cache = new Dictionary<string, Object>();
@@ -101,7 +102,9 @@ namespace UnityEngine
             string key = systemTypeInstance.FullName + ":" + path;
             Object o;
             if (cache.TryGetValue(key, out o) && o) return o;
-            return cache[key] = Blank(path.Substring(path.LastIndexOf('/') + 1), systemTypeInstance);
+            o = cache[key] = Blank(path.Substring(path.LastIndexOf('/') + 1), systemTypeInstance);
+            if (o is GameObject) foreach (Type t in EngineHost.PrefabScripts(path)) ((GameObject)o).AddComponent(t);
+            return o;
         }
         public static T Load<T>(string path) where T : Object { return (T)Load(path, typeof(T)); }
         public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation { isDoneValue = true, progressValue = 1f }; }

@@ -14,6 +14,7 @@ namespace UnityEngine
         static readonly List<Coroutine> coroutines = new List<Coroutine>();
         static readonly List<DestroyEntry> destroyQueue = new List<DestroyEntry>();
         static readonly Dictionary<string, List<KeyValuePair<string, Type[]>>> rosters = new Dictionary<string, List<KeyValuePair<string, Type[]>>>();
+        static readonly Dictionary<string, Type[]> prefabs = new Dictionary<string, Type[]>();
         static string pendingLevel;
         static AsyncOperation pendingOp;
         static bool inFrame, loading;
@@ -30,6 +31,10 @@ namespace UnityEngine
             if (!rosters.TryGetValue(sceneName, out list)) rosters[sceneName] = list = new List<KeyValuePair<string, Type[]>>();
             list.Add(new KeyValuePair<string, Type[]>(objectPath, scripts));
         }
+
+        /// <summary>The project scripts a prefab carries: Resources.Load(path) gives a blank holding them.</summary>
+        public static void RegisterPrefab(string path, params Type[] scripts) { prefabs[path] = scripts; }
+        internal static Type[] PrefabScripts(string path) { Type[] s; return prefabs.TryGetValue(path, out s) ? s : Type.EmptyTypes; }
 
         /// <summary>Holds the device at a tilt, as the player would (Input.acceleration).</summary>
         public static void SetAcceleration(Vector3 value) { Input.accelerationValue = value; }
@@ -79,6 +84,7 @@ namespace UnityEngine
         {
             foreach (GameObject go in scene.ToArray()) if (go && go.transform.parent == null) DestroyNow(go);
             scene.Clear(); coroutines.Clear(); destroyQueue.Clear(); rosters.Clear();
+            prefabs.Clear();
             pendingLevel = null; pendingOp = null; Building = false; loading = false;
             time = 0; frameCount = 0; DeltaTime = 1f / 30f;
             Application.loadedLevelName = "";
