@@ -27,7 +27,8 @@ public class MenuScreenTests : EngineTest
 		PlayerPrefs.SetString("RunPG_playerBonus", "7");
 		Start.Rosters.Register();
 		Application.LoadLevel(Start.Rosters.First);
-		Application.LoadLevel("Store");
+		Application.LoadLevel("PreStore");
+		Until(() => Application.loadedLevelName == "Store");
 		EngineHost.Frame();
 
 		Assert.True(Start.Program.Click("BtnFreeBadge"));

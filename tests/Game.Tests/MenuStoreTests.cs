@@ -5,13 +5,15 @@ using Xunit;
 /// <summary>Menu and store screens (jobs C1–C8), built from the start's scene rosters.</summary>
 public class MenuStoreTests : EngineTest
 {
-	// Loads the first scene, then the given one, as the start and the loading screen do; the
-	// cloud setting points at loopback, where nothing answers (these screens work offline).
+	// Loads the first scene, then the given one, as the start and the loading screens do (the store
+	// through PreStore, which drops the run's kept roots); the cloud setting points at loopback, where
+	// nothing answers (these screens work offline).
 	static void Open(string scene)
 	{
 		Start.Rosters.Register();
 		Application.LoadLevel(Start.Rosters.First);
-		Application.LoadLevel(scene);
+		Application.LoadLevel(scene == "Store" ? "PreStore" : scene);
+		Until(() => Application.loadedLevelName == scene);
 		EngineHost.Frame();
 	}
 
