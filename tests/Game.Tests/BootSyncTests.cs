@@ -125,18 +125,14 @@ public class BootSyncTests : EngineTest
 	{
 		BootAndStart(DataPath);
 		string account = PlayerPrefs.GetString("RunPG_playerAccount"), password = PlayerPrefs.GetString("RunPG_playerPassWord");
-		PlayerPrefs.SetString("UseWeapon", "1012,1021,1031");
+		PlayerPrefs.SetString("UseWeapon", "1011,1021,1041");
 		PlayerPrefs.SetString("UserBestDataAchievement", "A1,A2");
 		CloudUI.UserDataUpload();
 		Application.LoadLevel("Store");
 		EngineHost.Frame();
-		CamStoreMainScript store = GameObject.Find("StoreMain").GetComponent<CamStoreMainScript>();
-		CamStoreScript page = GameObject.Find("WeaponUI").GetComponent<CamStoreScript>();
-		page.BtnIcon = new[] { new GameObject("tile0"), new GameObject("tile1") };   // a page's tiles are scene content
-		page.ImgEquip = new[] { new GameObject("mark0"), new GameObject("mark1") };
-		Click("StoreMain/BtnWeapon");
-		store.OnButtonClick("BtnItem01");
-		Click("StoreBack/BtnBuyUp");
+		Click("BtnWeapon");
+		Click("BtnItem01");
+		Click("BtnBuyUp");
 		Assert.Equal("900", PlayerPrefs.GetString("RunPG_playerMoney"));   // weapon 1012 for 200 coins
 
 		Boot(System.IO.Path.Combine(DataPath, "other"));
@@ -144,11 +140,11 @@ public class BootSyncTests : EngineTest
 		PlayerPrefs.SetString("RunPG_playerPassWord", password);
 		Click("BtnStart");
 		Until(() => Popup() == "資料讀取完畢");
-		Assert.Equal("1012,1021,1031", PlayerPrefs.GetString("UseWeapon"));
+		Assert.Equal("1011,1021,1041", PlayerPrefs.GetString("UseWeapon"));
 		Assert.Equal("900", PlayerPrefs.GetString("RunPG_playerMoney"));
 		Cloud.SendCheckUpdate();
 		Until(() => Cloud.GetDataUpdate == eCheckDataUpdate.got);
-		Assert.Equal("1011:2:0,1021:1:0,1031:1:0", Cloud.MMDataUpdate.GetValueByKey("wpshoplist").Data.ToString());
+		Assert.Equal("1011:2:0,1021:1:0,1041:1:0", Cloud.MMDataUpdate.GetValueByKey("wpshoplist").Data.ToString());
 		Assert.Equal("A1,A2", Cloud.MMDataUpdate.GetValueByKey("history").Data.ToString());
 	}
 
@@ -193,28 +189,25 @@ public class BootSyncTests : EngineTest
 	public void BadgePurchaseReachesBillingWhichAnswersUnpaidAndGrantsNothing()
 	{
 		BootAndStart(DataPath);
-		Application.LoadLevel("Store");
-		CamStoreAppCloudScript store = GameObject.Find("StoreCloudUI").GetComponent<CamStoreAppCloudScript>();
-		GameObject product = new GameObject("product");
-		((BtnGameCloudBuy)product.AddComponent(typeof(BtnGameCloudBuy))).cloudCam = store.gameObject;
-		string shown = "";
-		foreach (string part in new[] { "spItem01", "spNum1", "spNum2", "spNum3", "spNum4" })
-		{
-			GameObject go = new GameObject(part);
-			go.transform.parent = product.transform;
-			go.AddComponent(part == "spItem01" ? typeof(UISprite) : typeof(UISlicedSprite));
-		}
-		store.storeBtnProducts = new[] { product };
+		Click("BtnStory");
+		Click("BtnStore");
+		Until(() => GameObject.Find("StoreMain") != null);
+		EngineHost.Frame();
 		Click("BtnMoney");
-		Until(() => product.name == "b01medal");
-		for (int i = 1; i <= 4; i++) shown += product.transform.Find("spNum" + i).GetComponent<UISlicedSprite>().spriteName;
+		Until(() => GameObject.Find("v01vip") != null);
+		string shown = "";
+		for (int i = 1; i <= 4; i++) shown += GameObject.Find("b01medal/spNum" + i).GetComponent<UISlicedSprite>().spriteName;
 		Assert.Equal("0060", shown);
 
-		Click("b01medal");
-		Click("BtnBuyUp");
-		Until(() => (Cloud.AppCloudStatus & AppDaemon.Status.BUY_ERROR) != 0);   // the failed buy is told, not waited on
-		EngineHost.Frame();
-		Assert.Equal("something got error!!", store.labPopup.GetComponent<UILabel>().text);
+		foreach (string product in new[] { "b01medal", "v01vip" })
+		{
+			Click(product);
+			Click("BtnExchange");
+			Until(() => (Cloud.AppCloudStatus & AppDaemon.Status.BUY_ERROR) != 0);   // the failed buy is told, not waited on
+			EngineHost.Frame();
+			Assert.Equal("something got error!!", GameObject.Find("StoreCloudUI/labPopup").GetComponent<UILabel>().text);
+			Click("btnPopupCancel");
+		}
 		Assert.Equal("10", PlayerPrefs.GetString("RunPG_playerBonus"));
 		Assert.Equal(0, PlayerPrefs.GetInt("Run_playerVIP"));
 	}
