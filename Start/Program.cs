@@ -91,7 +91,7 @@ namespace Start
                 line = line.Trim();
                 if (line == "quit") Quit = true;
                 else if (line.StartsWith("click "))
-                    Console.WriteLine(Program.Click(line.Substring(6).Trim()) ? "> clicked " + line.Substring(6).Trim() : "> no live object " + line.Substring(6).Trim());
+                    Console.WriteLine(Program.Click(line.Substring(6).Trim()) ? "> clicked " + line.Substring(6).Trim() : "> no live object (or a greyed-out button) " + line.Substring(6).Trim());
                 else if (line.StartsWith("type "))
                 {
                     string[] words = line.Substring(5).Trim().Split(' ', 2);

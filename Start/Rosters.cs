@@ -34,7 +34,7 @@ namespace Start
         // findable by FlowClearScript.
         const string Kept = @"
 _LoadMenu_: Camera StaticObjScript
-GUI: Camera StaticObjScript SceneMainUIScript CamClearingScript CamGUIScript | mainCamera=@Main Camera; streetManager=@StreetManager; loadMenuGO=@_LoadMenu_; continueGO=@GUI/ContinueUI; icnBossClass=+UISprite[6]; m_btnSkillList=@GUI/BtnSkill0,@GUI/BtnSkill1,@GUI/BtnSkill2; btnSkill=@GUI/BtnSkill0,@GUI/BtnSkill1,@GUI/BtnSkill2; m_barSkillList=+UIFilledSprite[3]; barSkill=@GUI/m_barSkillList0,@GUI/m_barSkillList1,@GUI/m_barSkillList2; imgSkill=+UISlicedSprite[3]; uiSPLv=+UISlicedSprite[4]; uiSPAtk=+UISlicedSprite[4]; uiSPDef=+UISlicedSprite[4]; labMoney=+UILabel; labLevel=+UILabel; labDistance=+UILabel; labKillMobs=+UILabel; labKillBoss=+UILabel
+GUI: Camera StaticObjScript SceneMainUIScript CamClearingScript CamGUIScript | mainCamera=@Main Camera; streetManager=@StreetManager; loadMenuGO=@_LoadMenu_; playerDataGO=@GUI/PlayerData; continueGO=@GUI/ContinueUI; icnBossClass=+UISprite[6]; m_btnSkillList=@GUI/BtnSkill0,@GUI/BtnSkill1,@GUI/BtnSkill2; btnSkill=@GUI/BtnSkill0,@GUI/BtnSkill1,@GUI/BtnSkill2; m_barSkillList=+UIFilledSprite[3]; barSkill=@GUI/m_barSkillList0,@GUI/m_barSkillList1,@GUI/m_barSkillList2; imgSkill=+UISlicedSprite[3]; uiSPLv=+UISlicedSprite[4]; uiSPAtk=+UISlicedSprite[4]; uiSPDef=+UISlicedSprite[4]; labMoney=+UILabel; labLevel=+UILabel; labDistance=+UILabel; labKillMobs=+UILabel; labKillBoss=+UILabel
 Main Camera: StaticObjScript RunPGMainScript runGUI ActionScript | g_streetMgr=@StreetManager; g_resourceMgr=@ResourceManager; g_avatorMgr=@AvatorManager; g_bloodManager=@BloodManager; g_AudioManager=@AudioManager; g_SkillManager=@SkillManager; g_FllowerManager=@FllowerManager; g_GUICamera=@GUI; g_TeachCamera=@TeachUI/Camera; g_BikeStartSignalCamera=@GUI/StartSignalUI; bossClassObj=@GUI
 _flow_: StaticObjScript
 StreetManager: StaticObjScript FrontWallScript FadeOutScript StreetSelectScript
@@ -72,6 +72,7 @@ GUI/BtnBack_Imm: BtnClearingScript btnStartModeScript | guiGO=@GUI
 GUI/BtnGod: BtnClearingScript btnStartModeScript | guiGO=@GUI
 GUI/HistoryBtn: BtnClearingScript | guiGO=@GUI
 GUI/PlayerDataBtn: BtnClearingScript | guiGO=@GUI
+GUI/PlayerData: CamAchievementScript | achievementGO=+[1]; labUserName=+UILabel; labUserLevel=+UILabel; labUserAtk=+UILabel; labUserDef=+UILabel; labUserAchievement=+UILabel
 ";
 
         // An act scene's own objects; DataActScript hands its cameras and the player's shadow to the kept ones.

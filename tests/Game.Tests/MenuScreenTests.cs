@@ -127,21 +127,16 @@ public class MenuScreenTests : EngineTest
 	public void ProfileScreenShowsPlayerAndFeats()
 	{
 		PlayerPrefs.SetString("RunPG_playerName", "Hero");
-		PUserData user = Add<PUserData>(Make("_gameData_"));
+		OpenMenu();
+		PUserData user = Get<PUserData>("_gameData_");
 		user.UserLevel = 12;
 		user.UserAtk = 30;
 		user.UserFeat = new List<string> { "Boss", "Event" };
-		GameObject board = Make("AchievementBoard");
-		GameObject profile = Make("PlayerData");
-		CamAchievementScript achScript = Add<CamAchievementScript>(profile);
-		achScript.achievementGO = new[] { board };
-		Add<CamClearingScript>(Make("GUI")).playerDataGO = profile;
-		GameObject btn = Make("PlayerDataBtn");
-		Add<BtnGetNewAchieve>(btn);
-		EngineHost.Frame();
+		CamAchievementScript achScript = Get<CamAchievementScript>("GUI/PlayerData");
+		GameObject board = achScript.achievementGO[0];
 		Assert.False(board.activeSelf);
 
-		Click(btn);
+		Click("GUI/PlayerDataBtn");
 		EngineHost.Frames(3);
 		Assert.True(board.activeSelf);
 		Assert.Equal("Hero", Label(achScript.labUserName));
@@ -311,8 +306,9 @@ public class MenuScreenTests : EngineTest
 		Assert.DoesNotContain("5984", Get<DataStoreScript>("_storeData_").GetSkillData());
 	}
 
-	// The menu's check for events, as CamMainUIScript.CheckNewbieMark sends it when no hint is due.
-	static void CheckEvent() { GameObject.Find("/_Event_").SendMessage("CheckEvent", SendMessageOptions.DontRequireReceiver); }
+	// The menu checks for events each time it opens with no hint due (CamMainUIScript.CheckNewbieMark):
+	// here, back from the manual.
+	static void CheckEvent() { Click("MainUI/BtnManual"); Click("ManualUI/BtnBack"); }
 
 	// C15: ten minutes into the app the rate prompt opens; rating pays its bonus and closes it for good.
 	[Fact]
