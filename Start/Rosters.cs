@@ -152,7 +152,7 @@ ManualUI/BtnLeft: BtnManualScript | manualCamera=@ManualUI
 ManualUI/BtnBack: BtnManualScript | manualCamera=@ManualUI
 ",
             ["GoBackMain"] = "Loading: LoadingScript | g_LoadSceneName=Menu; g_StartAtPlane=UnKnown",
-            ["GoBackMenu"] = Kept + "Loading: LoadingScript | g_LoadSceneName=Menu; g_StartAtPlane=UnKnown",
+            ["GoBackMenu"] = Kept + "Loading: LoadingScript | g_LoadSceneName=Menu; g_StartAtPlane=StartAtProfile",
             ["PreAct"] = "Loading: FlowActScript",
             ["PreStore"] = "Loading: FlowClearScript",
             ["Store"] = @"
