@@ -266,6 +266,7 @@ namespace GameCloudNetwork
       if(m_connectStatus == enumConnectStatus.disconnected)
         return ;
 
+      lock (m_sendBufferList) {   // the connect callback's thread adds to it too
       if(m_sendBufferList.Count==0)
         return;
       byte[] sourceBuffer = null;
@@ -291,6 +292,7 @@ namespace GameCloudNetwork
       }
 
       m_sendBufferList.Clear();
+      }
     }
     
     // found public static funcStoreSendBuffer
@@ -298,7 +300,7 @@ namespace GameCloudNetwork
     {
       byte[] tempBuffer = new byte[size];
       Buffer.BlockCopy(buffer,0,tempBuffer,0,size);
-      m_sendBufferList.Add(tempBuffer);
+      lock (m_sendBufferList) m_sendBufferList.Add(tempBuffer);
       if(SRequest.HasSessionID())
         m_bAttemptToReConnect = true;
     }

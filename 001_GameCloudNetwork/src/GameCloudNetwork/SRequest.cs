@@ -221,6 +221,10 @@ namespace GameCloudNetwork
 
         public void SendData(string functionName, MudDataMixedMapping args, MudDataMixedArray callBack, bool bWaitForResponse)
         {
+            // The connection's callback thread sends too (the challenge on connect): one request is
+            // filled in and stored at a time, so the version tag stays on the first one stored.
+            lock (this)
+            {
             m_sessionID.Value = s_strSessionID;
             m_checkCode.Value = GetCheckCode();
             m_functionName.Value = functionName;
@@ -231,6 +235,7 @@ namespace GameCloudNetwork
 
             if (bWaitForResponse)
                 AfterSend();
+            }
         }
 
         public static void SetSessionID(string strID)
