@@ -22,6 +22,14 @@ public abstract class EngineTest : IDisposable
 		PlayerPrefs.SetString("ApplyServerInfo", "{\"Name\":\"App1\",\"Host\":\"127.0.0.1\",\"Port\":9,\"AppID\":\"1234\",\"AppKey\":\"5678\"}");
 	}
 
+	/// <summary>What the start does (its rosters, the first scene), then the scenes given, as loading screens load them.</summary>
+	protected static void LoadScenes(params string[] scenes)
+	{
+		Start.Rosters.Register();
+		Application.LoadLevel(Start.Rosters.First);
+		foreach (string scene in scenes) Application.LoadLevel(scene);
+	}
+
 	/// <summary>Runs frames, letting the network answer between them, until done; fails past the time.</summary>
 	protected static void Until(Func<bool> done, double seconds = 5)
 	{

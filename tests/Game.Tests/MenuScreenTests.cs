@@ -28,9 +28,7 @@ public class MenuScreenTests : EngineTest
 	static void OpenMenu()
 	{
 		EngineHost.Reset();
-		Start.Rosters.Register();
-		Application.LoadLevel(Start.Rosters.First);
-		Application.LoadLevel("Menu");
+		LoadScenes("Menu");
 		EngineHost.Frame();
 		Start.Program.Click("BtnStory");   // unless the menu opened by itself (back from a screen: "StartMenu")
 		Assert.True(GameObject.Find("MainUI").activeSelf);
@@ -49,9 +47,7 @@ public class MenuScreenTests : EngineTest
 	public void FreeBadgeWallOpensFromStoreAndGrantsNothing()
 	{
 		PlayerPrefs.SetString("RunPG_playerBonus", "7");
-		Start.Rosters.Register();
-		Application.LoadLevel(Start.Rosters.First);
-		Application.LoadLevel("PreStore");
+		LoadScenes("PreStore");
 		Until(() => Application.loadedLevelName == "Store");
 		EngineHost.Frame();
 
@@ -108,8 +104,7 @@ public class MenuScreenTests : EngineTest
 	[Fact]
 	public void AchievementTiersReachedAreListedOnce()
 	{
-		Start.Rosters.Register();
-		Application.LoadLevel(Start.Rosters.First);
+		LoadScenes();
 		DataAchievementScript ach = Get<DataAchievementScript>("_storeData_");
 		ach.AdjustAch("A0001", 20);
 		Assert.Equal(0, PlayerPrefs.GetInt("Ach_1001", 2));
@@ -246,9 +241,7 @@ public class MenuScreenTests : EngineTest
 	public void DailyBonusAndActivityRewardPaidOnceAndShown()
 	{
 		PlayerPrefs.SetString("RunPG_playerMoney", "100");
-		Start.Rosters.Register();
-		Application.LoadLevel(Start.Rosters.First);
-		Application.LoadLevel("Menu");
+		LoadScenes("Menu");
 		EngineHost.Frame();   // the connection test
 		CamAppCloudScript app = Get<CamAppCloudScript>("AppCloudUI");
 		BonusScript bonus = app.m_CamBonus.GetComponent<BonusScript>();
@@ -289,9 +282,7 @@ public class MenuScreenTests : EngineTest
 	[Fact]
 	public void StagePrizeOfGoldPaysCoins()
 	{
-		Start.Rosters.Register();
-		Application.LoadLevel(Start.Rosters.First);
-		Application.LoadLevel("Main");
+		LoadScenes("Main");
 		EngineHost.Frame();
 		PlayerPrefs.SetString("RunPG_playerMoney", "100");
 		GameObject prize = Make("StageBonus");

@@ -10,9 +10,7 @@ public class MenuStoreTests : EngineTest
 	// nothing answers (these screens work offline).
 	static void Open(string scene)
 	{
-		Start.Rosters.Register();
-		Application.LoadLevel(Start.Rosters.First);
-		Application.LoadLevel(scene == "Store" ? "PreStore" : scene);
+		LoadScenes(scene == "Store" ? "PreStore" : scene);
 		Until(() => Application.loadedLevelName == scene);
 		EngineHost.Frame();
 	}

@@ -31,9 +31,7 @@ public class RunFlowTests : EngineTest
 	void EnterRun()
 	{
 		PlayerPrefs.SetString("GameName", "RunPG");
-		Start.Rosters.Register();
-		Application.LoadLevel(Start.Rosters.First);
-		Application.LoadLevel("Main");
+		LoadScenes("Main");
 		EngineHost.Frame();
 		main = Camera.mainCamera.GetComponent<RunPGMainScript>();
 		gui = main.GetGuiScript();
@@ -413,9 +411,7 @@ public class RunFlowTests : EngineTest
 	public void Loading_PreActLoadsTheChosenAct()
 	{
 		PlayerPrefs.SetString("ActName", "Arena");
-		Start.Rosters.Register();
-		Application.LoadLevel(Start.Rosters.First);
-		Application.LoadLevel("PreAct");
+		LoadScenes("PreAct");
 		EngineHost.Frames(2);
 		Assert.Equal("Arena", Application.loadedLevelName);
 		Assert.NotNull(GameObject.Find("ArenaUI"));

@@ -52,9 +52,7 @@ public class RunTests : EngineTest
 	/// <summary>The first scene with its kept roots, then the main menu opened.</summary>
 	internal static void OpenMenu()
 	{
-		Start.Rosters.Register();
-		Application.LoadLevel(Start.Rosters.First);
-		Application.LoadLevel("Menu");
+		LoadScenes("Menu");
 		EngineHost.Frame();
 		Start.Program.Click("BtnStory");
 	}
