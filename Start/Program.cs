@@ -1,7 +1,8 @@
 // The start: the Unity player's part, headless. Points the client at the server stand-in on
 // loopback, registers the scene rosters, loads the first scene and runs frames; reads typed lines
 // ("click NAME" sends OnClick to that object as NGUI's touch does, "type NAME TEXT" sets the text of
-// that object's UILabel as NGUI's input field does, "quit" ends).
+// that object's UILabel as NGUI's input field does, "show NAME" prints that object's UILabel text,
+// the only look at the screen, "quit" ends).
 using System;
 using System.Collections.Concurrent;
 using System.IO;
@@ -46,11 +47,17 @@ namespace Start
         /// <summary>Sets the text of the live object's UILabel, as NGUI's input field does when the player types.</summary>
         public static bool Type(string name, string text)
         {
-            GameObject go = GameObject.Find(name);
-            UILabel label = go == null ? null : go.GetComponent<UILabel>();
+            UILabel label = Label(name);
             if (label == null) return false;
             label.text = text;
             return true;
+        }
+
+        /// <summary>The live object's UILabel (what "show" prints); null when there is none.</summary>
+        public static UILabel Label(string name)
+        {
+            GameObject go = GameObject.Find(name);
+            return go == null ? null : go.GetComponent<UILabel>();
         }
 
         public static void Main(string[] args)
@@ -58,7 +65,7 @@ namespace Start
             string data = args.Length > 0 ? args[0] : Environment.GetEnvironmentVariable("GAME_DATA_PATH")
                 ?? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "RunnerGameStart");
             GameCloudServer.Server server = Boot(data);
-            Console.WriteLine("Player data in " + data + ". Type \"click NAME\" (e.g. click BtnStart, then click BtnStory), \"type NAME TEXT\" or \"quit\".");
+            Console.WriteLine("Player data in " + data + ". Type \"click NAME\" (e.g. click BtnStart, then click BtnStory), \"type NAME TEXT\", \"show NAME\" or \"quit\".");
 
             BlockingCollection<string> lines = new BlockingCollection<string>();
             new Thread(() => { string l; while ((l = Console.ReadLine()) != null) lines.Add(l); lines.Add("quit"); }) { IsBackground = true }.Start();
@@ -97,6 +104,12 @@ namespace Start
                     string[] words = line.Substring(5).Trim().Split(' ', 2);
                     string text = words.Length > 1 ? words[1] : "";
                     Console.WriteLine(Program.Type(words[0], text) ? "> typed into " + words[0] : "> no live label " + words[0]);
+                }
+                else if (line.StartsWith("show "))
+                {
+                    string name = line.Substring(5).Trim();
+                    UILabel label = Program.Label(name);
+                    Console.WriteLine(label != null ? "> " + name + ": " + label.text : "> no live label " + name);
                 }
             }
         }

@@ -37,17 +37,17 @@ _LoadMenu_: Camera StaticObjScript
 GUI: Camera StaticObjScript SceneMainUIScript CamClearingScript CamGUIScript | mainCamera=@Main Camera; streetManager=@StreetManager; loadMenuGO=@_LoadMenu_; playerDataGO=@GUI/PlayerData; continueGO=@GUI/ContinueUI; icnBossClass=+UISprite[6]; m_btnSkillList=@GUI/BtnSkill0,@GUI/BtnSkill1,@GUI/BtnSkill2; btnSkill=@GUI/BtnSkill0,@GUI/BtnSkill1,@GUI/BtnSkill2; m_barSkillList=+UIFilledSprite[3]; barSkill=@GUI/m_barSkillList0,@GUI/m_barSkillList1,@GUI/m_barSkillList2; imgSkill=+UISlicedSprite[3]; uiSPLv=+UISlicedSprite[4]; uiSPAtk=+UISlicedSprite[4]; uiSPDef=+UISlicedSprite[4]; labMoney=+UILabel; labLevel=+UILabel; labDistance=+UILabel; labKillMobs=+UILabel; labKillBoss=+UILabel
 Main Camera: StaticObjScript RunPGMainScript runGUI ActionScript | g_streetMgr=@StreetManager; g_resourceMgr=@ResourceManager; g_avatorMgr=@AvatorManager; g_bloodManager=@BloodManager; g_AudioManager=@AudioManager; g_SkillManager=@SkillManager; g_FllowerManager=@FllowerManager; g_GUICamera=@GUI; g_TeachCamera=@TeachUI/Camera; g_BikeStartSignalCamera=@GUI/StartSignalUI; bossClassObj=@GUI
 _flow_: StaticObjScript
-StreetManager: StaticObjScript FrontWallScript FadeOutScript StreetSelectScript
+StreetManager: StaticObjScript FrontWallScript FadeOutScript StreetSelectScript | g_BonusObj=@GUI/StageBonus
 ResourceManager: StaticObjScript ResourceScript
 AvatorManager: StaticObjScript AvatorScript | g_ResourceMgr=@ResourceManager; g_Target=@AvatorBone; g_WeaponPosHandR=@AvatorBone/Bip01 R Hand/Bip01 R Finger0
-AvatorBone: StaticObjScript Animation BoxCollider | tag=Player
+AvatorBone: StaticObjScript Animation BoxCollider LevelUpScript | tag=Player; g_Billboard=@LevelUp
 AvatorBone/Bip01 R Hand/Bip01 R Finger0
 BloodManager: StaticObjScript BloodDigitScript | g_BloodDigitImage=+Texture2D[10]
 AudioManager: StaticObjScript AudioScript | _AudioSourceList=+AudioSource[2]
 SkillManager: StaticObjScript SkillScript
 FllowerManager: StaticObjScript FllowerScript
 Directional light: StaticObjScript
-LevelUp: StaticObjScript
+LevelUp: StaticObjScript MeshRenderer
 PassUI: StaticObjScript
 PassUI/Camera: CamPassScript | m_MainCameraObj=@Main Camera; m_BtnContinue=@PassUI/Camera/BtnContinue; m_WeaponIconObj=+UISlicedSprite; m_WeaponNameObj=+UILabel; m_WeaponPropertyObj=+UILabel; m_ClassIconObj=+UISlicedSprite; m_ClassNameObj=+UILabel; m_ClassPropertyObj=+UILabel; m_AgeObj=+UILabel; m_DistanceObj=+UILabel; active=false
 PassUI/Camera/BtnContinue: btnContinueScript | g_PassMenuCamera=@PassUI/Camera
@@ -72,6 +72,8 @@ GUI/BtnBack_Imm: BtnClearingScript btnStartModeScript | guiGO=@GUI
 GUI/BtnGod: BtnClearingScript btnStartModeScript | guiGO=@GUI
 GUI/HistoryBtn: BtnClearingScript | guiGO=@GUI
 GUI/PlayerDataBtn: BtnClearingScript | guiGO=@GUI
+GUI/StageBonus: DataBonusScript | _labIcon=+UILabel; _spIcon=+UISprite; active=false
+GUI/StageBonus/BtnBonus: BtnBonusScript | _bonusObj=@GUI/StageBonus
 GUI/PlayerData: CamAchievementScript | achievementGO=+[1]; labUserName=+UILabel; labUserLevel=+UILabel; labUserAtk=+UILabel; labUserDef=+UILabel; labUserAchievement=+UILabel
 ";
 
@@ -187,6 +189,7 @@ FashionUI/BtnSuit: BtnStoreEventScript | m_MainCameraObj=@StoreMain
 FashionUI/BtnHair: BtnStoreEventScript | m_MainCameraObj=@StoreMain
 SuitUI: CamSuitScript | storebkCamGO=@StoreBack; avatorGO=@AvatorManager; BtnIcon=+UISprite[11]; ImgBG=+UISlicedSprite[11]; ImgEquip=+[11]; LabName=+UILabel[11]; active=false
 SuitUI/BtnItem[01-11]: BtnBuyScript | mainCam=@StoreMain
+SuitUI/BtnItem0[1-9]: btnAvatorSuitScript | _AvatorManager=@AvatorManager; _SuitGID=70[1-9]1
 HairStyleUI: CamHairStyleScript DataHairStyleScript btnAvatorHairStyleScript | _storebkCamGO=@StoreBack; _mainCamGO=@StoreMain; _avatorGO=@AvatorManager; _AvatorManager=@AvatorManager; _ItemObj=@Templates/HairItem; _parentPlane=@HairStyleUI; active=false
 AvatorManager: AvatorScript | g_ResourceMgr=@ResourceManager; g_Target=@AvatorBone
 ResourceManager: ResourceScript
@@ -257,8 +260,42 @@ ArenaUI/BtnWorld: BtnArenaScript | arenaCamera=@ArenaUI
 ArenaUI/BtnBack: BtnArenaScript | arenaCamera=@ArenaUI",
         };
 
-        // Prefabs the code loads by path and whose project scripts it uses ("path: Script"); their art stays blank.
+        // Prefabs the code loads by path, with the project scripts it gets or that act on a hit, and the
+        // values and tags those read ("path: Script | field=value; tag=T"); their art stays blank. A path ending
+        // in "*" stands for every path it begins, a value "*" for the rest of the path there; "+[N]" makes N
+        // child objects. Every street holds its points (Street).
         const string Prefabs = @"
+street/*: WayPointScript
+item/item-a-none-money: ItemPositionScript ItemMoneyScript
+item/item-a-none-event: ItemPositionScript ItemStoryScript
+item/item-a-none-levelup: ItemPositionScript ItemLevelUpScript
+item/item-a-none-words-*: ItemPositionScript ItemPRITEFENScript | g_CollectWord=*
+item/item-a-none-weapon-*: ItemPositionScript ItemWeaponScript | g_EquipGID=*
+item/item-f-armor-*: ItemPositionScript ItemEquipScript | g_EquipGID=*
+item/item-m-armor-*: ItemPositionScript ItemEquipScript | g_EquipGID=*
+item/item-a-none-speed-*: ItemPositionScript ItemSpeedScript
+item/item-a-none-block*: ItemPositionScript ItemBlockScript
+item/item-a-rush-block-*: ItemPositionScript ItemBlockScript
+mob/9000*: ItemPositionScript MobFlyScript | tag=Mob
+mob/mob-bike: ItemPositionScript MobFlyScript | tag=Mob
+mob/Empty_Mob: ItemPositionScript
+mob/910*: BossEncounterScript
+mob/mob-bike-boss: BossEncounterScript
+skill/BossSkill_block: ItemPositionScript BossSkillScript | _SkillLocus=Fall; tag=BossSkill
+skill/BossSkill_bullet: BossSkillScript | _SkillLocus=Line; tag=BossSkill
+skill/BossSkill_mask: BossSkillScript | _SkillLocus=Mask; tag=BossSkill
+skill/9000*: ItemPositionScript
+skill/SkillBombMouse: ItemPositionScript | tag=Skill_Bomb
+skill/SkillEffect_*: SkillEffectScript
+skill/SkillEffect_Magnet: SkillEffectScript | tag=Skill_Magnet
+skill/SkillEffect_shield: SkillEffectScript | tag=Skill_Shield
+skill/SkillEffect_BigJump: SkillEffectScript | tag=Skill_BigJump
+skill/SkillEffect_wind: SkillEffectScript | tag=Skill_Wind
+skill/SkillEffect_AbsorbHP: SkillEffectScript | tag=Skill_AbsorbHP
+skill/SkillEffect_Hand: SkillEffectScript | tag=Skill_Hand
+skill/SkillEffect_Big: SkillEffectScript ItemBigScript | tag=Skil_Big
+skill/SkillEffect_Eagle: ItemPositionScript
+skill/SkillEffect_Harem_*: ItemHaremScript | _HaremPartner=+[3]
 box/box_paper: BoxScript
 box/box_wooden: BoxScript
 box/box_silver: BoxScript
@@ -273,8 +310,22 @@ box/box_Skill_Lv[1-3]: BoxScript
         public static void Register()
         {
             Links.Clear();
-            foreach (string[] prefab in Prefabs.Split('\n', StringSplitOptions.RemoveEmptyEntries).SelectMany(Expand).Select(l => l.Split(':')))
-                EngineHost.RegisterPrefab(prefab[0].Trim(), prefab[1].Split(' ', StringSplitOptions.RemoveEmptyEntries).Select(FindType).ToArray());
+            foreach (string[] prefab in Prefabs.Split('\n', StringSplitOptions.RemoveEmptyEntries).SelectMany(Expand).Select(l => l.Split(':', '|')))
+            {
+                string path = prefab[0].Trim(), stem = path.Substring(path.LastIndexOf('/') + 1).TrimEnd('*');
+                Type[] scripts = prefab[1].Split(' ', StringSplitOptions.RemoveEmptyEntries).Select(FindType).ToArray();
+                string[][] fields = prefab.Length > 2 ? prefab[2].Split(';').Select(f => f.Split('=').Select(x => x.Trim()).ToArray()).ToArray() : new string[0][];
+                EngineHost.RegisterPrefab(path, go =>
+                {
+                    foreach (Type t in scripts) go.AddComponent(t);
+                    foreach (string[] f in fields)
+                        if (f[0] == "tag") go.tag = f[1];
+                        else if (f[1].StartsWith("+[")) SceneLinks.Apply(go, f[0], Enumerable.Range(0, int.Parse(f[1].Trim('+', '[', ']')))
+                            .Select(i => { GameObject child = new GameObject(f[0] + i); child.transform.parent = go.transform; return child; }).ToArray());
+                        else SceneLinks.Apply(go, f[0], f[1] == "*" ? go.name.Substring(stem.Length) : f[1]);
+                    if (go.GetComponent(typeof(WayPointScript))) Street(go);
+                });
+            }
             foreach (KeyValuePair<string, string> scene in Scenes)
             {
                 List<string[]> links = new List<string[]>();
@@ -317,6 +368,32 @@ box/box_Skill_Lv[1-3]: BoxScript
             }
         }
 
+        // A street's points: a row of waypoints 10 units apart, each taking an item or a block, and its
+        // enter and exit points at the ends. The job street holds the inn (StreetINNScript).
+        static void Street(GameObject street)
+        {
+            WayPointScript way = (WayPointScript)street.GetComponent(typeof(WayPointScript));
+            way.g_WayPoints = new Transform[12];
+            way.g_HasItem = new bool[12];
+            way.g_HasBlock = new bool[12];
+            for (int i = 0; i < 12; i++)
+            {
+                way.g_WayPoints[i] = Point(street, "WayPoint" + i, 10 * (i + 1));
+                way.g_HasItem[i] = way.g_HasBlock[i] = true;
+            }
+            way.g_EnterPoints = Point(street, "EnterPoint", 0);
+            way.g_ExitPoints = Point(street, "ExitPoint", 120);
+            if (street.name.Contains("wayinn")) street.AddComponent(typeof(StreetINNScript));
+        }
+
+        static Transform Point(GameObject street, string name, float z)
+        {
+            Transform point = new GameObject(name).transform;
+            point.parent = street.transform;
+            point.localPosition = new Vector3(0, 0, z);
+            return point;
+        }
+
         // A line whose path holds "[a-b]" becomes one line per number from a to b (zero-padded as a).
         static IEnumerable<string> Expand(string line)
         {
@@ -352,14 +429,14 @@ box/box_Skill_Lv[1-3]: BoxScript
             Destroy(gameObject);
         }
 
-        static void Apply(GameObject go, string field, string value)
+        internal static void Apply(GameObject go, string field, object value)
         {
             bool found = false;
             foreach (Component c in go.GetComponents(typeof(Component)))
             {
                 FieldInfo f = c.GetType().GetField(field, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
                 if (f == null) continue;
-                f.SetValue(c, Value(value, f.FieldType));
+                f.SetValue(c, value is string ? Value((string)value, f.FieldType) : value);
                 found = true;
             }
             if (!found) throw new InvalidOperationException(go.name + " has no field " + field);

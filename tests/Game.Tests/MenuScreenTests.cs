@@ -282,17 +282,14 @@ public class MenuScreenTests : EngineTest
 	[Fact]
 	public void StagePrizeOfGoldPaysCoins()
 	{
-		LoadScenes("Main");
-		EngineHost.Frame();
 		PlayerPrefs.SetString("RunPG_playerMoney", "100");
-		GameObject prize = Make("StageBonus");
-		DataBonusScript bonus = Add<DataBonusScript>(prize);
-		prize.SendMessage("SetBonus", 5984);   // as StreetSelectScript.SetStageBonus sends Act4's bonus
+		RunPGMainScript main = RunTests.LoadAct("Main", typeof(Act14));	// Act14's prize: 3500 coins
+		EngineHost.Frames(2);
+		DataBonusScript bonus = main.GetStreetSelScript().g_BonusObj.GetComponent<DataBonusScript>();
 		Assert.Equal("金幣 x 3500", bonus._labIcon.text);
 
-		GameObject btn = Make("BtnBonus");
-		Add<BtnBonusScript>(btn)._bonusObj = prize;
-		Click(btn);
+		bonus.gameObject.SetActive(true);	// no screen of this code shows the prize and its button
+		Click("GUI/StageBonus/BtnBonus");
 		Assert.Equal("3600", PlayerPrefs.GetString("RunPG_playerMoney"));
 		Assert.DoesNotContain("5984", Get<DataStoreScript>("_storeData_").GetSkillData());
 	}

@@ -26,8 +26,7 @@ public class RunFlowTests : EngineTest
 
 	static string Sprite(GameObject go) { return go.GetComponent<UISlicedSprite>().spriteName; }
 
-	// The act loads its run at once (btnStoryModeScript); with no street content it stays loading
-	// past the first street prefab, which is enough for the HUD and the flow.
+	// The act loads its run at once (btnStoryModeScript); its first frame is enough for the HUD and the flow.
 	void EnterRun()
 	{
 		PlayerPrefs.SetString("GameName", "RunPG");
@@ -81,7 +80,7 @@ public class RunFlowTests : EngineTest
 	public void LevelUp_BillboardShowsThenHides()
 	{
 		EnterRun();
-		LevelUpScript levelUp = Add<LevelUpScript>(main.GetAvatorScript().GetAvatorDoll().gameObject);
+		LevelUpScript levelUp = main.GetAvatorScript().GetAvatorDoll().GetComponent<LevelUpScript>();
 		MeshRenderer billboard = levelUp.g_Billboard.GetComponent<MeshRenderer>();
 		Assert.False(billboard.enabled);
 		main.ShowLevelUp();
@@ -99,7 +98,7 @@ public class RunFlowTests : EngineTest
 	{
 		EnterRun();
 		GameObject player = new GameObject("player") { tag = "Player" };
-		Make<ItemStoryScript>("story").SendMessage("OnTriggerEnter", Add<BoxCollider>(player));
+		RunTests.Spawn("item/item-a-none-event").SendMessage("OnTriggerEnter", Add<BoxCollider>(player));
 		Assert.True(hud.icnEvent.activeSelf);
 		Assert.Equal("icon_event_0" + gui.GetStoryGID(), hud.icnEvent.GetComponent<UISprite>().spriteName);
 		EngineHost.RunFor(3.1f);
@@ -116,6 +115,9 @@ public class RunFlowTests : EngineTest
 		return wanted;
 	}
 
+	// The act's job street, which holds the inn.
+	const string InnStreet = "street/street-act01-easy-road06-3wayinn-01";
+
 	// D9: the inn takes its fee and heals, opens the wanted board; the picked mission pays 200 when met.
 	[Fact]
 	public void Inn_TakesItsFeeAndOpensWantedMissionThatPaysWhenMet()
@@ -127,7 +129,7 @@ public class RunFlowTests : EngineTest
 		gui.DelBootEnergy(50);
 		gui.AdjustMoney(1000);
 		gui.SetINNGID(3040);
-		GameObject inn = Make<StreetINNScript>("inn");
+		GameObject inn = RunTests.Spawn(InnStreet);
 		GameObject player = new GameObject("player") { tag = "Player" };
 		inn.SendMessage("OnTriggerEnter", Add<BoxCollider>(player));
 
@@ -162,7 +164,7 @@ public class RunFlowTests : EngineTest
 		gui.AdjustMoney(1000);
 		gui.SetINNGID(3049);
 		GameObject player = new GameObject("player") { tag = "Player" };
-		Make<StreetINNScript>("inn").SendMessage("OnTriggerEnter", Add<BoxCollider>(player));
+		RunTests.Spawn(InnStreet).SendMessage("OnTriggerEnter", Add<BoxCollider>(player));
 		Assert.Equal(10000950, gui.GetMoney());
 		Assert.Equal(GameStage.Loading, main.GetStageIndex());
 		Assert.False(main.IsGamePass());
@@ -346,6 +348,11 @@ public class RunFlowTests : EngineTest
 		Assert.Single(GameObject.FindGameObjectsWithTag("Player"));
 		Assert.Equal(GameStage.Run, Camera.mainCamera.GetComponent<RunPGMainScript>().GetStageIndex());
 		Assert.DoesNotContain("Exception", log.ToString());
+		// The streets' prefabs outlived the scene loads: the third run moves on them too.
+		runGUI gui = Camera.mainCamera.GetComponent<runGUI>();
+		int distance = gui.GetDistance();
+		EngineHost.RunFor(1f);
+		Assert.True(gui.GetDistance() > distance);
 	}
 
 	// D11 (issue 16): a cleared stage raises "MajorBossKill", and the stage map opens the next stage.

@@ -1,51 +1,23 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The run (table D, jobs D1-D7): the act scene built from the start's roster, streets, mobs and the
-/// boss given the content their prefabs held, trigger handlers called as the engine calls them.
+/// The run (table D, jobs D1-D7): the act scene built from the start's roster, its streets, items,
+/// mobs and boss the rosters' prefabs, trigger handlers called as the engine calls them.
 /// </summary>
 public class RunTests : EngineTest
 {
-	// A street prefab: a WayPointScript over a row of waypoints (10 units apart), enter and exit points.
-	static void Street(string path)
-	{
-		if (path == null || path.StartsWith("random")) return;
-		GameObject street = Prefab(path);
-		if (street.GetComponent("WayPointScript")) return;
-		WayPointScript way = (WayPointScript)street.AddComponent(typeof(WayPointScript));
-		way.g_WayPoints = new Transform[12];
-		way.g_HasItem = new bool[12];
-		way.g_HasBlock = new bool[12];
-		for (int i = 0; i < 12; i++) { way.g_WayPoints[i] = Child(street, "wp" + i, 10 * (i + 1)); way.g_HasItem[i] = true; }
-		way.g_EnterPoints = Child(street, "enter", 0);
-		way.g_ExitPoints = Child(street, "exit", 120);
-	}
-
-	static GameObject Prefab(string path) { return (GameObject)Resources.Load(path); }
-
-	static Transform Child(GameObject parent, string name, float z)
-	{
-		Transform t = new GameObject(name).transform;
-		t.parent = parent.transform;
-		t.localPosition = new Vector3(0, 0, z);
-		return t;
-	}
-
 	/// <summary>The first scene with its kept roots, the menu, and the stage button (the arena's for
 	/// "Arena"), which makes the doll and sets the mode and the stage before the act scene loads (its
-	/// table replaced when the scene holds another act); then the street content the prefabs leave out.</summary>
+	/// table replaced when the scene holds another act).</summary>
 	internal static RunPGMainScript LoadAct(string scene, Type act = null)
 	{
 		OpenMenu();
 		ToAct(scene);
-		GameObject actData = GameObject.Find("/_actData_");
-		if (act != null) actData.AddComponent(act);
-		cActBase table = ((ActBase)actData.GetComponent("ActBase")).ActData;
-		foreach (string[] names in new[] { table.NewbieStreetName, table.StreetName, table.RandomStreetName, new[] { table.JobStreetName, table.BossStreetName } })
-			foreach (string name in names) Street(name);
+		if (act != null) GameObject.Find("/_actData_").AddComponent(act);
 		return (RunPGMainScript)Camera.mainCamera.GetComponent("RunPGMainScript");
 	}
 
@@ -90,12 +62,7 @@ public class RunTests : EngineTest
 
 	static Collider PlayerCollider() { return (Collider)GameObject.Find("AvatorBone").GetComponent(typeof(BoxCollider)); }
 
-	static GameObject Spawn(string path, params Type[] scripts)
-	{
-		GameObject prefab = Prefab(path);
-		foreach (Type t in scripts) if (!prefab.GetComponent(t)) prefab.AddComponent(t);
-		return (GameObject)UnityEngine.Object.Instantiate(prefab);
-	}
+	internal static GameObject Spawn(string path) { return (GameObject)UnityEngine.Object.Instantiate(Resources.Load(path)); }
 
 	[Theory]
 	[InlineData(GameMode.Normal, "Main", null)]
@@ -198,26 +165,24 @@ public class RunTests : EngineTest
 	}
 
 	[Fact]
-	public void SuitAndHairStyleDressTheDoll()
+	public void SuitAndHairStyleDressTheStoreDoll()
 	{
-		LoadAct("Main");
 		PlayerPrefs.SetString("UserAvatorCode", "m-02-000-01");
-		GameObject manager = GameObject.Find("AvatorManager");
-		GameObject button = new GameObject("BtnSuit");
-		btnAvatorSuitScript suit = (btnAvatorSuitScript)button.AddComponent(typeof(btnAvatorSuitScript));
-		suit._AvatorManager = manager;
-		suit._SuitGID = 7011;	// the penguin suit hides the head
-
-		btnAvatorHairStyleScript hairStyle = (btnAvatorHairStyleScript)button.AddComponent(typeof(btnAvatorHairStyleScript));
-		hairStyle._AvatorManager = manager;
-		hairStyle.SetHairStyle("001-03");
+		PlayerPrefs.SetString("UserAvatorSexy", "m");
+		LoadScenes("PreStore");
+		EngineHost.Frames(2);
+		Start.Program.Click("BtnFashion");
+		Start.Program.Click("BtnHair");
+		DataHairStyleScript hairs = GameObject.Find("HairStyleUI").GetComponent<DataHairStyleScript>();
+		Start.Program.Click(hairs.GetHairStyleMGID().First(gid => hairs.GetHairStyleSN(gid) == "001").ToString());
 		EngineHost.Frame();
+		// A style is tried on: shown, not saved.
 		Assert.True(Loaded("char-m-hair-001"));
 		Assert.Equal("m-02-000-01", PlayerPrefs.GetString("UserAvatorCode"));
 		Assert.True(Shown("armor"));
 
-		// The suit is laid over the saved look (old hair and armor gone), the head hidden.
-		button.SendMessage("OnClick");
+		// The first suit (the penguin) is laid over the saved look (old hair and armor gone), the head hidden.
+		foreach (string name in new[] { "btnBack", "BtnFashion", "BtnSuit", "BtnItem01" }) Assert.True(Start.Program.Click(name), name);
 		EngineHost.Frame();
 		Assert.True(Shown("suit"));
 		Assert.False(GameObject.Find("AvatorBone/armor"));
@@ -304,14 +269,14 @@ public class RunTests : EngineTest
 		Collider player = PlayerCollider();
 		int money = gui.GetMoney(), def = gui.GetDef(), kills = gui.GetKillBoss();
 
-		GameObject coin = Spawn("item/item-a-none-money", typeof(ItemPositionScript), typeof(ItemMoneyScript));
+		GameObject coin = Spawn("item/item-a-none-money");
 		coin.SendMessage("OnTriggerEnter", player);
 		coin.SendMessage("OnTriggerEnter", player);
 		Assert.Equal(money + 1, gui.GetMoney());
 		EngineHost.RunFor(0.6f);
 		Assert.Equal(-2000f, coin.transform.position.y);
 
-		GameObject mouse = Spawn("mob/90001", typeof(ItemPositionScript), typeof(MobFlyScript));
+		GameObject mouse = Spawn("mob/90001");
 		((MobFlyScript)mouse.GetComponent("MobFlyScript")).g_HasBomb = true;
 		mouse.SendMessage("OnTriggerEnter", player);
 		Assert.Equal(def - ((kills + 1) * 5 + 5), gui.GetDef());
@@ -320,11 +285,11 @@ public class RunTests : EngineTest
 		// A block while the player is in the air does no harm; on the ground it does.
 		def = gui.GetDef();
 		main.GetActionScript().DoAction();
-		Spawn("item/item-a-none-block", typeof(ItemBlockScript)).SendMessage("OnTriggerStay", player);
+		Spawn("item/item-a-none-block").SendMessage("OnTriggerStay", player);
 		Assert.Equal(def, gui.GetDef());
 		EngineHost.Frames(6);
 		int energy = gui.GetBootEnergy();
-		Spawn("item/item-a-none-block", typeof(ItemBlockScript)).SendMessage("OnTriggerStay", player);
+		Spawn("item/item-a-none-block").SendMessage("OnTriggerStay", player);
 		Assert.Equal(0, gui.GetDef());
 		Assert.Equal(energy - 15, gui.GetBootEnergy());
 	}
@@ -334,7 +299,6 @@ public class RunTests : EngineTest
 	{
 		PlayerPrefs.SetInt("TeachFlag", 0xffff);	// the fight's tutorial page was seen before
 		RunPGMainScript main = LoadAct("Main");
-		Prefab("mob/91000").AddComponent(typeof(BossEncounterScript));
 		Begin(main);
 		EngineHost.RunFor(2f);
 		runGUI gui = main.GetGuiScript();
@@ -364,32 +328,24 @@ public class RunTests : EngineTest
 	public void BossThrowMobSpawnsWhatGetSkillPicked()
 	{
 		RunPGMainScript main = LoadAct("Main", typeof(Act11));
-		foreach (string mob in new[] { "mob/90001", "mob/90002", "mob/90003" })
-		{
-			Prefab(mob).AddComponent(typeof(ItemPositionScript));
-			Prefab(mob).tag = "Mob";
-		}
-		foreach (string skill in new[] { "skill/BossSkill_block", "skill/BossSkill_bullet" })
-		{
-			Prefab(skill).AddComponent(typeof(BossSkillScript));
-			Prefab(skill).tag = "BossSkill";
-		}
 		Begin(main);
 		EngineHost.RunFor(2f);
 		FrontWallScript street = main.GetStreetScript();
 		Transform boss = street.GetBossObj();
 
+		// The streets' own mobs stand already; each throw adds a mob or a skill.
+		GameObject[] placed = GameObject.FindGameObjectsWithTag("Mob");
 		for (int i = 0; i < 30; i++) street.BossThrowMob();
-		GameObject[] mobs = GameObject.FindGameObjectsWithTag("Mob"), skills = GameObject.FindGameObjectsWithTag("BossSkill");
+		GameObject[] mobs = GameObject.FindGameObjectsWithTag("Mob").Except(placed).ToArray(), skills = GameObject.FindGameObjectsWithTag("BossSkill");
 		Assert.Equal(30, mobs.Length + skills.Length);
 		Assert.NotEmpty(mobs);
-		Assert.NotEmpty(skills);
-		// Mobs land on the boss's street; a line skill starts above the boss and flies at the player.
+		// Mobs land on the boss's street; a line skill (the bullet) starts above the boss and flies at the player.
 		foreach (GameObject mob in mobs) Assert.Same(boss.parent, mob.transform.parent);
-		Vector3 start = skills[0].transform.position;
+		GameObject bullet = skills.First(skill => skill.GetComponent<BossSkillScript>()._SkillLocus == SkillLocus.Line);
+		Vector3 start = bullet.transform.position;
 		Assert.True(start.y > boss.position.y);
 		EngineHost.Frame();
-		Assert.True(Vector3.Distance(skills[0].transform.position, main.GetMovPosition()) < Vector3.Distance(start, main.GetMovPosition()));
+		Assert.True(Vector3.Distance(bullet.transform.position, main.GetMovPosition()) < Vector3.Distance(start, main.GetMovPosition()));
 	}
 
 	[Fact]

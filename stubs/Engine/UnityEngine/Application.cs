@@ -91,7 +91,7 @@ namespace UnityEngine
     }
 
     // Assets are blanks named after their path (the last part of it), one per path and type; a prefab
-    // holds the project scripts the host registered for its path.
+    // holds what the host registered for its path (or its folder).
     public static class Resources
     {
         internal static readonly Dictionary<string, Object> cache = new Dictionary<string, Object>();
@@ -103,7 +103,7 @@ namespace UnityEngine
             Object o;
             if (cache.TryGetValue(key, out o) && o) return o;
             o = cache[key] = Blank(path.Substring(path.LastIndexOf('/') + 1), systemTypeInstance);
-            if (o is GameObject) foreach (Type t in EngineHost.PrefabScripts(path)) ((GameObject)o).AddComponent(t);
+            if (o is GameObject) EngineHost.BuildPrefab(path, (GameObject)o);
             return o;
         }
         public static T Load<T>(string path) where T : Object { return (T)Load(path, typeof(T)); }

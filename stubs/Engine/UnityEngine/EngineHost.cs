@@ -16,7 +16,7 @@ namespace UnityEngine
         static readonly List<Coroutine> coroutines = new List<Coroutine>();
         static readonly List<DestroyEntry> destroyQueue = new List<DestroyEntry>();
         static readonly Dictionary<string, List<KeyValuePair<string, Type[]>>> rosters = new Dictionary<string, List<KeyValuePair<string, Type[]>>>();
-        static readonly Dictionary<string, Type[]> prefabs = new Dictionary<string, Type[]>();
+        static readonly Dictionary<string, Action<GameObject>> prefabs = new Dictionary<string, Action<GameObject>>();
         static string pendingLevel;
         static AsyncOperation pendingOp;
         static bool inFrame, loading;
@@ -34,9 +34,26 @@ namespace UnityEngine
             list.Add(new KeyValuePair<string, Type[]>(objectPath, scripts));
         }
 
-        /// <summary>The project scripts a prefab carries: Resources.Load(path) gives a blank holding them.</summary>
-        public static void RegisterPrefab(string path, params Type[] scripts) { prefabs[path] = scripts; }
-        internal static Type[] PrefabScripts(string path) { Type[] s; return prefabs.TryGetValue(path, out s) ? s : Type.EmptyTypes; }
+        /// <summary>What a prefab holds: Resources.Load(path) gives a blank that build fills (its project
+        /// scripts, tags, child points); a path ending in "*" stands for every path it begins (the longest wins).</summary>
+        public static void RegisterPrefab(string path, Action<GameObject> build) { prefabs[path] = build; }
+        // Objects made while a prefab is built are the prefab's own: assets, not scene objects.
+        internal static bool BuildingPrefab;
+        internal static void BuildPrefab(string path, GameObject prefab)
+        {
+            Action<GameObject> build;
+            if (!prefabs.TryGetValue(path, out build))
+            {
+                string rule = "";
+                foreach (string key in prefabs.Keys)
+                    if (key.EndsWith("*") && path.StartsWith(key.TrimEnd('*')) && key.Length > rule.Length) rule = key;
+                if (rule.Length == 0) return;
+                build = prefabs[rule];
+            }
+            BuildingPrefab = true;
+            try { build(prefab); }
+            finally { BuildingPrefab = false; }
+        }
 
         /// <summary>Holds the device at a tilt, as the player would (Input.acceleration).</summary>
         public static void SetAcceleration(Vector3 value) { Input.accelerationValue = value; }

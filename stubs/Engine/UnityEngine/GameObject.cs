@@ -17,7 +17,7 @@ namespace UnityEngine
 
         public string tag = "Untagged";
 
-        public GameObject(string name) : this(name, true) { }
+        public GameObject(string name) : this(name, !EngineHost.BuildingPrefab) { }
         // A scene object is registered at once; otherwise it is an asset-like blank (prefab, placeholder).
         internal GameObject(string name, bool scene)
         {
