@@ -97,8 +97,7 @@ public class RunFlowTests : EngineTest
 	public void Follower_ShowsItsEventIconOnTheHud()
 	{
 		EnterRun();
-		GameObject player = new GameObject("player") { tag = "Player" };
-		RunTests.Spawn("item/item-a-none-event").SendMessage("OnTriggerEnter", Add<BoxCollider>(player));
+		RunTests.Spawn("item/item-a-none-event").SendMessage("OnTriggerEnter", RunTests.PlayerCollider());
 		Assert.True(hud.icnEvent.activeSelf);
 		Assert.Equal("icon_event_0" + gui.GetStoryGID(), hud.icnEvent.GetComponent<UISprite>().spriteName);
 		EngineHost.RunFor(3.1f);
@@ -130,8 +129,7 @@ public class RunFlowTests : EngineTest
 		gui.AdjustMoney(1000);
 		gui.SetINNGID(3040);
 		GameObject inn = RunTests.Spawn(InnStreet);
-		GameObject player = new GameObject("player") { tag = "Player" };
-		inn.SendMessage("OnTriggerEnter", Add<BoxCollider>(player));
+		inn.SendMessage("OnTriggerEnter", RunTests.PlayerCollider());
 
 		Assert.Equal(10000770, gui.GetMoney());
 		Assert.Equal(65, gui.GetBootEnergy());
@@ -163,8 +161,7 @@ public class RunFlowTests : EngineTest
 		gui.SetGoldbag(100000, 1f);
 		gui.AdjustMoney(1000);
 		gui.SetINNGID(3049);
-		GameObject player = new GameObject("player") { tag = "Player" };
-		RunTests.Spawn(InnStreet).SendMessage("OnTriggerEnter", Add<BoxCollider>(player));
+		RunTests.Spawn(InnStreet).SendMessage("OnTriggerEnter", RunTests.PlayerCollider());
 		Assert.Equal(10000950, gui.GetMoney());
 		Assert.Equal(GameStage.Loading, main.GetStageIndex());
 		Assert.False(main.IsGamePass());

@@ -60,7 +60,7 @@ public class RunTests : EngineTest
 		for (int i = 0; i < 600 && main.GetStageIndex() != GameStage.Run; i++) EngineHost.Frame();
 	}
 
-	static Collider PlayerCollider() { return (Collider)GameObject.Find("AvatorBone").GetComponent(typeof(BoxCollider)); }
+	internal static Collider PlayerCollider() { return (Collider)GameObject.Find("AvatorBone").GetComponent(typeof(BoxCollider)); }
 
 	internal static GameObject Spawn(string path) { return (GameObject)UnityEngine.Object.Instantiate(Resources.Load(path)); }
 
