@@ -369,7 +369,8 @@ box/box_Skill_Lv[1-3]: BoxScript
         }
 
         // A street's points: a row of waypoints 10 units apart, each taking an item or a block, and its
-        // enter and exit points at the ends. The job street holds the inn (StreetINNScript).
+        // enter and exit points at the ends. The job street holds the inn (StreetINNScript), a broken road or
+        // a fall trap its gap (WayBreakScript).
         static void Street(GameObject street)
         {
             WayPointScript way = (WayPointScript)street.GetComponent(typeof(WayPointScript));
@@ -384,6 +385,7 @@ box/box_Skill_Lv[1-3]: BoxScript
             way.g_EnterPoints = Point(street, "EnterPoint", 0);
             way.g_ExitPoints = Point(street, "ExitPoint", 120);
             if (street.name.Contains("wayinn")) street.AddComponent(typeof(StreetINNScript));
+            if (street.name.Contains("-break") || street.name.Contains("-falltrap")) street.AddComponent(typeof(WayBreakScript));
         }
 
         static Transform Point(GameObject street, string name, float z)
