@@ -91,7 +91,7 @@ namespace UnityEngine
     }
 
     // Assets are blanks named after their path (the last part of it), one per path and type; a prefab
-    // holds what the host registered for its path (or its folder).
+    // holds what the host registered for its path (or for a "*" rule the path begins with).
     public static class Resources
     {
         internal static readonly Dictionary<string, Object> cache = new Dictionary<string, Object>();
