@@ -59,6 +59,7 @@ namespace GameCloudNetwork
           case eFieldType.SHORT_ARRAY:
             valueLen = Utilities.GetShortNTH(buffer , ref offset);
             DATA_SHORT_ARRAY shArray = m_args[i] as DATA_SHORT_ARRAY;
+            shArray.Value = null;
             if(valueLen > 0)
             {
               shArray.Value = new short[valueLen]; 
@@ -69,6 +70,7 @@ namespace GameCloudNetwork
           case eFieldType.BYTE_ARRAY:
             valueLen = Utilities.GetShortNTH(buffer , ref offset);
             DATA_BYTE_ARRAY byteArray = m_args[i] as DATA_BYTE_ARRAY;
+            byteArray.Value = null;
             if(valueLen > 0)
             {
               byteArray.Value = new byte[valueLen]; 
@@ -79,6 +81,7 @@ namespace GameCloudNetwork
           case eFieldType.BINARY:
             valueLen = Utilities.GetShortNTH(buffer , ref offset);
             DATA_BINARY binary = m_args[i] as DATA_BINARY;
+            binary.Value = null;
             if(valueLen > 0)
             {
               binary.Value = new byte[valueLen]; 
@@ -89,6 +92,7 @@ namespace GameCloudNetwork
           case eFieldType.BUFFER:
             valueLen = Utilities.GetShortNTH(buffer , ref offset);
             DATA_BUFFER buffer1 = m_args[i] as DATA_BUFFER;
+            buffer1.Value = null;
             if(valueLen > 0)
             {
               buffer1.Value = new byte[valueLen]; 
