@@ -55,12 +55,11 @@ public class BonusScript : MonoBehaviour {
         string strNow = now.ToString();
         string beforeTime = GetBonusDataTime();
         System.DateTime dBefore = System.Convert.ToDateTime(beforeTime);
-        // The elapsed time is measured in full ticks, not calendar days, so the gap check below
-        // depends on the time of day as well as the date.
+        // The gap check below counts calendar days, so the time of day does not matter.
         System.TimeSpan ts = new System.TimeSpan(now.Ticks - dBefore.Ticks);
-        // Convert.ToInt32 rounds to the nearest day. For example, 1.6 days becomes 2, which is
-        // over the limit and resets the streak.
-        int iTotalDays = System.Convert.ToInt32(ts.TotalDays);
+        // A claim on the next calendar date gives 1, and any later date is over the limit and
+        // resets the streak.
+        int iTotalDays = (now.Date - dBefore.Date).Days;
         if (iTotalDays > 1)
         {
             // A gap of more than one day restarts the cycle at day 0. The reward is still granted,
@@ -71,7 +70,7 @@ public class BonusScript : MonoBehaviour {
         }
         else
         {
-            // Within the rounded limit, the reward is granted only when the calendar date has
+            // Within the limit, the reward is granted only when the calendar date has
             // moved forward by exactly one day. A second launch on the same day gets nothing.
             if ((now.Date - dBefore.Date).Days == 1)
             {
