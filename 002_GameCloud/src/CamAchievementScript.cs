@@ -113,6 +113,8 @@ public class CamAchievementScript : MonoBehaviour {
             // 抓陣列長度
             j = gEventList.Count;
 
+            uilabAchievement.text = "";
+
             getEvent = true;
         }
 
