@@ -188,10 +188,10 @@ public class CamAppCloudScript : MonoBehaviour {
     	tmpText.Add(tmpNum , storeWeaponScript.GetWeaponIcon(tmpNum));
     	
     	tmpNum = int.Parse(flag2);
-    	tmpText.Add(tmpNum , storeWeaponScript.GetWeaponIcon(tmpNum));
+    	tmpText[tmpNum] = storeWeaponScript.GetWeaponIcon(tmpNum);
     	
     	tmpNum = int.Parse(flag3);
-    	tmpText.Add(tmpNum , storeWeaponScript.GetWeaponIcon(tmpNum));
+    	tmpText[tmpNum] = storeWeaponScript.GetWeaponIcon(tmpNum);
     	
     	storeDataScript.UserWeaponList = tmpText;
     	CamMainScript.UpdateWeaponData();
@@ -205,7 +205,7 @@ public class CamAppCloudScript : MonoBehaviour {
     	tmpText.Add(tmpNum , storeArmorScript.GetArmorIcon(tmpNum));
     	
     	tmpNum = int.Parse(flag2);
-    	tmpText.Add(tmpNum , storeArmorScript.GetArmorIcon(tmpNum));
+    	tmpText[tmpNum] = storeArmorScript.GetArmorIcon(tmpNum);
     	
     	storeDataScript.UserEquipList = tmpText;
     	CamMainScript.UpdateArmorData();
