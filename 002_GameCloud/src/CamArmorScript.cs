@@ -94,6 +94,7 @@ public class CamArmorScript : MonoBehaviour {
 		
 		FileStream fs = new FileStream(sefilename, FileMode.Open, FileAccess.ReadWrite);
 		BinaryReader br = new BinaryReader(fs);
+		try {
 		// The first int is a format tag: 2014 records are (base GID, owned level count, count);
 		// 2013 records hold one GID each. Any other tag reads nothing after the count.
 		int fileVersion = br.ReadInt32();
@@ -129,9 +130,11 @@ public class CamArmorScript : MonoBehaviour {
 			}
 		}
 		
+		} finally {
 		//out reader
 		br.Close();
 		fs.Close();
+		}
 	}
 
 	public void WritePlayerStoreData(){
@@ -413,6 +416,7 @@ public class CamArmorScript : MonoBehaviour {
 			storebkScript.SetBtnBuyEnabled( false );
 			storebkScript.SetExchangeBuyEnabled( false );
 			storebkScript.SetBtnChargeEnabled( false );
+			storebkScript.SetBtnMergeEnabled( false );
 			return;
 		}
 		//合成模式
