@@ -275,10 +275,10 @@ public class CamHairStyleScript : MonoBehaviour {
     void SetPlayerEquip(int idx)
     {
         // Rewrites only the hair parts (2 and 3) of the avatar code and keeps the first two. The
-        // saved code must have at least two parts.
+        // first part is always present; a missing second part is left empty.
         string avatorCode = PlayerPrefs.GetString("UserAvatorCode");
         string[] strArray = avatorCode.Split('-');
-        avatorCode = strArray[0] + "-" + strArray[1];
+        avatorCode = strArray[0] + "-" + (strArray.Length > 1 ? strArray[1] : "");
         avatorCode = avatorCode + "-" + _dataScript.GetHairStyleSN(idx);
         avatorCode = avatorCode + "-" + _dataScript.GetHairStyleTex(idx);
         PlayerPrefs.SetString("UserAvatorCode", avatorCode);
