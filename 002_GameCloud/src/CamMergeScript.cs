@@ -582,9 +582,9 @@ public class CamMergeScript : MonoBehaviour {
 		else
 		{
 			_MergeGID = iNextGID;
-			// Only the plane is rebuilt; the slot list stays as it was, with the counts already
-			// written.
+			// The plane and the slot list are rebuilt from the counts already written.
 			InitialMergePlane();
+			InitialMergeList();
 		}
 	}
 
