@@ -185,8 +185,7 @@ public class CamQuestScript : MonoBehaviour
 	}
     
     /// <summary>
-    /// This also runs DrawList(1) without clearing AdvListGO, so showing the screen again adds a
-    /// second set of adventure rows.
+    /// Showing the screen selects the adventure tab, which builds its rows only the first time.
     /// </summary>
     public void showUI(bool show)
     {
@@ -194,7 +193,7 @@ public class CamQuestScript : MonoBehaviour
         	  this.gameObject.active = show;
 		  BtnGO.SetActiveRecursively(show);
 		  if(show) {
-		  	DrawList(1);
+		  	BtnSelect("BtnAdv");
 			ShowMoneyBadge();
 		  }
 		  icnAdvNew.active = false;
@@ -265,11 +264,10 @@ public class CamQuestScript : MonoBehaviour
 		labCoin.GetComponent<UILabel>().text = "0";
 		labBadge.GetComponent<UILabel>().text = "0";
 		
-		// "-1" means no pending list was ever saved. Start then returns early and no tab is
-		// selected.
+		// "-1" means no pending list was ever saved. It is then treated as an empty list.
 		achListGID = PlayerPrefs.GetString("RunPG_playerAchListGID", "-1");
 		if(achListGID == "-1")
-			return;
+			achListGID = "";
 		char[] tmpD = {','};		
 		string[] tmpStrList = achListGID.Split(tmpD);
 		// Empty pieces are skipped because SaveAchListGID ends the string with a comma, so "3,8,"
