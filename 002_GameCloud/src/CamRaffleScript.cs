@@ -377,7 +377,9 @@ public class CamRaffleScript : MonoBehaviour {
 			// Each OK press draws and writes one more prize until the remaining count reaches
 			// zero; only then does the dialog close.
 			if(PrizeCount>0){
-				WritePrize(GetPrize());
+				int PrizeGID = GetPrize();
+				if (PrizeGID != 0)
+					WritePrize(PrizeGID);
 				PrizeCount--;
 			}
 			else{
