@@ -106,8 +106,8 @@ public class CamRewardScript : MonoBehaviour {
 	
 	void UserData()
 	{
-		// getReward stops the run's earnings from being added twice, but it is set only after the
-		// name check passes.
+		// getReward stops the run's earnings from being added twice, and it is set once the
+		// in-memory money has been updated.
 		if(getReward)
 			return;
 		
@@ -137,6 +137,7 @@ public class CamRewardScript : MonoBehaviour {
 		
 		//save to user
 		pUserDataScript.PlayerMoney = rankScore.ToString();
+		getReward = true;
 		Debug.Log("user money:"+rankScore);
 		
 		string name = pUserDataScript.PlayerName;
