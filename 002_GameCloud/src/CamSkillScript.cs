@@ -165,8 +165,6 @@ public class CamSkillScript : MonoBehaviour
 						baseGID	= fileScript.GetNextLevelSkillGID(baseGID);
 					}
 					
-					// This passes the format id, not a skill GID.
-					dataScript.BuySkill(id);
 				}
 			}
 			br.Close();
