@@ -199,12 +199,11 @@ public class CamStoreMainScript : MonoBehaviour
 			m_AppCloudScript = m_CloudCameraObj.GetComponent<CamStoreAppCloudScript>();
 		
 		// The network object is looked up by name only when the inspector left it empty.
-		// m_AppScript is filled only on this path.
-		if( m_AppCloudObj == null ) {
+		// m_AppScript is filled from whichever network object is found.
+		if( m_AppCloudObj == null )
 			m_AppCloudObj = GameObject.Find("_netObj_");
-			if( m_AppCloudObj != null )
-				m_AppScript = m_AppCloudObj.GetComponent<AppDaemon>();
-		}
+		if( m_AppCloudObj != null )
+			m_AppScript = m_AppCloudObj.GetComponent<AppDaemon>();
 
 		if( m_FreeBadgeScript == null ) 
 			m_FreeBadgeScript = m_FreeBadgeObj.GetComponent<CamFreeBadgeScript>();
@@ -284,8 +283,8 @@ public class CamStoreMainScript : MonoBehaviour
 			if( m_CloudCameraObj == null ) return;
 			if( m_AppCloudScript == null ) return;
 
-			// m_AppScript is only assigned in Start when "_netObj_" is found there. This branch
-			// relies on that object existing in the scene.
+			// m_AppScript is only assigned in Start when a network object is set or found. This
+			// branch relies on that object existing in the scene.
 			if( m_AppScript.CanConnect == false ) {
 				m_AppCloudScript.OpenPopupUI( "無法連上伺服器，請檢查網路後再次嘗試。", 0, 22 );
 				return;
@@ -724,11 +723,15 @@ public class CamStoreMainScript : MonoBehaviour
 			return;	// other panel no this button
 		}
 		// A GID of 0 means the player owns nothing to merge, so the merge page is not opened.
-		if( gid == 0 ) 		// zero means the player have no item
+		if( gid == 0 ) { 		// zero means the player have no item
+			Back2StorePage();
 			return;
+		}
 
-		if( m_MergeScript == null ) 
+		if( m_MergeScript == null ) {
+			Back2StorePage();
 			return;
+		}
 
 		m_MergeScript.SetMergeGID(gid);
 		// ButtonEvent sets m_ListName to "BtnMerge". That value is what later routes "btnBack" to
