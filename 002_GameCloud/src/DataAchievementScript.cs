@@ -103,7 +103,7 @@ public class DataAchievementScript : MonoBehaviour {
 		AddAchievementAdventure(1406, "勇者 200 歲!!", "550", string.Empty, string.Empty, "A0005", 200);
 		AddAchievementAdventure(1407, "勇者 300 歲!!", "650", string.Empty, string.Empty, "A0005", 300);
 		AddAchievementAdventure(1408, "勇者 400 歲!!", "750", string.Empty, string.Empty, "A0005", 400);
-		AddAchievementAdventure(1409, "勇者 500 歲!!", "850", string.Empty, string.Empty, "A0005", 850);
+		AddAchievementAdventure(1409, "勇者 500 歲!!", "850", string.Empty, string.Empty, "A0005", 500);
 		achCompleteList.Add("A0005", 850);
 		gidToAchList.Add("A0005", 1401);
 
@@ -516,7 +516,7 @@ public class DataAchievementScript : MonoBehaviour {
 			// 已經在過關階段中
 			if (QueryAchievementGID(idx + 1))
 			{
-				CalculationAchAdvTimes(idx+1, gid, times, true);
+				CalculationAchAdvTimes(idx+1, gid, times, flag);
 				return;
 			}
 			
@@ -557,7 +557,7 @@ public class DataAchievementScript : MonoBehaviour {
 
 		if (QueryAchievementGID(idx + 1))
 		{
-			CalculationAchAdvTimes(idx+1, gid, times, true);
+			CalculationAchAdvTimes(idx+1, gid, times, flag);
 		}
 
 	}
@@ -747,11 +747,14 @@ public class DataAchievementScript : MonoBehaviour {
 			if (string.Equals (iGID.ToString(), sMyList[i]))
 				continue;
 			
-			if (i != 0)
+			if (sAdd.Length > 0)
 				sAdd += ",";
 			sAdd += sMyList[i];
 		}  
-		
+		if (sAdd.Length < 1)
+			ClearAchievementData ();
+		else
+			SetAchievementData (sAdd);
 	}
 	
 	// Delete whole achievement data in file
@@ -876,11 +879,14 @@ public class DataAchievementScript : MonoBehaviour {
 			if (string.Equals (iGID.ToString(), sMyList[i]))
 				continue;
 			
-			if (i != 0)
+			if (sAdd.Length > 0)
 				sAdd += ",";
 			sAdd += sMyList[i];
 		}  
-		
+		if (sAdd.Length < 1)
+			ClearAchievementCompleteData ();
+		else
+			SetAchievementCompleteData (sAdd);
 	}
 	
 	// Delete whole achievement data in file
