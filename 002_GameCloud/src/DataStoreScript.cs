@@ -159,7 +159,7 @@ public class DataStoreScript : MonoBehaviour {
 			newStream+=tBaseGID.ToString();
 			newStream+=":";
 			
-			if(1<=itemS.Length)
+			if(itemS.Length<=1)
 			{
 			    tLev=GetWeaponLevel(tGID);
 			    newStream+=tLev.ToString();
@@ -175,7 +175,7 @@ public class DataStoreScript : MonoBehaviour {
 			if(tBaseGID==iGID)
 			{
 			   bFind=true;
-			   if(2<=itemS.Length)
+			   if(itemS.Length<=2)
 			   {
 				   newStream+="1";
 			   }
@@ -188,7 +188,7 @@ public class DataStoreScript : MonoBehaviour {
 			}
 			else
 			{
-				if(2<=itemS.Length)
+				if(itemS.Length<=2)
 				{
 					newStream+="0";
 				}
@@ -390,7 +390,7 @@ public class DataStoreScript : MonoBehaviour {
 			newStream+=tBaseGID.ToString();
 			newStream+=":";
 			
-			if(1<=itemS.Length)
+			if(itemS.Length<=1)
 			{
 			    tLev=GetArmorLevel(tGID);
 			    newStream+=tLev.ToString();
@@ -406,7 +406,7 @@ public class DataStoreScript : MonoBehaviour {
 			if(tBaseGID==iGID)
 			{
 			   bFind=true;
-			   if(2<=itemS.Length)
+			   if(itemS.Length<=2)
 			   {
 				   newStream+="1";
 			   }
@@ -419,7 +419,7 @@ public class DataStoreScript : MonoBehaviour {
 			}
 			else
 			{
-				if(2<=itemS.Length)
+				if(itemS.Length<=2)
 				{
 					newStream+="0";
 				}
@@ -908,7 +908,7 @@ public class DataStoreScript : MonoBehaviour {
 			newStream+=tBaseGID.ToString();
 			newStream+=":";
 			
-			if(1<=itemS.Length)
+			if(itemS.Length<=1)
 			{
 			    tLev=GetSkillLevel(tGID);
 			    newStream+=tLev.ToString();
@@ -924,7 +924,7 @@ public class DataStoreScript : MonoBehaviour {
 			if(tBaseGID==iGID)
 			{
 			   bFind=true;
-			   if(2<=itemS.Length)
+			   if(itemS.Length<=2)
 			   {
 				   newStream+="1";
 			   }
@@ -937,7 +937,7 @@ public class DataStoreScript : MonoBehaviour {
 			}
 			else
 			{
-				if(2<=itemS.Length)
+				if(itemS.Length<=2)
 				{
 					newStream+="0";
 				}
