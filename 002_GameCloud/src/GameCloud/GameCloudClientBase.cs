@@ -1080,13 +1080,16 @@ namespace GameCloud
 		
         /// <summary>
         /// Same as OnResponseToAppChallenge, except that the opt reply is routed to the
-        /// before-login handler. On failure it only logs and does not disconnect.
+        /// before-login handler. On failure it also disconnects.
         /// </summary>
         void OnResponseToAppChallengeBeforeLogin(MudDataMixedArray result, MudDataMixedArray args)
         {
             OutputCurrentTime();
             if (CheckError(result))
+            {
+				Disconnect(true);
                 return;
+            }
 
             String strChallenge = result.GetValueAsString(1);
 			String strResponse = computeResponse(strChallenge);
@@ -2606,6 +2609,7 @@ namespace GameCloud
 			m_instantAccount = account;
 			m_instantPassword = password;
 			m_bInstantPlay = true;
+			m_bFacebookPlay = false;
 			SendAppLogin(account, password, 0);
         }
 
