@@ -55,6 +55,7 @@ public class BundleScript : MonoBehaviour
 			Debug.Log("assetBundle.m_AssetBundle = null ");		
 			g_Msg.Add("file = " + assetBundleName + "isn't exist");
 			g_AssetBundleTable.Remove(assetBundleName);				
+			yield break;
 		}		
 		
 		// A new bundle begins unused, with no references, so Update will expire it if nothing asks
