@@ -360,9 +360,9 @@ public class StreetSelectScript : UnityEngine.MonoBehaviour
 			string josStreetName = null;
 			if (this.g_ActData.isRandomStreet)
 			{
-				// The int Range excludes its upper bound, so with this bound the last street in
-				// StreetName is never picked at random.
-				this.g_StreetIndx = UnityEngine.Random.Range(0, this.g_ActData.StreetName.Length - 1);
+				// The int Range excludes its upper bound, so any street in StreetName can be
+				// picked at random.
+				this.g_StreetIndx = UnityEngine.Random.Range(0, this.g_ActData.StreetName.Length);
 				josStreetName = this.g_ActData.StreetName[this.g_StreetIndx];
 			}
 			else
@@ -447,13 +447,12 @@ public class StreetSelectScript : UnityEngine.MonoBehaviour
 			{
 				int num3 = 0;
 				// Keeps ProbList[num] <= randValue < ProbList[num2] until the two are next to each
-				// other; an exact hit on a total moves both ends there, so the loop exits.
+				// other; an exact hit on a total moves the lower end there.
 				while (1 < num2 - num)
 				{
 					num3 = (num2 + num) / 2;
 					if (randValue == ProbList[num3])
 					{
-						num2 = num3;
 						num = num3;
 					}
 					else if (randValue < ProbList[num3])
