@@ -469,7 +469,7 @@ public class runGUI : MonoBehaviour {
         aAge = 0;
         aMobs = 0;
         aBoss = 0;
-        aHit =0;
+        aHit =1000;
         aWeaponGID = 0;
         aAvatorCode = string.Empty;
         //--collect word---
@@ -503,6 +503,7 @@ public class runGUI : MonoBehaviour {
             return;
         }
         ShakeProcess();
+        CheckShoes();
         ShoesTime();
         ShoesBonus();
         
@@ -694,16 +695,13 @@ public class runGUI : MonoBehaviour {
     }
     
     public void OpenShake() {
-        // When a shake starts fresh, a new random offset is chosen first. Calling again mid-shake
-        // only extends the duration and keeps the offset and its undo step paired.
-        if(cameraShakeElapsed <= 0){
-            cameraRecover = false;
-        }
+        // A pending undo step is kept, so the next frame takes the last offset back before a new
+        // random offset is chosen. Calling again mid-shake only extends the duration.
         cameraShakeElapsed = cameraShakeTime;
     }
     
     private void ShakeProcess(){
-        if(cameraShakeElapsed <= 0){
+        if(cameraShakeElapsed <= 0 && !cameraRecover){
             return;
         }
         cameraShakeElapsed -= Time.deltaTime;
@@ -1081,8 +1079,7 @@ public class runGUI : MonoBehaviour {
                 break;
             case 5:
                 // For type 5, CheckWantedComplete compares this value with the player level, which
-                // starts at 0. An offset of 1000 would need level 1000 or higher.
-                wantedTarget += 1000;
+                // starts at 0. CamWantedScript already counts the current level into the target.
                 break;
             //Rush
             case 999:
