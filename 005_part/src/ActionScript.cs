@@ -132,10 +132,10 @@ public class ActionScript : MonoBehaviour
 			// Both jump entries start a rise of g_playerJumpHigh from the current height, e.g. 4 +
 			// 10 = 14, then descend via jump-down.
 			case "jump-second":		case "jump-up":
-				g_isJumpable = false;
+				if( g_playerAction == "jump-second" )
+					g_isJumpable = false;
 
 				g_isActionJump = true;
-				g_playerAction = "jump-second";
 				g_playerPrepareAction = "jump-down";
 
 				g_playerFromHigh = g_playerCurHigh;
