@@ -64,7 +64,7 @@ public class AudioScript : MonoBehaviour
 				_AudioSourceList[_dstAudioIndx].volume = (1.0f-_AudioFadeOutTime)*_AudioVolume;
 		}
 		// Self Check...
-		if( !_AudioSourceList[_dstAudioIndx].isPlaying ){
+		if( (0 <= _dstAudioIndx) && (_dstAudioIndx < _AudioSourceList.Length) && !_AudioSourceList[_dstAudioIndx].isPlaying ){
 			_AudioSourceList[_dstAudioIndx].Play();
 			if( _dstAudioIndx == 1 )
 				_AudioSourceList[_dstAudioIndx].pitch = _AudioSourceList[_dstAudioIndx].pitch + 0.03f;
