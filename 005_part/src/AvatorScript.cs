@@ -282,6 +282,8 @@ public class AvatorScript : UnityEngine.MonoBehaviour
         partData.m_MeshName = weaponName;
         partData.m_PartObj = g_ResourceScript.LoadResourceAsGameObject(weaponName);
 
+        if (partData.m_PartObj == null) return;
+
         AddAvatorPart(partName, partData);
         SetWeaponVisibled(partData.m_PartObj, g_WeaponPosHandR);
         SetWeaponMaterial(partName, meshSerial, texIndex);
