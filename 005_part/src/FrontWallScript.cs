@@ -237,7 +237,8 @@ public partial class FrontWallScript : MonoBehaviour
         // still matches the old slot 0.
         if (g_MainScript.GetGameMode() == GameMode.Bike)
         {
-            if (g_bossState.m_OnStreet == g_StreetList[0])
+            if (g_bossState != null && g_BossObj != null &&
+                g_bossState.m_OnStreet == g_StreetList[0])
                 OnBossShiftStreet();
         }
         else if (g_MainScript.GetGameMode() == GameMode.Rush)
@@ -855,9 +856,9 @@ public partial class FrontWallScript : MonoBehaviour
         if(g_AvatorScript)
             iItemPro += g_AvatorScript.GetAtkPropertyItemProb();
 
-        // Returns when the roll is below iItemPro. An item is thrown only on rolls of iItemPro or
-        // more, so with no bonus it drops half the time.
-        if (UnityEngine.Random.Range(0, 100) < iItemPro)
+        // Returns when the roll is iItemPro or more. An item is thrown only on rolls below
+        // iItemPro, so with no bonus it drops half the time.
+        if (UnityEngine.Random.Range(0, 100) >= iItemPro)
             return;
 
         string throwItemName = g_StreetSelectScript.GetItemObj();
