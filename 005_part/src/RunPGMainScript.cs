@@ -925,9 +925,9 @@ using UnityScript.Lang;
 				g_finalmovSpeedUp += 2.4f;
 			}	
 			else if(g_GameMode == GameMode.Bike){
-				// In bike mode this assigns rather than adds, so the speed is just this frame's
-				// throttle times velocity times deltaTime.
-				g_finalmovSpeedUp = Input.GetAxis("Vertical")*g_bikeVelocity*Time.deltaTime;
+				// In bike mode this adds throttle times velocity times deltaTime each frame, so
+				// the speed accumulates while the throttle is held.
+				g_finalmovSpeedUp += Input.GetAxis("Vertical")*g_bikeVelocity*Time.deltaTime;
 			}
 		}
 		
