@@ -337,6 +337,7 @@ public class WayPointScript : MonoBehaviour
                         awardObj = g_ResourceScript.LoadResourceAsGameObject(text);
                         if (!(awardObj))
                         {
+                            break;
                         }
                         else
                         {
