@@ -88,6 +88,7 @@ public class CamItemScript : MonoBehaviour {
 
         FileStream fs = new FileStream(path, FileMode.Open, FileAccess.ReadWrite);
         BinaryReader br = new BinaryReader(fs);
+        try {
 
         int headerInfo = br.ReadInt32();
         // A file without the 2013 header is ignored, leaving nothing bought from it.
@@ -111,8 +112,10 @@ public class CamItemScript : MonoBehaviour {
             dataScript.BuyItems(uGID);
         }
 
+        } finally {
         br.Close();
         fs.Close();
+        }
     }
 
     void WritePlayerStoreData()

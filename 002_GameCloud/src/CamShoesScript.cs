@@ -118,6 +118,7 @@ public class CamShoesScript : MonoBehaviour {
 		// File layout is an int32 marker 2013, then an int32 count, then that many int32 shoe ids.
 		FileStream fileData = new FileStream(fileName, FileMode.Open, FileAccess.ReadWrite);
 		BinaryReader reader = new BinaryReader(fileData);
+		try {
     
 		int tableHeader = reader.ReadInt32();
 
@@ -137,8 +138,10 @@ public class CamShoesScript : MonoBehaviour {
 			dataScript.BuyShoes(tableHeader);
 		}
 
+		} finally {
 		reader.Close();
 		fileData.Close();
+		}
     }
 
 	private void WritePlayerStoreData()

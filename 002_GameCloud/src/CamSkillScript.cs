@@ -134,6 +134,7 @@ public class CamSkillScript : MonoBehaviour
 			//讀取玩家遊戲紀錄
 			FileStream fs			= new FileStream(path, FileMode.Open, FileAccess.ReadWrite);
 			BinaryReader br 		= new BinaryReader(fs);
+			try {
 			int id					= br.ReadInt32();
 			int i					= br.ReadInt32();
 			//舊版檔案格式
@@ -167,8 +168,10 @@ public class CamSkillScript : MonoBehaviour
 					
 				}
 			}
+			} finally {
 			br.Close();
 			fs.Close();
+			}
 		}
 	}
 	

@@ -104,6 +104,7 @@ public class CamStoreScript : MonoBehaviour
         // version is ignored and nothing is loaded.
         FileStream uStream	= new FileStream(uFilePath, FileMode.Open, FileAccess.ReadWrite);
         BinaryReader uReader = new BinaryReader(uStream);
+        try {
         int tVersion = uReader.ReadInt32();
         int ct = uReader.ReadInt32();
         if (2014 == tVersion)
@@ -140,8 +141,10 @@ public class CamStoreScript : MonoBehaviour
                 dataScript.BuyWeapon(gid);
             }
         }
+        } finally {
         uReader.Close();
         uStream.Close();
+        }
     }
 
     public void WritePlayerStoreData()
@@ -399,13 +402,14 @@ public class CamStoreScript : MonoBehaviour
         // The equip button uses the mark on the tile, which covers any level of the same base.
         SetWeaponEquipable( weaponGID[idx], ImgEquip[idx].activeSelf );
 
-        // A level-1 weapon that is offered is not owned yet. Coin, bonus and charge buttons are
-        // all disabled for it, and the merge button keeps its previous state.
+        // A level-1 weapon that is offered is not owned yet. Coin, bonus, charge and merge buttons
+        // are all disabled for it.
         if (fileScript.GetWeaponLevel(weaponGID[idx]) == 1)
         {
             storebkScript.SetBtnBuyEnabled(false);
             storebkScript.SetExchangeBuyEnabled(false);
             storebkScript.SetBtnChargeEnabled(false);
+            storebkScript.SetBtnMergeEnabled(false);
             return;
         }
         // An unbought level with a merge entry is obtained only by merging, so the purchase

@@ -83,6 +83,7 @@ public class CamSuitScript : MonoBehaviour {
 		fileinfo = null;		
 		FileStream 	inStream = new FileStream(filePath, FileMode.Open, FileAccess.ReadWrite);
 		BinaryReader bReader = new BinaryReader(inStream);
+		try {
 		
 		// The file must begin with the stamp 2013; any other value leaves the file untouched and
 		// loads no purchases, so the owned set stays whatever the data script already holds.
@@ -103,8 +104,10 @@ public class CamSuitScript : MonoBehaviour {
 			dataScript.BuySuit(DataStamp);
 		}	
 		
+		} finally {
 		bReader.Close();
 		inStream.Close();
+		}
     }
     
 	private void WritePlayerStoreData()

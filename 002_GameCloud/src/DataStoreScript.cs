@@ -37,6 +37,7 @@ public class DataStoreScript : MonoBehaviour {
 		 f=null;
 		 FileStream fs=new FileStream(fName,FileMode.Open,FileAccess.ReadWrite);
 		 BinaryReader reader=new BinaryReader(fs);
+		 try {
 		 
 		 int xX=reader.ReadInt32();                                  //商店資料類型標記
 		 int xn=reader.ReadInt32();                                  //商店資料頭資訊
@@ -75,10 +76,11 @@ public class DataStoreScript : MonoBehaviour {
 			// An unknown tag falls back to the starter weapons.
 			rs = "1011:1:0,1021:1:0,1031:1:0";
 		 }
+		 return rs;
+		 } finally {
 		 reader.Close();
 		 fs.Close();
-		 
-		 return rs;
+		 }
 	}
 	
 	 //將以","隔開的字符串保存到本地硬碟上
@@ -273,6 +275,7 @@ public class DataStoreScript : MonoBehaviour {
 		 f=null;
 		 FileStream fs=new FileStream(fName,FileMode.Open,FileAccess.ReadWrite);
 		 BinaryReader reader=new BinaryReader(fs);
+		 try {
 		 
 		 int xX=reader.ReadInt32();                                  //商店資料類型標記
 		 int xn=reader.ReadInt32();                                  //商店資料頭資訊
@@ -311,10 +314,11 @@ public class DataStoreScript : MonoBehaviour {
 		 {
 			rs = "4011:1:0,4111:1:0,4211:1:0";
 		 }
+		 return rs;
+		 } finally {
 		 reader.Close();
 		 fs.Close();
-		 
-		 return rs;
+		 }
 	}
 	
 	//將以","隔開的字符串保存到本地硬碟上
@@ -508,6 +512,7 @@ public class DataStoreScript : MonoBehaviour {
 		 f=null;
 		 FileStream fs=new FileStream(fName,FileMode.Open,FileAccess.ReadWrite);
 		 BinaryReader reader=new BinaryReader(fs);
+		 try {
 		 
 		 int xX=reader.ReadInt32();                                  //商店資料類型標記
 		 if(xX!=2013)
@@ -523,10 +528,11 @@ public class DataStoreScript : MonoBehaviour {
 		   if(xI!=0) rs+=",";
 		   rs+=xX.ToString();
 		 }
+		 return rs;
+		 } finally {
 		 reader.Close();
 		 fs.Close();
-		 
-		 return rs;
+		 }
 	}
 	
 	//將以","隔開的字符串保存到本地硬碟上
@@ -593,6 +599,7 @@ public class DataStoreScript : MonoBehaviour {
 		 f=null;
 		 FileStream fs=new FileStream(fName,FileMode.Open,FileAccess.ReadWrite);
 		 BinaryReader reader=new BinaryReader(fs);
+		 try {
 		 
 		 int xX=reader.ReadInt32();                                  //商店資料類型標記
 		 if(xX!=2013)
@@ -608,10 +615,11 @@ public class DataStoreScript : MonoBehaviour {
 		   if(xI!=0) rs+=",";
 		   rs+=xX.ToString();
 		 }
+		 return rs;
+		 } finally {
 		 reader.Close();
 		 fs.Close();
-		 
-		 return rs;
+		 }
 	}
 	
 	//將以","隔開的字符串保存到本地硬碟上
@@ -678,6 +686,7 @@ public class DataStoreScript : MonoBehaviour {
 		 f=null;
 		 FileStream fs=new FileStream(fName,FileMode.Open,FileAccess.ReadWrite);
 		 BinaryReader reader=new BinaryReader(fs);
+		 try {
 		 
 		 int xX=reader.ReadInt32();                                  //商店資料類型標記
 		 if(xX!=2013)
@@ -693,10 +702,11 @@ public class DataStoreScript : MonoBehaviour {
 		   if(xI!=0) rs+=",";
 		   rs+=xX.ToString();
 		 }
+		 return rs;
+		 } finally {
 		 reader.Close();
 		 fs.Close();
-		 
-		 return rs;
+		 }
 	}
 	
 	//將以","隔開的字符串保存到本地硬碟上
@@ -802,6 +812,7 @@ public class DataStoreScript : MonoBehaviour {
 		 f=null;
 		 FileStream fs=new FileStream(fName,FileMode.Open,FileAccess.ReadWrite);
 		 BinaryReader reader=new BinaryReader(fs);
+		 try {
 		 
 		 int xX=reader.ReadInt32();                                  //商店資料類型標記
 		 int xn=reader.ReadInt32();                                  //商店資料頭資訊
@@ -830,10 +841,11 @@ public class DataStoreScript : MonoBehaviour {
 		 {
 			rs = "0:0:0";
 		 }
+		 return rs;
+		 } finally {
 		 reader.Close();
 		 fs.Close();
-		 
-		 return rs;
+		 }
 	}
 	
 	//將以","隔開的字符串保存到本地硬碟上
