@@ -98,6 +98,12 @@ public class MenuScreenTests : EngineTest
 		Click("QuestUICamera/BtnBack");
 		EngineHost.Frames(3);
 		Assert.Equal("Menu", Application.loadedLevelName);
+
+		PlayerPrefs.DeleteKey("RunPG_playerAchListGID");   // as for a player who never saved a pending list
+		OpenAct("MainUI/BtnQuest", "Quest");
+		quest = Get<CamQuestScript>("QuestUICamera");
+		Assert.NotEqual(0, quest.GridGO.transform.childCount);   // the adventure rows
+		Assert.Equal("220", Label(quest.labCoin));
 	}
 
 	// C10: a run's progress marks every tier it reaches, each once.
@@ -278,9 +284,10 @@ public class MenuScreenTests : EngineTest
 		Assert.Equal("2600", PlayerPrefs.GetString("RunPG_playerMoney"));
 	}
 
-	// C14: a stage's prize of gold (59xx, not a skill) is paid as coins.
+	// C14: a stage's prize of gold (59xx, not a skill) is paid as coins; a skill prize joins the owned
+	// skills, whose levels and copies stay.
 	[Fact]
-	public void StagePrizeOfGoldPaysCoins()
+	public void StagePrizeOfGoldPaysCoinsAndASkillJoinsTheOwnedOnes()
 	{
 		PlayerPrefs.SetString("RunPG_playerMoney", "100");
 		RunPGMainScript main = RunTests.LoadAct("Main", typeof(Act14));	// Act14's prize: 3500 coins
@@ -292,6 +299,15 @@ public class MenuScreenTests : EngineTest
 		Click("GUI/StageBonus/BtnBonus");
 		Assert.Equal("3600", PlayerPrefs.GetString("RunPG_playerMoney"));
 		Assert.DoesNotContain("5984", Get<DataStoreScript>("_storeData_").GetSkillData());
+
+		EngineHost.Reset();
+		main = RunTests.LoadAct("Main", typeof(Act2));	// Act2's prize: skill 5030
+		EngineHost.Frames(2);
+		DataStoreScript store = Get<DataStoreScript>("_storeData_");
+		store.SetSkillData("5010:2:3");	// an owned skill at level 2, with three copies
+		main.GetStreetSelScript().g_BonusObj.SetActive(true);
+		Click("GUI/StageBonus/BtnBonus");
+		Assert.Equal("5010:2:3,5030:1:0", store.GetSkillData());
 	}
 
 	// The menu checks for events each time it opens with no hint due (CamMainUIScript.CheckNewbieMark):

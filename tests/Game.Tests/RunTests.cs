@@ -207,6 +207,12 @@ public class RunTests : EngineTest
 		EngineHost.Frames(4);
 		Assert.False(action.isJump());
 		Assert.True(Math.Abs(main.GetMovPosition().y) < 0.1f);
+
+		action.DoAction();
+		EngineHost.Frames(1);
+		action.DoAction();   // a second press in the air jumps once more from there
+		EngineHost.Frames(2);
+		Assert.True(main.GetMovPosition().y > 15f);
 	}
 
 	[Fact]
