@@ -66,7 +66,7 @@ public class BootSyncTests : EngineTest
 		base.Dispose();
 	}
 
-	// B1 (and issue 8's boot through the start's rosters)
+	// B1 (the boot through the start's rosters)
 	[Fact]
 	public void BootCreatesInstantAccountThenLogsInWithItAndOpensMenu()
 	{

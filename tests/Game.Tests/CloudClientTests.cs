@@ -34,7 +34,7 @@ public class CloudClientTests : CloudTest
 		Until(() => !c.IsSocketConnected());
 	}
 
-	[Fact] // A2, issue 7: challenge/opt handshake and a login that gets a session
+	[Fact] // A2: challenge/opt handshake and a login that gets a session
 	public void LoginGetsSessionAndLogoutQuits()
 	{
 		GameCloudClientBase c = Make<GameCloudClientBase>();
@@ -294,7 +294,7 @@ public class CloudClientTests : CloudTest
 		Assert.Contains("-->Failed:873", Reply(strOnResponseToDevProfileDel));
 	}
 
-	[Fact] // issue 5: the stored setting lands in the client (read before Connect, which zeroes the ids)
+	[Fact] // the stored setting lands in the client (read before Connect, which zeroes the ids)
 	public void StoredServerInfoLandsInTheClient()
 	{
 		PlayerPrefs.SetString("ApplyServerInfo", "{\"Name\":\"Lab\",\"Host\":\"127.0.0.1\",\"Port\":\"9123\",\"AppID\":42,\"AppKey\":\"77\",\"FbAppID\":\"fb-42\",\"FbKeyHash\":\"\"}");
@@ -304,7 +304,7 @@ public class CloudClientTests : CloudTest
 			new object[] { d.ServerName, d.ServerHost, d.ServerPort, d.AppID, d.AppKey, d.FacebookAppID });
 	}
 
-	[Fact] // A12, issue 5: a saved game read back through AppDaemon's own handler into PlayerPrefs
+	[Fact] // A12: a saved game read back through AppDaemon's own handler into PlayerPrefs
 	public void SavedGameDownloadsIntoPlayerPrefs()
 	{
 		Add<PUserData>("_gameData_");

@@ -92,7 +92,7 @@ public class RunFlowTests : EngineTest
 		Assert.False(billboard.enabled);
 	}
 
-	// D8 (issue 12): a story item's follower shows its event icon for 3 s (FllowerScript sends ShowEvent an int).
+	// D8: a story item's follower shows its event icon for 3 s (FllowerScript sends ShowEvent an int).
 	[Fact]
 	public void Follower_ShowsItsEventIconOnTheHud()
 	{
@@ -285,7 +285,7 @@ public class RunFlowTests : EngineTest
 		Assert.False(clearing.clearing2GO.activeSelf);
 	}
 
-	// D11 (issue 6): a finished immortal run's hero is kept by Initial/ShowUI/GodChoice; replay carries it.
+	// D11: a finished immortal run's hero is kept by Initial/ShowUI/GodChoice; replay carries it.
 	[Fact]
 	public void Results_ImmortalRunKeepsTheHeroForReplay()
 	{
@@ -318,7 +318,7 @@ public class RunFlowTests : EngineTest
 		Assert.Equal(3002, gui.GetClassCode());
 	}
 
-	// D11 (issue 16): back to the menu and the next stage, or through the store, keep one set of the
+	// D11: back to the menu and the next stage, or through the store, keep one set of the
 	// kept roots, and nothing throws.
 	[Fact]
 	public void BackToMenuOrStoreThenPlayAgainKeepsOneSetOfRoots()
@@ -352,7 +352,7 @@ public class RunFlowTests : EngineTest
 		Assert.True(gui.GetDistance() > distance);
 	}
 
-	// D11 (issue 16): a cleared stage raises "MajorBossKill", and the stage map opens the next stage.
+	// D11: a cleared stage raises "MajorBossKill", and the stage map opens the next stage.
 	[Fact]
 	public void Results_ClearedStageOpensTheNextOnTheStageMap()
 	{
