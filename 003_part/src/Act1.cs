@@ -15,14 +15,14 @@ public class Act1 : MonoBehaviour
     {
         // The component is looked up by its type name as a string, so renaming ActBase breaks this
         // lookup silently instead of failing at compile time.
-        ActBase component = base.gameObject.GetComponent("ActBase") as ActBase;
+        ActBase actBase = base.gameObject.GetComponent("ActBase") as ActBase;
         // If there is no ActBase on the object, nothing is configured and the stage data keeps
         // whatever values it already had.
-        if (component == null)
+        if (actBase == null)
         {
             return;
         }
-        InitActData(component.ActData);
+        InitActData(actBase.ActData);
     }
 
     /// <summary>

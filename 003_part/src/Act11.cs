@@ -6,12 +6,12 @@ public class Act11 : MonoBehaviour
 {
     public virtual void Awake()
     {
-        ActBase component = base.gameObject.GetComponent("ActBase") as ActBase;
-        if (component == null)
+        ActBase actBase = base.gameObject.GetComponent("ActBase") as ActBase;
+        if (actBase == null)
         {
             return;
         }
-        InitActData(component.ActData);
+        InitActData(actBase.ActData);
     }
 
     public virtual void InitActData(cActBase ActData)

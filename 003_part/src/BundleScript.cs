@@ -72,15 +72,15 @@ public class BundleScript : MonoBehaviour
         if (!(g_AssetBundleTable.ContainsKey( assetBundle))) {
             return;
         }
-		object tmp1 = g_AssetBundleTable[assetBundle];
-		if(! (tmp1 is cAssetBundlePack) ) tmp1 = (cAssetBundlePack)Boo.Lang.Runtime.RuntimeServices.Coerce(tmp1, typeof(cAssetBundlePack));
-        cAssetBundlePack resAssetBundle = (cAssetBundlePack) tmp1;
+		object packObj = g_AssetBundleTable[assetBundle];
+		if(! (packObj is cAssetBundlePack) ) packObj = (cAssetBundlePack)Boo.Lang.Runtime.RuntimeServices.Coerce(packObj, typeof(cAssetBundlePack));
+        cAssetBundlePack resAssetBundle = (cAssetBundlePack) packObj;
 
         if (resAssetBundle.m_Download.isDone) {
             for (int i = 0; i < resAssetBundle.m_Pool.length; i++) {
-				object tmp2 = resAssetBundle.m_Pool[i];
-				if(! (tmp2 is cAssetBundleData) ) tmp2 = (cAssetBundleData)Boo.Lang.Runtime.RuntimeServices.Coerce(tmp2, typeof(cAssetBundleData));
-                cAssetBundleData data = (cAssetBundleData) tmp2;
+				object dataObj = resAssetBundle.m_Pool[i];
+				if(! (dataObj is cAssetBundleData) ) dataObj = (cAssetBundleData)Boo.Lang.Runtime.RuntimeServices.Coerce(dataObj, typeof(cAssetBundleData));
+                cAssetBundleData data = (cAssetBundleData) dataObj;
                 if (data.m_Instanced != null) {
                     UnityEngine.Object.Destroy(data.m_Instanced);
                     data.m_Instanced = null;
@@ -107,9 +107,9 @@ public class BundleScript : MonoBehaviour
             return null;
         }
 		
-		object tmp1 = g_AssetBundleTable[assetBundleName];
-		if(! (tmp1 is cAssetBundlePack) ) tmp1 = (cAssetBundlePack)Boo.Lang.Runtime.RuntimeServices.Coerce(tmp1, typeof(cAssetBundlePack));
-        cAssetBundlePack resAssetBundle = (cAssetBundlePack) tmp1;
+		object packObj = g_AssetBundleTable[assetBundleName];
+		if(! (packObj is cAssetBundlePack) ) packObj = (cAssetBundlePack)Boo.Lang.Runtime.RuntimeServices.Coerce(packObj, typeof(cAssetBundlePack));
+        cAssetBundlePack resAssetBundle = (cAssetBundlePack) packObj;
         // Null means either unknown or still loading; callers have to try again later.
         if (!resAssetBundle.m_Download.isDone) {			
             return null;
@@ -122,9 +122,9 @@ public class BundleScript : MonoBehaviour
             return null;
         }
 		
-		object tmp1 = g_AssetBundleTable[assetBundleName];
-		if(! (tmp1 is cAssetBundlePack) ) tmp1 = (cAssetBundlePack)Boo.Lang.Runtime.RuntimeServices.Coerce(tmp1, typeof(cAssetBundlePack));
-        cAssetBundlePack resAssetBundle = (cAssetBundlePack) tmp1;
+		object packObj = g_AssetBundleTable[assetBundleName];
+		if(! (packObj is cAssetBundlePack) ) packObj = (cAssetBundlePack)Boo.Lang.Runtime.RuntimeServices.Coerce(packObj, typeof(cAssetBundlePack));
+        cAssetBundlePack resAssetBundle = (cAssetBundlePack) packObj;
         if (!resAssetBundle.m_Download.isDone) {
             return null;            
         }
@@ -152,9 +152,9 @@ public class BundleScript : MonoBehaviour
         // A pooled instance is reused in first-in order; a new one is made only when the pool is
         // empty.
         if (resAssetBundle.m_Pool.length > 0) {
-			object tmp2 = resAssetBundle.m_Pool.Shift();
-			if(! (tmp2 is cAssetBundleData) ) tmp2 = (cAssetBundleData)Boo.Lang.Runtime.RuntimeServices.Coerce(tmp2, typeof(cAssetBundleData));
-            data = (cAssetBundleData) tmp2;
+			object dataObj = resAssetBundle.m_Pool.Shift();
+			if(! (dataObj is cAssetBundleData) ) dataObj = (cAssetBundleData)Boo.Lang.Runtime.RuntimeServices.Coerce(dataObj, typeof(cAssetBundleData));
+            data = (cAssetBundleData) dataObj;
         } else {
             data = new cAssetBundleData(assetBundleName);
             data.m_Instanced = (GameObject)UnityEngine.Object.Instantiate(resAssetBundle.m_AssetBundle.mainAsset);
@@ -174,9 +174,9 @@ public class BundleScript : MonoBehaviour
             return;
         }
 		
-		object tmp1 = g_AssetBundleTable[resAssetBundle.m_Name];
-		if(! (tmp1 is cAssetBundlePack) ) tmp1 = (cAssetBundlePack)Boo.Lang.Runtime.RuntimeServices.Coerce(tmp1, typeof(cAssetBundlePack));
-        cAssetBundlePack assetBundle = (cAssetBundlePack) tmp1;
+		object packObj = g_AssetBundleTable[resAssetBundle.m_Name];
+		if(! (packObj is cAssetBundlePack) ) packObj = (cAssetBundlePack)Boo.Lang.Runtime.RuntimeServices.Coerce(packObj, typeof(cAssetBundlePack));
+        cAssetBundlePack assetBundle = (cAssetBundlePack) packObj;
         assetBundle.m_Pool.Add(resAssetBundle);
         assetBundle.m_Reference -= 1;
         if ((assetBundle.m_Reference == 0) && !(g_NoUsedAssetBundleTable.ContainsKey(assetBundle.m_Name))) {
@@ -192,10 +192,10 @@ public class BundleScript : MonoBehaviour
 		// Keys are collected first and removed after this loop, because a Hashtable cannot change
 		// while it is being enumerated.
 		foreach (string  key in g_NoUsedAssetBundleTable.Keys) {
-			object tmp1 = g_NoUsedAssetBundleTable[key];
+			object packObj = g_NoUsedAssetBundleTable[key];
 			
-			if(! (tmp1 is cAssetBundlePack) ) tmp1 = (cAssetBundlePack)Boo.Lang.Runtime.RuntimeServices.Coerce(tmp1, typeof(cAssetBundlePack));
-			resAssetBundle = (cAssetBundlePack) tmp1;
+			if(! (packObj is cAssetBundlePack) ) packObj = (cAssetBundlePack)Boo.Lang.Runtime.RuntimeServices.Coerce(packObj, typeof(cAssetBundlePack));
+			resAssetBundle = (cAssetBundlePack) packObj;
 			
             // A bundle is expired when its remaining life is no more than this frame's time; with
             // 120 s at 60 fps this happens after about 7200 frames.
@@ -208,9 +208,9 @@ public class BundleScript : MonoBehaviour
         }
 
 		foreach (string  key in g_DelAssetBundleKeyList) {
-			object tmp2 = g_NoUsedAssetBundleTable[key];
-			if(! (tmp2 is cAssetBundlePack) ) tmp2 = (cAssetBundlePack)Boo.Lang.Runtime.RuntimeServices.Coerce(tmp2, typeof(cAssetBundlePack));
-			resAssetBundle = (cAssetBundlePack) tmp2;
+			object packObj = g_NoUsedAssetBundleTable[key];
+			if(! (packObj is cAssetBundlePack) ) packObj = (cAssetBundlePack)Boo.Lang.Runtime.RuntimeServices.Coerce(packObj, typeof(cAssetBundlePack));
+			resAssetBundle = (cAssetBundlePack) packObj;
 			g_NoUsedAssetBundleTable.Remove(key);
 			assetBundleMgr.UnLoadAssetBundle(resAssetBundle.m_Name);
 		}
@@ -232,17 +232,17 @@ public class BundleScript : MonoBehaviour
 		cAssetBundlePack resAssetBundle = null;
 		
 		foreach (string  key in g_NoUsedAssetBundleTable.Keys) {
-			object tmp1 = g_NoUsedAssetBundleTable[key];
-			if(! (tmp1 is cAssetBundlePack) ) tmp1 = (cAssetBundlePack)Boo.Lang.Runtime.RuntimeServices.Coerce(tmp1, typeof(cAssetBundlePack));
-			resAssetBundle = (cAssetBundlePack) tmp1;
+			object packObj = g_NoUsedAssetBundleTable[key];
+			if(! (packObj is cAssetBundlePack) ) packObj = (cAssetBundlePack)Boo.Lang.Runtime.RuntimeServices.Coerce(packObj, typeof(cAssetBundlePack));
+			resAssetBundle = (cAssetBundlePack) packObj;
 			if(resAssetBundle != null) {
                 g_DelAssetBundleKeyList.Add(key);
 			}
         }
 		foreach (string  key in g_DelAssetBundleKeyList) {
-			object tmp2 = g_NoUsedAssetBundleTable[key];
-			if(! (tmp2 is cAssetBundlePack) ) tmp2 = (cAssetBundlePack)Boo.Lang.Runtime.RuntimeServices.Coerce(tmp2, typeof(cAssetBundlePack));
-			resAssetBundle = (cAssetBundlePack) tmp2;
+			object packObj = g_NoUsedAssetBundleTable[key];
+			if(! (packObj is cAssetBundlePack) ) packObj = (cAssetBundlePack)Boo.Lang.Runtime.RuntimeServices.Coerce(packObj, typeof(cAssetBundlePack));
+			resAssetBundle = (cAssetBundlePack) packObj;
 			g_NoUsedAssetBundleTable.Remove(key);
 			assetBundleMgr.UnLoadAssetBundle(resAssetBundle.m_Name);
 		}
@@ -253,17 +253,17 @@ public class BundleScript : MonoBehaviour
 		// This set is collected separately because entries that were still downloading in the
 		// first pass may still be in the table.
 		foreach (string  key in g_AssetBundleTable.Keys) {
-			object tmp3 = g_AssetBundleTable[key];
-			if(! (tmp3 is cAssetBundlePack) ) tmp3 = (cAssetBundlePack)Boo.Lang.Runtime.RuntimeServices.Coerce(tmp3, typeof(cAssetBundlePack));
-			resAssetBundle = (cAssetBundlePack) tmp3;
+			object packObj = g_AssetBundleTable[key];
+			if(! (packObj is cAssetBundlePack) ) packObj = (cAssetBundlePack)Boo.Lang.Runtime.RuntimeServices.Coerce(packObj, typeof(cAssetBundlePack));
+			resAssetBundle = (cAssetBundlePack) packObj;
 			if(resAssetBundle != null){
                 g_DelAssetBundleKeyList.Add(key);
 			}
         }
 		foreach (string  key in g_DelAssetBundleKeyList) {
-			object tmp4 = g_AssetBundleTable[key];
-			if(! (tmp4 is cAssetBundlePack) ) tmp4 = (cAssetBundlePack)Boo.Lang.Runtime.RuntimeServices.Coerce(tmp4, typeof(cAssetBundlePack));
-			resAssetBundle = (cAssetBundlePack) tmp4;
+			object packObj = g_AssetBundleTable[key];
+			if(! (packObj is cAssetBundlePack) ) packObj = (cAssetBundlePack)Boo.Lang.Runtime.RuntimeServices.Coerce(packObj, typeof(cAssetBundlePack));
+			resAssetBundle = (cAssetBundlePack) packObj;
 			assetBundleMgr.UnLoadAssetBundle(resAssetBundle.m_Name);
 		}
 		g_DelAssetBundleKeyList.Clear();
@@ -274,8 +274,8 @@ public class BundleScript : MonoBehaviour
 		//debug_do
 	public virtual void OnGUI() {
 		// Shows the load and lookup errors gathered in g_Msg on screen.
-		foreach (string  str in g_Msg) {
-			GUILayout.Label(str);
+		foreach (string  msg in g_Msg) {
+			GUILayout.Label(msg);
 		}
 	}
 }

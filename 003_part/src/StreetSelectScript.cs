@@ -74,33 +74,33 @@ public class StreetSelectScript : UnityEngine.MonoBehaviour
 		// First counts the nonzero weights in all four sources, so the award and cumulative lists
 		// get exactly one slot for each item that can drop.
 		int j = 0;
-		int num = 0;
-		num = 0;
-		while (num < this.g_ActData.ItemProb.Length)
+		int idx = 0;
+		idx = 0;
+		while (idx < this.g_ActData.ItemProb.Length)
 		{
-			if (this.g_ActData.ItemProb[num] != 0)
+			if (this.g_ActData.ItemProb[idx] != 0)
 			{
 				j++;
 			}
-			num++;
+			idx++;
 		}
-		num = 0;
-		while (num < this.g_ActData.weaponProb.Length)
+		idx = 0;
+		while (idx < this.g_ActData.weaponProb.Length)
 		{
-			if (this.g_ActData.weaponProb[num] != 0)
+			if (this.g_ActData.weaponProb[idx] != 0)
 			{
 				j++;
 			}
-			num++;
+			idx++;
 		}
-		num = 0;
-		while (num < this.g_ActData.armorProb.Length)
+		idx = 0;
+		while (idx < this.g_ActData.armorProb.Length)
 		{
-			if (this.g_ActData.armorProb[num] != 0)
+			if (this.g_ActData.armorProb[idx] != 0)
 			{
 				j++;
 			}
-			num++;
+			idx++;
 		}
 		if (this.g_ActData.speedProb != 0)
 		{
@@ -123,88 +123,88 @@ public class StreetSelectScript : UnityEngine.MonoBehaviour
 			this.g_ProbList = new int[j];
 		}
 		int i = 0;
-		int num2 = 0;
+		int probTotal = 0;
 		// Cumulative totals run on through items, weapons, armor and speed-up in that order, so
 		// one draw picks across all of them; a zero weight is left out of the lists.
-		num = 0;
-		while (num < this.g_ActData.ItemProb.Length)
+		idx = 0;
+		while (idx < this.g_ActData.ItemProb.Length)
 		{
-			if (this.g_ActData.ItemName.Length <= num)
+			if (this.g_ActData.ItemName.Length <= idx)
 			{
 				break;
 			}
-			if (this.g_ActData.ItemProb[num] == 0)
+			if (this.g_ActData.ItemProb[idx] == 0)
 			{
-				num++;
+				idx++;
 			}
 			else
 			{
-				num2 += this.g_ActData.ItemProb[num];
-				this.g_AwardList[i] = this.g_ActData.ItemName[num];
-				this.g_ProbList[i] = num2;
+				probTotal += this.g_ActData.ItemProb[idx];
+				this.g_AwardList[i] = this.g_ActData.ItemName[idx];
+				this.g_ProbList[i] = probTotal;
 				i++;
 				if (this.g_AwardList.Length <= i)
 				{
 					return;
 				}
-				num++;
+				idx++;
 			}
 		}
-		num = 0;
-		while (num < this.g_ActData.weaponProb.Length)
+		idx = 0;
+		while (idx < this.g_ActData.weaponProb.Length)
 		{
 			// Weapon and armor names come from the store arrays, which hold 3 and 2 slots, so
 			// weights past those sizes are never used.
-			if (this.g_StoreWeaponName.Length <= num)
+			if (this.g_StoreWeaponName.Length <= idx)
 			{
 				break;
 			}
-			if (this.g_ActData.weaponProb[num] == 0)
+			if (this.g_ActData.weaponProb[idx] == 0)
 			{
-				num++;
+				idx++;
 			}
 			else
 			{
-				num2 += this.g_ActData.weaponProb[num];
-				this.g_AwardList[i] = this.g_StoreWeaponName[num];
-				this.g_ProbList[i] = num2;
+				probTotal += this.g_ActData.weaponProb[idx];
+				this.g_AwardList[i] = this.g_StoreWeaponName[idx];
+				this.g_ProbList[i] = probTotal;
 				i++;
 				if (this.g_AwardList.Length <= i)
 				{
 					return;
 				}
-				num++;
+				idx++;
 			}
 		}
-		num = 0;
-		while (num < this.g_ActData.armorProb.Length)
+		idx = 0;
+		while (idx < this.g_ActData.armorProb.Length)
 		{
-			if (this.g_StoreArmorName.Length <= num)
+			if (this.g_StoreArmorName.Length <= idx)
 			{
 				break;
 			}
-			if (this.g_ActData.armorProb[num] == 0)
+			if (this.g_ActData.armorProb[idx] == 0)
 			{
-				num++;
+				idx++;
 			}
 			else
 			{
-				num2 += this.g_ActData.armorProb[num];
-				this.g_AwardList[i] = this.g_StoreArmorName[num];
-				this.g_ProbList[i] = num2;
+				probTotal += this.g_ActData.armorProb[idx];
+				this.g_AwardList[i] = this.g_StoreArmorName[idx];
+				this.g_ProbList[i] = probTotal;
 				i++;
 				if (this.g_AwardList.Length <= i)
 				{
 					return;
 				}
-				num++;
+				idx++;
 			}
 		}
 		if (this.g_ActData.speedProb != 0)
 		{
-			num2 += this.g_ActData.speedProb;
+			probTotal += this.g_ActData.speedProb;
 			this.g_AwardList[i] = this.g_StoreSpeedUpName;
-			this.g_ProbList[i] = num2;
+			this.g_ProbList[i] = probTotal;
 			i++;
 		}
 	}
@@ -215,8 +215,8 @@ public class StreetSelectScript : UnityEngine.MonoBehaviour
 	/// </summary>
 	private void CombineStreetList()
 	{
-		int num;
-		int num2;
+		int idx;
+		int probTotal;
 		if (!Boo.Lang.Runtime.RuntimeServices.EqualityOperator(this.g_ActData.MobProb, null))
 		{
 			if (Boo.Lang.Runtime.RuntimeServices.op_Equality(this.g_MobList, null))
@@ -227,13 +227,13 @@ public class StreetSelectScript : UnityEngine.MonoBehaviour
 			{
 				this.g_MobList = new int[this.g_ActData.MobProb.Length];
 			}
-			num2 = 0;
-			num = 0;
-			while (num < this.g_ActData.MobProb.Length)
+			probTotal = 0;
+			idx = 0;
+			while (idx < this.g_ActData.MobProb.Length)
 			{
-				num2 += this.g_ActData.MobProb[num];
-				this.g_MobList[num] = num2;
-				num++;
+				probTotal += this.g_ActData.MobProb[idx];
+				this.g_MobList[idx] = probTotal;
+				idx++;
 			}
 		}
 		if (!Boo.Lang.Runtime.RuntimeServices.EqualityOperator(this.g_ActData.BlockProb, null))
@@ -246,13 +246,13 @@ public class StreetSelectScript : UnityEngine.MonoBehaviour
 			{
 				this.g_BlockList = new int[this.g_ActData.BlockProb.Length];
 			}
-			num2 = 0;
-			num = 0;
-			while (num < this.g_ActData.BlockProb.Length)
+			probTotal = 0;
+			idx = 0;
+			while (idx < this.g_ActData.BlockProb.Length)
 			{
-				num2 += this.g_ActData.BlockProb[num];
-				this.g_BlockList[num] = num2;
-				num++;
+				probTotal += this.g_ActData.BlockProb[idx];
+				this.g_BlockList[idx] = probTotal;
+				idx++;
 			}
 		}
 		if (!Boo.Lang.Runtime.RuntimeServices.EqualityOperator(this.g_ActData.AttackProb, null))
@@ -265,13 +265,13 @@ public class StreetSelectScript : UnityEngine.MonoBehaviour
 			{
 				this.g_SkillList = new int[this.g_ActData.AttackProb.Length];
 			}
-			num2 = 0;
-			num = 0;
-			while (num < this.g_ActData.AttackProb.Length)
+			probTotal = 0;
+			idx = 0;
+			while (idx < this.g_ActData.AttackProb.Length)
 			{
-				num2 += this.g_ActData.AttackProb[num];
-				this.g_SkillList[num] = num2;
-				num++;
+				probTotal += this.g_ActData.AttackProb[idx];
+				this.g_SkillList[idx] = probTotal;
+				idx++;
 			}
 		}
 	}
@@ -379,18 +379,18 @@ public class StreetSelectScript : UnityEngine.MonoBehaviour
 			// null.
 			if (josStreetName.IndexOf("random") == 0)
 			{
-				string[] array = josStreetName.Split(new char[]
+				string[] parts = josStreetName.Split(new char[]
 				{
 					"-"[0]
 				});
-				int num = array.Length;
-				if (num == 1)
+				int partCount = parts.Length;
+				if (partCount == 1)
 				{
 					result = null;
 					return result;
 				}
-				int num2 = UnityEngine.Random.Range(1, num);
-				int i = UnityBuiltins.parseInt(array[num2]);
+				int partIndx = UnityEngine.Random.Range(1, partCount);
+				int i = UnityBuiltins.parseInt(parts[partIndx]);
 				josStreetName = this.g_ActData.RandomStreetName[i];
 			}
 			if (this.g_ActData.isInfiniteSeason == flag)
@@ -437,36 +437,36 @@ public class StreetSelectScript : UnityEngine.MonoBehaviour
 		}
 		else
 		{
-			int num = 0;
-			int num2 = ProbList.Length - 1;
-			if (randValue < ProbList[num])
+			int low = 0;
+			int high = ProbList.Length - 1;
+			if (randValue < ProbList[low])
 			{
-				result = num;
+				result = low;
 			}
 			else
 			{
-				int num3 = 0;
-				// Keeps ProbList[num] <= randValue < ProbList[num2] until the two are next to each
+				int mid = 0;
+				// Keeps ProbList[low] <= randValue < ProbList[high] until the two are next to each
 				// other; an exact hit on a total moves the lower end there.
-				while (1 < num2 - num)
+				while (1 < high - low)
 				{
-					num3 = (num2 + num) / 2;
-					if (randValue == ProbList[num3])
+					mid = (high + low) / 2;
+					if (randValue == ProbList[mid])
 					{
-						num = num3;
+						low = mid;
 					}
-					else if (randValue < ProbList[num3])
+					else if (randValue < ProbList[mid])
 					{
-						num2 = num3;
+						high = mid;
 					}
-					else if (ProbList[num3] < randValue)
+					else if (ProbList[mid] < randValue)
 					{
-						num = num3;
+						low = mid;
 					}
 				}
 				// Returns the upper end. When the draw is above the first total and the list has
-				// one entry, num2 is 0.
-				result = num2;
+				// one entry, high is 0.
+				result = high;
 			}
 		}
 		return result;
@@ -481,8 +481,8 @@ public class StreetSelectScript : UnityEngine.MonoBehaviour
 		}
 		else
 		{
-			int num = UnityEngine.Random.Range(0, this.g_StoreArmorName.Length);
-			result = this.g_StoreArmorName[num];
+			int armorIndx = UnityEngine.Random.Range(0, this.g_StoreArmorName.Length);
+			result = this.g_StoreArmorName[armorIndx];
 		}
 		return result;
 	}
