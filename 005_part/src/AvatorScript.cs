@@ -440,27 +440,27 @@ public class AvatorScript : UnityEngine.MonoBehaviour
 
         ReleaseAvatorDoll();
 
-        string[] array = avatorCode.Split("-"[0]);
+        string[] codeFields = avatorCode.Split("-"[0]);
 
-        if (array.Length != 4)
+        if (codeFields.Length != 4)
         {
             InitialAvatorDoll();
             return;
         }
 
-        switch (array[0])
+        switch (codeFields[0])
         {
             case "f":
             case "m":
-                g_AvatorSexy = array[0];
+                g_AvatorSexy = codeFields[0];
                 break;
             default:
                 InitialAvatorDoll();
                 return;
         }
 
-        LoadAvatorTable("face", "000", array[1]);
-        LoadAvatorTable("hair", array[2], array[3]);
+        LoadAvatorTable("face", "000", codeFields[1]);
+        LoadAvatorTable("hair", codeFields[2], codeFields[3]);
 
         g_isReady = true;
     }

@@ -26,40 +26,40 @@ public class ItemBlockScript : MonoBehaviour
     {
         if (!enabled)
             yield break;
-        var text = collider.tag;
-        if (text == "Player")
+        var colliderTag = collider.tag;
+        if (colliderTag == "Player")
         {
             enabled = false;
             ActionCheck(true);
         }
-        else if (text == "Skill_Shield" || text == "Skil_Big")
+        else if (colliderTag == "Skill_Shield" || colliderTag == "Skil_Big")
         {
             enabled = false;
             ActionCheck(false);
         }
-        else if (text == "Skill_Wind")
+        else if (colliderTag == "Skill_Wind")
         {
             enabled = false;
             var itemPosScript = (ItemPositionScript)GetComponent("ItemPositionScript");
             if ((bool)itemPosScript)
                 yield return StartCoroutine(itemPosScript.FlyAhead());
         }
-        else if (text == "Skill_Bomb")
+        else if (colliderTag == "Skill_Bomb")
         {
             // A bomb moves the block far below the level instead of destroying it, and leaves it
             // enabled.
             int y;
-            int num = y = -5000;
+            int sinkY = y = -5000;
             Vector3 x;
-            Vector3 vector3 = x = gameObject.transform.position;
+            Vector3 blockPos = x = gameObject.transform.position;
             float y1;
-            vector3.y = y1 = num;
+            blockPos.y = y1 = sinkY;
             Vector3 _;
-            gameObject.transform.position = _ = vector3;
+            gameObject.transform.position = _ = blockPos;
         }
         else
         {
-            if (!(text == "Skill_BigJump"))
+            if (!(colliderTag == "Skill_BigJump"))
                 yield break;
 
             enabled = false;
@@ -109,13 +109,13 @@ public class ItemBlockScript : MonoBehaviour
     public virtual void BlockAnimation(bool isNonBreak)
     {
         var flag = true;
-        var component = (Animation)GetComponent(typeof(Animation));
-        if (component == null)
+        var anim = (Animation)GetComponent(typeof(Animation));
+        if (anim == null)
             return;
         if (isNonBreak == flag)
         {
             if (g_BlockIdle != null)
-                component.Play(g_BlockIdle);
+                anim.Play(g_BlockIdle);
 
         }
         else
@@ -123,7 +123,7 @@ public class ItemBlockScript : MonoBehaviour
             if (g_BlockExplosion == null)
                 return;
 
-            component.Play(g_BlockExplosion);
+            anim.Play(g_BlockExplosion);
         }
     }
 }

@@ -17,8 +17,8 @@ public class ItemClassScript : MonoBehaviour
         var itemClassScript = this;
         if(!enabled)
             return;
-        var text = collider.tag;
-        if (text == "Player")
+        var colliderTag = collider.tag;
+        if (colliderTag == "Player")
         {
             enabled = false;
             // The token is only sunk when the display exists; otherwise it stays in place but
@@ -26,29 +26,29 @@ public class ItemClassScript : MonoBehaviour
             if(itemClassScript.CheckClass() == flag)
             {
                 int b;
-                int num = b = -2000;
-                Vector3 vector3 = transform.position;
+                int sinkY = b = -2000;
+                Vector3 tokenPos = transform.position;
                 float y;
-                vector3.y = y = num;
+                tokenPos.y = y = sinkY;
                 Vector3 _;
-                transform.position = _ = vector3;
+                transform.position = _ = tokenPos;
             }
         }
-        else if (text == "Skill_BigJump")
+        else if (colliderTag == "Skill_BigJump")
         {
             enabled = false;
         }
-        else if (text == "Skil_Big")
+        else if (colliderTag == "Skil_Big")
         {
             enabled = false;
             // Big skill sinks it to -5000 without granting the class, deeper than the -2000 used
             // for a collected token.
-            var num = -5000;
-            Vector3 vector3 = transform.position;
+            var sinkY = -5000;
+            Vector3 tokenPos = transform.position;
             float a;
-            vector3.y = a = num;
+            tokenPos.y = a = sinkY;
             Vector3 _;
-            transform.position = _ = vector3;
+            transform.position = _ = tokenPos;
         }
     }
 

@@ -22,49 +22,49 @@ public class ItemCylinderScript : MonoBehaviour
     {
         if (!enabled)
             yield break;
-        var text = collider.tag;
-        if (text == "Player")
+        var colliderTag = collider.tag;
+        if (colliderTag == "Player")
         {
             enabled = false;
             // With g_BlockDamageEnabled false the player passes through and only the break
             // animation plays.
             ShoesDamage(g_BlockDamageEnabled);
         }
-        else if (text == "Skill_Shield" || text == "Skil_Big")
+        else if (colliderTag == "Skill_Shield" || colliderTag == "Skil_Big")
         {
             enabled = false;
             ShoesDamage(false);
         }
-        else if (text == "Skill_Wind")
+        else if (colliderTag == "Skill_Wind")
         {
             enabled = false;
             var itemPosScript = (ItemPositionScript)GetComponent("ItemPositionScript");
             if ((bool)itemPosScript)
                 yield return StartCoroutine(itemPosScript.FlyAhead());
         }
-        else if (text == "Skill_Bomb")
+        else if (colliderTag == "Skill_Bomb")
         {
             // A bomb sinks both the touching collider and this obstacle to -5000.
             int y;
-            int num1 = y = -5000;
+            int colliderSinkY = y = -5000;
             Vector3 z;
-            Vector3 vector3_1 = z = collider.transform.position;
+            Vector3 colliderPos = z = collider.transform.position;
             float @as;
-            vector3_1.y = @as = num1;
+            colliderPos.y = @as = colliderSinkY;
             Vector3 by;
-            collider.transform.position = by = vector3_1;
+            collider.transform.position = by = colliderPos;
             int @do;
-            int num2 = @do = -5000;
+            int blockSinkY = @do = -5000;
             Vector3 gy;
-            Vector3 vector3_2 = gy = gameObject.transform.position;
+            Vector3 blockPos = gy = gameObject.transform.position;
             float gz;
-            vector3_2.y = gz = num2;
+            blockPos.y = gz = blockSinkY;
             Vector3 ha;
-            gameObject.transform.position = ha = vector3_2;
+            gameObject.transform.position = ha = blockPos;
         }
         else
         {
-            if (!(text == "Skill_BigJump"))
+            if (!(colliderTag == "Skill_BigJump"))
                 yield break;
 
             enabled = false;
@@ -107,20 +107,20 @@ public class ItemCylinderScript : MonoBehaviour
     public virtual void BlockAnimation(bool isNonBreak)
     {
         var flag = true;
-        var component = (Animation)GetComponent(typeof(Animation));
-        if (component == null)
+        var anim = (Animation)GetComponent(typeof(Animation));
+        if (anim == null)
             return;
         if(isNonBreak == flag)
         {
             if (g_BlockIdle != null)
-                component.Play(g_BlockIdle);
+                anim.Play(g_BlockIdle);
 
         }else
         {
             if (g_BlockExplosion == null)
                 return;
 
-            component.Play(g_BlockExplosion);
+            anim.Play(g_BlockExplosion);
         }
     }
 }

@@ -14,22 +14,22 @@ public class ItemEquipScript : MonoBehaviour
     {
         if(!enabled)
             return;
-        var text = collider.tag;
-        if (!(text == "Player") && text != "Skill_Magnet")
+        var colliderTag = collider.tag;
+        if (!(colliderTag == "Player") && colliderTag != "Skill_Magnet")
         {
-            if (text == "Skill_BigJump")
+            if (colliderTag == "Skill_BigJump")
             {
                 enabled = false;
             }
-            else if (text == "Skil_Big")
+            else if (colliderTag == "Skil_Big")
             {
                 enabled = false;
-                var num = -5000;
-                Vector3 vector3 = transform.position;
+                var sinkY = -5000;
+                Vector3 itemPos = transform.position;
                 float y;
-                vector3.y = y = num;
+                itemPos.y = y = sinkY;
                 Vector3 _;
-                transform.position = _ = vector3;
+                transform.position = _ = itemPos;
             }
         }
         else
@@ -48,12 +48,12 @@ public class ItemEquipScript : MonoBehaviour
             guiInfo.PlayItemSE();
             scriptMain.SetArmorByGID(g_EquipGID);
             int b;
-            int num = b = -2000;
-            Vector3 vector3 = transform.position;
+            int sinkY = b = -2000;
+            Vector3 itemPos = transform.position;
             float @as;
-            vector3.y = @as = num;
+            itemPos.y = @as = sinkY;
             Vector3 _;
-            transform.position = _ = vector3;
+            transform.position = _ = itemPos;
         }
     }
 }

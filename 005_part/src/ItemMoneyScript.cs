@@ -15,26 +15,26 @@ public class ItemMoneyScript : MonoBehaviour
         if (!enabled)
             yield break;
         ItemPositionScript itemPosScript = null;
-        var text = collider.tag;
-        if (!(text == "Player") && text != "Skill_Magnet")
+        var colliderTag = collider.tag;
+        if (!(colliderTag == "Player") && colliderTag != "Skill_Magnet")
         {
-            if (text == "Skill_BigJump")
+            if (colliderTag == "Skill_BigJump")
             {
                 enabled = false;
             }
             else
             {
-                if (text != "Skil_Big")
+                if (colliderTag != "Skil_Big")
                     yield break;
                 enabled = false;
                 int y;
-                int num = y = -5000;
+                int sinkY = y = -5000;
                 Vector3 z;
-                Vector3 vector3 = z = gameObject.transform.position;
+                Vector3 coinPos = z = gameObject.transform.position;
                 float @as;
-                vector3.y = @as = num;
+                coinPos.y = @as = sinkY;
                 Vector3 by;
-                gameObject.transform.position = by = vector3;
+                gameObject.transform.position = by = coinPos;
             }
         }
         else
@@ -44,22 +44,22 @@ public class ItemMoneyScript : MonoBehaviour
             guiInfo = (runGUI)Camera.mainCamera.GetComponent("runGUI");
             if ((bool)guiInfo)
             {
-                var num = 1;
+                var moneyAmount = 1;
                 // Money is added before the fly animation, so the count updates even if the coin
                 // never finishes flying.
-                guiInfo.AdjustMoney(num);
+                guiInfo.AdjustMoney(moneyAmount);
             }
             itemPosScript = (ItemPositionScript)GetComponent("ItemPositionScript");
             if ((bool)itemPosScript)
                 yield return StartCoroutine(itemPosScript.FlytoRightTop());
             int b;
-            int num1 = b = -2000;
+            int sinkY = b = -2000;
             Vector3 vector3_1;
-            Vector3 vector3_2 = vector3_1 = gameObject.transform.position;
+            Vector3 coinPos = vector3_1 = gameObject.transform.position;
             float @do;
-            vector3_2.y = @do = num1;
+            coinPos.y = @do = sinkY;
             Vector3 gy;
-            gameObject.transform.position = gy = vector3_2;
+            gameObject.transform.position = gy = coinPos;
         }
     }
 }

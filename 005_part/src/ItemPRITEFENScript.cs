@@ -15,22 +15,22 @@ public class ItemPRITEFENScript : MonoBehaviour
     {
         if (!enabled)
             return;
-        var text1 = collider.tag;
-        if (!(text1 == "Player") && text1 != "Skill_Magnet")
+        var colliderTag = collider.tag;
+        if (!(colliderTag == "Player") && colliderTag != "Skill_Magnet")
         {
-            if (text1 == "Skill_BigJump")
+            if (colliderTag == "Skill_BigJump")
             {
                 enabled = false;
             }
-            else if (text1 == "Skil_Big")
+            else if (colliderTag == "Skil_Big")
             {
                 enabled = false;
-                var num = -5000;
-                Vector3 vector3 = transform.position;
+                var sinkY = -5000;
+                Vector3 letterPos = transform.position;
                 float y;
-                vector3.y = y = num;
+                letterPos.y = y = sinkY;
                 Vector3 _;
-                transform.position = _ = vector3;
+                transform.position = _ = letterPos;
             }
         }
         else
@@ -39,14 +39,14 @@ public class ItemPRITEFENScript : MonoBehaviour
             var guiInfo = (runGUI)Camera.mainCamera.GetComponent("runGUI");
             if (guiInfo == null)
                 return;
-            var text2 = g_CollectWord;
-            if (text2 == "D")
+            var collectWord = g_CollectWord;
+            if (collectWord == "D")
                 guiInfo.GetCollect_D();
-            else if (text2 == "O")
+            else if (collectWord == "O")
                 guiInfo.GetCollect_O();
-            else if (text2 == "P")
+            else if (collectWord == "P")
                 guiInfo.GetCollect_P();
-            else if (text2 == "A")
+            else if (collectWord == "A")
                 guiInfo.GetCollect_A();
             guiInfo.PlayItemSE();
             // Once all four letters are held, the bonus is awarded and shown, then letters reset
@@ -61,12 +61,12 @@ public class ItemPRITEFENScript : MonoBehaviour
                 guiInfo.ClearAllCollect();
             }
             // Collected letters are sunk to -2000 so they leave view without being destroyed.
-            int num = -2000;
-            Vector3 vector3 = transform.position;
+            int sinkY = -2000;
+            Vector3 letterPos = transform.position;
             float y;
-            vector3.y = y = num;
+            letterPos.y = y = sinkY;
             Vector3 _;
-            transform.position = _ = vector3;
+            transform.position = _ = letterPos;
         }
     }
 }

@@ -21,22 +21,22 @@ public class MobFlyScript : MonoBehaviour
         // from the same mob.
         if (!enabled) yield break;
 
-        var cs = collider.tag;
-        if (cs == "Skill_AbsorbHP")
+        var colliderTag = collider.tag;
+        if (colliderTag == "Skill_AbsorbHP")
         {
             var DefScript = (runGUI) Camera.mainCamera.GetComponent("runGUI");
             if ((bool) DefScript)
                 DefScript.AdjustDef(5);
         }
-        else if (cs == "Skill_Hand")
+        else if (colliderTag == "Skill_Hand")
         {
             var MoneyScript = (runGUI) Camera.mainCamera.GetComponent("runGUI");
             if ((bool) MoneyScript)
                 MoneyScript.AdjustMoney(2);
         }
-        else if (cs == "Player" || cs == "Skill_Shield")
+        else if (colliderTag == "Player" || colliderTag == "Skill_Shield")
         {
-            if (cs == "Player")
+            if (colliderTag == "Player")
             {
                 // Disabled before damage is applied so that no further trigger on this mob can hit
                 // the player again.
@@ -60,28 +60,28 @@ public class MobFlyScript : MonoBehaviour
             }
             else if ((bool) transform)
             {
-                var vector = transform.position;
-                vector.y = -2000;
-                transform.position = vector;
+                var mobPos = transform.position;
+                mobPos.y = -2000;
+                transform.position = mobPos;
             }
         }
-        else if (cs == "Skill_Wind")
+        else if (colliderTag == "Skill_Wind")
         {
             enabled = false;
             var itemFlyPosScript = (ItemPositionScript) GetComponent("ItemPositionScript");
             if ((bool) itemFlyPosScript)
                 yield return StartCoroutine(itemFlyPosScript.FlyAhead());
         }
-        else if (cs == "Skill_BigJump")
+        else if (colliderTag == "Skill_BigJump")
         {
             enabled = false;
         }
-        else if (cs == "Skil_Big")
+        else if (colliderTag == "Skil_Big")
         {
             enabled = false;
-            var vector = transform.position;
-            vector.y = -5000;
-            transform.position = vector;
+            var mobPos = transform.position;
+            mobPos.y = -5000;
+            transform.position = mobPos;
         }
     }
 

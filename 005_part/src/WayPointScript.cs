@@ -74,13 +74,13 @@ public class WayPointScript : MonoBehaviour
                     meshRenderer.enabled = false;
             }
 
-            MeshRenderer meshRenderer2 = null;
-            meshRenderer2 = (MeshRenderer) g_EnterPoints.GetComponent(typeof (MeshRenderer));
-            if (meshRenderer2 != null)
-                meshRenderer2.enabled = false;
-            meshRenderer2 = (MeshRenderer) g_ExitPoints.GetComponent(typeof (MeshRenderer));
-            if (meshRenderer2 != null)
-                meshRenderer2.enabled = false;
+            MeshRenderer pointRenderer = null;
+            pointRenderer = (MeshRenderer) g_EnterPoints.GetComponent(typeof (MeshRenderer));
+            if (pointRenderer != null)
+                pointRenderer.enabled = false;
+            pointRenderer = (MeshRenderer) g_ExitPoints.GetComponent(typeof (MeshRenderer));
+            if (pointRenderer != null)
+                pointRenderer.enabled = false;
         }
     }
 
@@ -106,10 +106,10 @@ public class WayPointScript : MonoBehaviour
         var itemPositionScript = (ItemPositionScript) awardObj.GetComponent("ItemPositionScript");
         if (itemPositionScript == null)
             return;
-        var num = awardDir;
-        if (num == 0)
+        var lane = awardDir;
+        if (lane == 0)
             itemPositionScript.SetPosition(-g_AwardDiff, awardHigh);
-        else if (num == 1)
+        else if (lane == 1)
             itemPositionScript.SetPosition(g_AwardDiff, awardHigh);
         else
             itemPositionScript.SetPosition(0f, awardHigh);
@@ -128,37 +128,37 @@ public class WayPointScript : MonoBehaviour
         {
             for (var j = 0; j < g_AwardBaseList.Length; j++)
             {
-                var num3 = j*3;
-                g_AwardHighList[num3] = g_AwardBaseList[j];
-                g_AwardHighList[num3 + 1] = g_AwardBaseList[j];
-                g_AwardHighList[num3 + 2] = g_AwardBaseList[j];
+                var rowIndx = j*3;
+                g_AwardHighList[rowIndx] = g_AwardBaseList[j];
+                g_AwardHighList[rowIndx + 1] = g_AwardBaseList[j];
+                g_AwardHighList[rowIndx + 2] = g_AwardBaseList[j];
             }
         }
     }
 
     private void SetBlock()
     {
-        int num = g_WayPoints.Length - 1;
+        int endIndx = g_WayPoints.Length - 1;
         // Skips the first and last waypoints so the (i-1) and (i+1) rows written below stay inside
         // the table.
-        for (var i = 1; i < num; i++)
+        for (var i = 1; i < endIndx; i++)
         {
             if (!HasBlock(i))
             {
                 continue;
             }
-            var text = g_StreetSelScript.GetBlock();
-            if (string.IsNullOrEmpty(text))
+            var blockName = g_StreetSelScript.GetBlock();
+            if (string.IsNullOrEmpty(blockName))
                 continue;
-            var num3 = Random.Range(0, 3);
-            var awardObj = g_ResourceScript.LoadResourceAsGameObject(text);
-            SetAwardData(awardObj, i, num3, 0);
+            var lane = Random.Range(0, 3);
+            var awardObj = g_ResourceScript.LoadResourceAsGameObject(blockName);
+            SetAwardData(awardObj, i, lane, 0);
             g_AwardAssetList.Add(awardObj);
             // Raises the height on the block's lane so rewards pass over it: half at the
             // neighbours and full on the block's own waypoint.
-            SetAwardHigh((i - 1)*3 + num3, g_AwardHalfHigh);
-            SetAwardHigh(i*3 + num3, g_AwardMaxHigh);
-            SetAwardHigh((i + 1)*3 + num3, g_AwardHalfHigh);
+            SetAwardHigh((i - 1)*3 + lane, g_AwardHalfHigh);
+            SetAwardHigh(i*3 + lane, g_AwardMaxHigh);
+            SetAwardHigh((i + 1)*3 + lane, g_AwardHalfHigh);
             // Together with the loop step this leaves at least five waypoints between blocks.
             i += 4;
         }
@@ -269,9 +269,9 @@ public class WayPointScript : MonoBehaviour
             SetBlock();
         int index;
         GameObject awardObj = null;
-        string text = null;
-        var num2 = g_WayPoints.Length - 1;
-        for (index = 0; index < num2; index++)
+        string awardName = null;
+        var endIndx = g_WayPoints.Length - 1;
+        for (index = 0; index < endIndx; index++)
         {
             switch (g_iAwardType)
             {
@@ -283,7 +283,7 @@ public class WayPointScript : MonoBehaviour
                     // The threshold falls with each placed item while the range narrows toward the
                     // end, so at most about g_ItemCount items are placed, with more chance of one
                     // late in the segment.
-                    var random = Random.Range(0, num2 - index);
+                    var random = Random.Range(0, endIndx - index);
                     if (g_iAwardThreshold < random)
                         continue;
                     g_iAwardThreshold--;
@@ -309,54 +309,54 @@ public class WayPointScript : MonoBehaviour
                         continue;
                     break;
             }
-            var num3 = Random.Range(0, 3);
-            var awardHigh = g_AwardHighList[(index*3) + num3];
+            var lane = Random.Range(0, 3);
+            var awardHigh = g_AwardHighList[(index*3) + lane];
             switch (g_iAwardType)
             {
                 case 0:
-                    text = g_StreetSelScript.GetItemObj();
-                    awardObj = g_ResourceScript.LoadResourceAsGameObject(text);
+                    awardName = g_StreetSelScript.GetItemObj();
+                    awardObj = g_ResourceScript.LoadResourceAsGameObject(awardName);
                     if (!(awardObj))
                     {
                         continue;
                     }
-                    SetAwardData(awardObj, index, num3, awardHigh);
+                    SetAwardData(awardObj, index, lane, awardHigh);
                     g_AwardAssetList.Add(awardObj);
                     break;
 
                 case 1:
                     // A coin run needs at least four waypoints left before the segment end.
-                    if (num2 <= index + 3)
+                    if (endIndx <= index + 3)
                         continue;
-                    var num5 = Random.Range(3, 8);
+                    var moneyCount = Random.Range(3, 8);
                     // Places 3 to 7 coins in a row on one lane, moving index ahead; the for loop
                     // then adds one more step, leaving a gap after the row.
-                    while ((num5 != 0) && (index < num2))
+                    while ((moneyCount != 0) && (index < endIndx))
                     {
-                        text = g_StreetSelScript.GetMoney();
-                        awardObj = g_ResourceScript.LoadResourceAsGameObject(text);
+                        awardName = g_StreetSelScript.GetMoney();
+                        awardObj = g_ResourceScript.LoadResourceAsGameObject(awardName);
                         if (!(awardObj))
                         {
                             break;
                         }
                         else
                         {
-                            SetAwardData(awardObj, index, num3, g_AwardHighList[(index*3) + num3]);
+                            SetAwardData(awardObj, index, lane, g_AwardHighList[(index*3) + lane]);
                             g_AwardAssetList.Add(awardObj);
-                            num5--;
+                            moneyCount--;
                             index++;
                         }
                     }
                     break;
 
                 default:
-                    text = g_StreetSelScript.GetMob();
-                    awardObj = g_ResourceScript.LoadResourceAsGameObject(text);
+                    awardName = g_StreetSelScript.GetMob();
+                    awardObj = g_ResourceScript.LoadResourceAsGameObject(awardName);
                     if (!(awardObj))
                     {
                         continue;
                     }
-                    SetAwardData(awardObj, index, num3, 0);
+                    SetAwardData(awardObj, index, lane, 0);
                     // Mobs are turned 180 degrees to face the oncoming runner.
                     awardObj.transform.rotation = awardObj.transform.rotation*Quaternion.Euler(0f, 180f, 0f);
                     g_AwardAssetList.Add(awardObj);
@@ -373,29 +373,29 @@ public class WayPointScript : MonoBehaviour
         InitialAwardHighTable();
         GameObject awardObj = null;
         int index;
-        string text = null;
-        int num2;
+        string awardName = null;
+        int indxStep;
         switch (itemType)
         {
             case 1:
-                num2 = 2;
+                indxStep = 2;
                 break;
 
             case 2:
-                num2 = 2;
+                indxStep = 2;
                 break;
 
             case 3:
-                num2 = 2;
+                indxStep = 2;
                 break;
 
             default:
                 return;
 
         }
-        var num3 = g_WayPoints.Length - 1;
+        var endIndx = g_WayPoints.Length - 1;
         // Every second waypoint gets an award in all three lanes.
-        for (index = 0; index < num3; index += num2)
+        for (index = 0; index < endIndx; index += indxStep)
         {
             if (!HasItem(index))
             {
@@ -404,26 +404,26 @@ public class WayPointScript : MonoBehaviour
             switch (itemType)
             {
                 case 1:
-                    text = g_StreetSelScript.GetMoney();
+                    awardName = g_StreetSelScript.GetMoney();
                     break;
 
                 case 2:
-                    text = g_StreetSelScript.GetMob();
+                    awardName = g_StreetSelScript.GetMob();
                     break;
 
                 case 3:
-                    text = g_StreetSelScript.GetEquipObj();
+                    awardName = g_StreetSelScript.GetEquipObj();
                     break;
 
                 default:
                     return;
 
             }
-            var num4 = index*3;
+            var rowIndx = index*3;
             for (var i = 0; i < 3; i++)
             {
-                var awardHigh = g_AwardHighList[num4 + i];
-                awardObj = g_ResourceScript.LoadResourceAsGameObject(text);
+                var awardHigh = g_AwardHighList[rowIndx + i];
+                awardObj = g_ResourceScript.LoadResourceAsGameObject(awardName);
                 if (!(awardObj))
                 {
                     continue;
@@ -442,20 +442,20 @@ public class WayPointScript : MonoBehaviour
         {
             // Destroys every tracked award, including those added through AddAward, before the
             // list is cleared.
-            var enumerator = UnityRuntimeServices.GetEnumerator(g_AwardAssetList);
-            while (enumerator.MoveNext())
+            var awardEnumerator = UnityRuntimeServices.GetEnumerator(g_AwardAssetList);
+            while (awardEnumerator.MoveNext())
             {
-                var obj2 = enumerator.Current;
-                if (!(obj2 is GameObject))
-                    obj2 = RuntimeServices.Coerce(obj2, typeof (GameObject));
-                var awardObj = (GameObject) obj2;
+                var awardEntry = awardEnumerator.Current;
+                if (!(awardEntry is GameObject))
+                    awardEntry = RuntimeServices.Coerce(awardEntry, typeof (GameObject));
+                var awardObj = (GameObject) awardEntry;
                 if (awardObj == null)
                 {
                 }
                 else
                 {
                     Destroy(awardObj);
-                    UnityRuntimeServices.Update(enumerator, awardObj);
+                    UnityRuntimeServices.Update(awardEnumerator, awardObj);
                 }
             }
         }

@@ -15,14 +15,14 @@ public class newbitTeachScript : MonoBehaviour
     {
         // Each TeachType value is used as a bit in the TeachFlag pref, so each hint is shown at
         // most once per install.
-        var num = PlayerPrefs.GetInt("TeachFlag", 0);
+        var teachFlag = PlayerPrefs.GetInt("TeachFlag", 0);
         var num2 = (int) g_TeachType;
-        if ((num & num2) != 0)
+        if ((teachFlag & num2) != 0)
             return;
         // The flag is saved before the main script is looked up, so the hint counts as shown even
         // if it cannot be displayed.
-        num |= num2;
-        PlayerPrefs.SetInt("TeachFlag", num);
+        teachFlag |= num2;
+        PlayerPrefs.SetInt("TeachFlag", teachFlag);
         var mainScript = (RunPGMainScript) Camera.mainCamera.GetComponent("RunPGMainScript");
         if (mainScript == null)
             return;
