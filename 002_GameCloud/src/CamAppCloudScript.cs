@@ -180,31 +180,31 @@ public class CamAppCloudScript : MonoBehaviour {
         OpenPopupUI("等待登入中...",2);
     }
     
-    private void ReLoadWeapon(string flag1 , string flag2 , string flag3)
+    private void ReLoadWeapon(string weapon1 , string weapon2 , string weapon3)
     {
     	Dictionary<int , string> tmpText = new Dictionary<int , string>();
     	
-    	int tmpNum = int.Parse(flag1);
+    	int tmpNum = int.Parse(weapon1);
     	tmpText.Add(tmpNum , storeWeaponScript.GetWeaponIcon(tmpNum));
     	
-    	tmpNum = int.Parse(flag2);
+    	tmpNum = int.Parse(weapon2);
     	tmpText[tmpNum] = storeWeaponScript.GetWeaponIcon(tmpNum);
     	
-    	tmpNum = int.Parse(flag3);
+    	tmpNum = int.Parse(weapon3);
     	tmpText[tmpNum] = storeWeaponScript.GetWeaponIcon(tmpNum);
     	
     	storeDataScript.UserWeaponList = tmpText;
     	CamMainScript.UpdateWeaponData();
     }
     
-    private void ReLoadArmor(string flag1 , string flag2)
+    private void ReLoadArmor(string armor1 , string armor2)
     {
     	Dictionary<int , string> tmpText = new Dictionary<int , string>();
     	
-    	int tmpNum = int.Parse(flag1);
+    	int tmpNum = int.Parse(armor1);
     	tmpText.Add(tmpNum , storeArmorScript.GetArmorIcon(tmpNum));
     	
-    	tmpNum = int.Parse(flag2);
+    	tmpNum = int.Parse(armor2);
     	tmpText[tmpNum] = storeArmorScript.GetArmorIcon(tmpNum);
     	
     	storeDataScript.UserEquipList = tmpText;
@@ -256,11 +256,11 @@ public class CamAppCloudScript : MonoBehaviour {
         string tmpSK = downLoad.GetValueByKey("skshoplist").Data.ToString();
         string tmpIT = downLoad.GetValueByKey("itemshoplist").Data.ToString();
         string tmpUSESK = downLoad.GetValueByKey("usesklist").Data.ToString();
-        string tmp1 = downLoad.GetValueByKey("equipslot1").Data.ToString();
-        string tmp2 = downLoad.GetValueByKey("equipslot2").Data.ToString();
-        string tmp3 = downLoad.GetValueByKey("equipslot3").Data.ToString();
-        string tmp4 = downLoad.GetValueByKey("equipslot4").Data.ToString();
-        string tmp5 = downLoad.GetValueByKey("equipslot5").Data.ToString();
+        string tmpWeapon1 = downLoad.GetValueByKey("equipslot1").Data.ToString();
+        string tmpWeapon2 = downLoad.GetValueByKey("equipslot2").Data.ToString();
+        string tmpWeapon3 = downLoad.GetValueByKey("equipslot3").Data.ToString();
+        string tmpArmor1 = downLoad.GetValueByKey("equipslot4").Data.ToString();
+        string tmpArmor2 = downLoad.GetValueByKey("equipslot5").Data.ToString();
         string tmpShoes = downLoad.GetValueByKey("equipslot6").Data.ToString();
         
         if(tmpEQ.Length > 1)
@@ -275,13 +275,13 @@ public class CamAppCloudScript : MonoBehaviour {
         { SetWeaponData(tmpWP); }
 
         
-        PlayerPrefs.SetString("UseWeapon", tmp1 + "," + tmp2 + "," + tmp3);
-        PlayerPrefs.SetString("UseArmor", tmp4 + "," + tmp5);
+        PlayerPrefs.SetString("UseWeapon", tmpWeapon1 + "," + tmpWeapon2 + "," + tmpWeapon3);
+        PlayerPrefs.SetString("UseArmor", tmpArmor1 + "," + tmpArmor2);
         PlayerPrefs.SetString("UseShoes", tmpShoes);
         PlayerPrefs.SetString("UseSkill", downLoad.GetValueByKey("usesklist").Data.ToString());
         
-        ReLoadWeapon(tmp1 , tmp2 , tmp3);
-        ReLoadArmor(tmp4 , tmp5);
+        ReLoadWeapon(tmpWeapon1 , tmpWeapon2 , tmpWeapon3);
+        ReLoadArmor(tmpArmor1 , tmpArmor2);
         ReLoadShoes(tmpShoes);
         ReLoadSkill(tmpUSESK);
     }
