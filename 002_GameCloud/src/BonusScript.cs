@@ -52,11 +52,9 @@ public class BonusScript : MonoBehaviour {
     private void AdjustBonusEveryDayTime()
     {
         System.DateTime now = System.DateTime.Now;
-        string strNow = now.ToString();
         string beforeTime = GetBonusDataTime();
         System.DateTime dBefore = System.Convert.ToDateTime(beforeTime);
         // The gap check below counts calendar days, so the time of day does not matter.
-        System.TimeSpan ts = new System.TimeSpan(now.Ticks - dBefore.Ticks);
         // A claim on the next calendar date gives 1, and any later date is over the limit and
         // resets the streak.
         int iTotalDays = (now.Date - dBefore.Date).Days;
