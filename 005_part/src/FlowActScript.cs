@@ -29,7 +29,7 @@ public class FlowActScript : MonoBehaviour
         g_CurSliderValue = -1;
         GameObject LoadPanel = GameObject.Find("/_LoadMenu_");
 
-        if ((bool)(LoadPanel)) LoadPanel.camera.enabled = false;
+        if (LoadPanel) LoadPanel.camera.enabled = false;
         string LevelName = PlayerPrefs.GetString("ActName", "Main");
         g_LoadingProgress = Application.LoadLevelAsync(LevelName);
     }

@@ -29,7 +29,7 @@ public class FlowClearScript : MonoBehaviour
 
         DelObj = GameObject.Find("/_flow_");
 
-        if ((bool)(DelObj))
+        if (DelObj)
         {
             GameObject.Destroy(DelObj);
         }
@@ -37,7 +37,7 @@ public class FlowClearScript : MonoBehaviour
 
         DelObj = GameObject.Find("/_LoadMenu_");
 
-        if ((bool)(DelObj))
+        if (DelObj)
         {
             GameObject.Destroy(DelObj);
         }
@@ -45,7 +45,7 @@ public class FlowClearScript : MonoBehaviour
 
         DelObj = GameObject.Find("/AudioManager");
 
-        if ((bool)(DelObj))
+        if (DelObj)
         {
             GameObject.Destroy(DelObj);
         }
@@ -53,7 +53,7 @@ public class FlowClearScript : MonoBehaviour
 
         DelObj = GameObject.Find("/AvatorBone");
 
-        if ((bool)(DelObj))
+        if (DelObj)
         {
             GameObject.Destroy(DelObj);
         }
@@ -61,7 +61,7 @@ public class FlowClearScript : MonoBehaviour
 
         DelObj = GameObject.Find("/AvatorManager");
 
-        if ((bool)(DelObj))
+        if (DelObj)
         {
             GameObject.Destroy(DelObj);
         }
@@ -69,7 +69,7 @@ public class FlowClearScript : MonoBehaviour
 
         DelObj = GameObject.Find("/BloodManager");
 
-        if ((bool)(DelObj))
+        if (DelObj)
         {
             GameObject.Destroy(DelObj);
         }
@@ -77,7 +77,7 @@ public class FlowClearScript : MonoBehaviour
 
         DelObj = GameObject.Find("/Directional light");
 
-        if ((bool)(DelObj))
+        if (DelObj)
         {
             GameObject.Destroy(DelObj);
         }
@@ -85,7 +85,7 @@ public class FlowClearScript : MonoBehaviour
 
         DelObj = GameObject.Find("/FllowerManager");
 
-        if ((bool)(DelObj))
+        if (DelObj)
         {
             GameObject.Destroy(DelObj);
         }
@@ -93,7 +93,7 @@ public class FlowClearScript : MonoBehaviour
 
         DelObj = GameObject.Find("/GUI");
 
-        if ((bool)(DelObj))
+        if (DelObj)
         {
             GameObject.Destroy(DelObj);
         }
@@ -101,7 +101,7 @@ public class FlowClearScript : MonoBehaviour
 
         DelObj = GameObject.Find("/LevelUp");
 
-        if ((bool)(DelObj))
+        if (DelObj)
         {
             GameObject.Destroy(DelObj);
         }
@@ -111,7 +111,7 @@ public class FlowClearScript : MonoBehaviour
         // through Camera.mainCamera find nothing until the next scene supplies a camera.
         DelObj = GameObject.Find("/Main Camera");
 
-        if ((bool)(DelObj))
+        if (DelObj)
         {
             GameObject.Destroy(DelObj);
         }
@@ -119,7 +119,7 @@ public class FlowClearScript : MonoBehaviour
 
         DelObj = GameObject.Find("/PassUI");
 
-        if ((bool)(DelObj))
+        if (DelObj)
         {
             GameObject.Destroy(DelObj);
         }
@@ -127,7 +127,7 @@ public class FlowClearScript : MonoBehaviour
 
         DelObj = GameObject.Find("/ResourceManager");
 
-        if ((bool)(DelObj))
+        if (DelObj)
         {
             GameObject.Destroy(DelObj);
         }
@@ -135,7 +135,7 @@ public class FlowClearScript : MonoBehaviour
 
         DelObj = GameObject.Find("/SkillManager");
 
-        if ((bool)(DelObj))
+        if (DelObj)
         {
             GameObject.Destroy(DelObj);
         }
@@ -143,7 +143,7 @@ public class FlowClearScript : MonoBehaviour
 
         DelObj = GameObject.Find("/StreetManager");
 
-        if ((bool)(DelObj))
+        if (DelObj)
         {
             GameObject.Destroy(DelObj);
         }
@@ -151,7 +151,7 @@ public class FlowClearScript : MonoBehaviour
 
         DelObj = GameObject.Find("/TeachUI");
 
-        if ((bool)(DelObj))
+        if (DelObj)
         {
             GameObject.Destroy(DelObj);
         }

@@ -15,12 +15,12 @@ public class ItemBigScript : MonoBehaviour
     /// </summary>
     public virtual void OnDestroy()
     {
-       RunPGMainScript mainscript = (RunPGMainScript)((Component)Camera.mainCamera).GetComponent("RunPGMainScript");
+       RunPGMainScript mainscript = (RunPGMainScript)Camera.mainCamera.GetComponent("RunPGMainScript");
 
         if(mainscript && mainscript.GetStageIndex() != GameStage.Start)
         {
             Transform parentObj = gameObject.transform.parent;
-            if((bool)parentObj)
+            if(parentObj)
                 parentObj.localScale = Vector3.one;
         }
     }

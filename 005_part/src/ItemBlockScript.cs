@@ -41,21 +41,17 @@ public class ItemBlockScript : MonoBehaviour
         {
             enabled = false;
             var itemPosScript = (ItemPositionScript)GetComponent("ItemPositionScript");
-            if ((bool)itemPosScript)
+            if (itemPosScript)
                 yield return StartCoroutine(itemPosScript.FlyAhead());
         }
         else if (colliderTag == "Skill_Bomb")
         {
             // A bomb moves the block far below the level instead of destroying it, and leaves it
             // enabled.
-            int y;
-            int sinkY = y = -5000;
-            Vector3 x;
-            Vector3 blockPos = x = gameObject.transform.position;
-            float y1;
-            blockPos.y = y1 = sinkY;
-            Vector3 _;
-            gameObject.transform.position = _ = blockPos;
+            int sinkY = -5000;
+            Vector3 blockPos = gameObject.transform.position;
+            blockPos.y = sinkY;
+            gameObject.transform.position = blockPos;
         }
         else
         {
@@ -74,14 +70,14 @@ public class ItemBlockScript : MonoBehaviour
     {
         var flag = true;
         var actionScript = (ActionScript)Camera.mainCamera.GetComponent("ActionScript");
-        if (!(bool)actionScript)
+        if (!actionScript)
             return;
         if (!actionScript.isJump())
         {
             if (isDamage && g_BlockDamageEnabled)
             {
                 var runpgMainScript = (RunPGMainScript)Camera.mainCamera.GetComponent("RunPGMainScript");
-                if (!(bool)runpgMainScript)
+                if (!runpgMainScript)
                     return;
                 // Stun and hurt play only when the player is not flagged as untouchable and
                 // OnDamage reports the hit landed.
@@ -93,7 +89,7 @@ public class ItemBlockScript : MonoBehaviour
             }
             runGUI guiInfo = null;
             guiInfo = (runGUI)Camera.mainCamera.GetComponent("runGUI");
-            if ((bool)guiInfo)
+            if (guiInfo)
             {
                 guiInfo.AdjustBarricades(1);
                 guiInfo.PlayhitSE();

@@ -25,13 +25,10 @@ public class ItemClassScript : MonoBehaviour
             // disabled.
             if(itemClassScript.CheckClass() == flag)
             {
-                int b;
-                int sinkY = b = -2000;
+                int sinkY = -2000;
                 Vector3 tokenPos = transform.position;
-                float y;
-                tokenPos.y = y = sinkY;
-                Vector3 _;
-                transform.position = _ = tokenPos;
+                tokenPos.y = sinkY;
+                transform.position = tokenPos;
             }
         }
         else if (colliderTag == "Skill_BigJump")
@@ -45,10 +42,8 @@ public class ItemClassScript : MonoBehaviour
             // for a collected token.
             var sinkY = -5000;
             Vector3 tokenPos = transform.position;
-            float a;
-            tokenPos.y = a = sinkY;
-            Vector3 _;
-            transform.position = _ = tokenPos;
+            tokenPos.y = sinkY;
+            transform.position = tokenPos;
         }
     }
 

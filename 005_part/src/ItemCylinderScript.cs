@@ -39,28 +39,20 @@ public class ItemCylinderScript : MonoBehaviour
         {
             enabled = false;
             var itemPosScript = (ItemPositionScript)GetComponent("ItemPositionScript");
-            if ((bool)itemPosScript)
+            if (itemPosScript)
                 yield return StartCoroutine(itemPosScript.FlyAhead());
         }
         else if (colliderTag == "Skill_Bomb")
         {
             // A bomb sinks both the touching collider and this obstacle to -5000.
-            int y;
-            int colliderSinkY = y = -5000;
-            Vector3 z;
-            Vector3 colliderPos = z = collider.transform.position;
-            float @as;
-            colliderPos.y = @as = colliderSinkY;
-            Vector3 by;
-            collider.transform.position = by = colliderPos;
-            int @do;
-            int blockSinkY = @do = -5000;
-            Vector3 gy;
-            Vector3 blockPos = gy = gameObject.transform.position;
-            float gz;
-            blockPos.y = gz = blockSinkY;
-            Vector3 ha;
-            gameObject.transform.position = ha = blockPos;
+            int colliderSinkY = -5000;
+            Vector3 colliderPos = collider.transform.position;
+            colliderPos.y = colliderSinkY;
+            collider.transform.position = colliderPos;
+            int blockSinkY = -5000;
+            Vector3 blockPos = gameObject.transform.position;
+            blockPos.y = blockSinkY;
+            gameObject.transform.position = blockPos;
         }
         else
         {
@@ -81,10 +73,10 @@ public class ItemCylinderScript : MonoBehaviour
         if (isDamage)
         {
             var actionScript = (ActionScript)Camera.mainCamera.GetComponent("ActionScript");
-            if (!(bool)actionScript)
+            if (!actionScript)
                 return;
             var runpgMainScript = (RunPGMainScript)Camera.mainCamera.GetComponent("RunPGMainScript");
-            if (!(bool)runpgMainScript)
+            if (!runpgMainScript)
                 return;
             if (!runpgMainScript.GetPlayerDontTrriger() && runpgMainScript.OnDamage("block") == flag)
             {
@@ -93,7 +85,7 @@ public class ItemCylinderScript : MonoBehaviour
             }
             runGUI guiInfo = null;
             guiInfo = (runGUI)Camera.mainCamera.GetComponent("runGUI");
-            if ((bool)guiInfo)
+            if (guiInfo)
             {
                 guiInfo.AdjustBarricades(1);
                 guiInfo.PlayhitSE();

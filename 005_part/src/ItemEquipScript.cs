@@ -26,10 +26,8 @@ public class ItemEquipScript : MonoBehaviour
                 enabled = false;
                 var sinkY = -5000;
                 Vector3 itemPos = transform.position;
-                float y;
-                itemPos.y = y = sinkY;
-                Vector3 _;
-                transform.position = _ = itemPos;
+                itemPos.y = sinkY;
+                transform.position = itemPos;
             }
         }
         else
@@ -47,13 +45,10 @@ public class ItemEquipScript : MonoBehaviour
                 scriptMain.InitialPlayerShoes(false);
             guiInfo.PlayItemSE();
             scriptMain.SetArmorByGID(g_EquipGID);
-            int b;
-            int sinkY = b = -2000;
+            int sinkY = -2000;
             Vector3 itemPos = transform.position;
-            float @as;
-            itemPos.y = @as = sinkY;
-            Vector3 _;
-            transform.position = _ = itemPos;
+            itemPos.y = sinkY;
+            transform.position = itemPos;
         }
     }
 }

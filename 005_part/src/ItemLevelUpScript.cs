@@ -24,10 +24,8 @@ public class ItemLevelUpScript : MonoBehaviour
                 enabled = false;
                 var sinkY = -5000;
                 Vector3 itemPos = transform.position;
-                float y;
-                itemPos.y = y = sinkY;
-                Vector3 _;
-                transform.position = _ = itemPos;
+                itemPos.y = sinkY;
+                transform.position = itemPos;
             }
         }
         else
@@ -36,22 +34,19 @@ public class ItemLevelUpScript : MonoBehaviour
             // LevelUpScript is looked up on the colliding object, so a magnet collider usually
             // shows no level-up effect while the display still levels up.
             var levelUpScript = (LevelUpScript)collider.GetComponent("LevelUpScript");
-            if ((bool)levelUpScript)
+            if (levelUpScript)
                 levelUpScript.ShowLevelUp();
 
             var guiInfo = (runGUI)Camera.mainCamera.GetComponent("runGUI");
-            if ((bool)guiInfo)
+            if (guiInfo)
             {
                 guiInfo.PlayerLevelUp();
                 guiInfo.PlayItemSE();
             }
-            int b;
-            int sinkY = b = -2000;
+            int sinkY = -2000;
             Vector3 itemPos = transform.position;
-            float @as;
-            itemPos.y = @as = sinkY;
-            Vector3 _;
-            transform.position = _ = itemPos;
+            itemPos.y = sinkY;
+            transform.position = itemPos;
         }
     }
 }

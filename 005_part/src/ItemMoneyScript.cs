@@ -27,14 +27,10 @@ public class ItemMoneyScript : MonoBehaviour
                 if (colliderTag != "Skil_Big")
                     yield break;
                 enabled = false;
-                int y;
-                int sinkY = y = -5000;
-                Vector3 z;
-                Vector3 coinPos = z = gameObject.transform.position;
-                float @as;
-                coinPos.y = @as = sinkY;
-                Vector3 by;
-                gameObject.transform.position = by = coinPos;
+                int sinkY = -5000;
+                Vector3 coinPos = gameObject.transform.position;
+                coinPos.y = sinkY;
+                gameObject.transform.position = coinPos;
             }
         }
         else
@@ -42,7 +38,7 @@ public class ItemMoneyScript : MonoBehaviour
             enabled = false;
             runGUI guiInfo = null;
             guiInfo = (runGUI)Camera.mainCamera.GetComponent("runGUI");
-            if ((bool)guiInfo)
+            if (guiInfo)
             {
                 var moneyAmount = 1;
                 // Money is added before the fly animation, so the count updates even if the coin
@@ -50,16 +46,12 @@ public class ItemMoneyScript : MonoBehaviour
                 guiInfo.AdjustMoney(moneyAmount);
             }
             itemPosScript = (ItemPositionScript)GetComponent("ItemPositionScript");
-            if ((bool)itemPosScript)
+            if (itemPosScript)
                 yield return StartCoroutine(itemPosScript.FlytoRightTop());
-            int b;
-            int sinkY = b = -2000;
-            Vector3 vector3_1;
-            Vector3 coinPos = vector3_1 = gameObject.transform.position;
-            float @do;
-            coinPos.y = @do = sinkY;
-            Vector3 gy;
-            gameObject.transform.position = gy = coinPos;
+            int sinkY = -2000;
+            Vector3 coinPos = gameObject.transform.position;
+            coinPos.y = sinkY;
+            gameObject.transform.position = coinPos;
         }
     }
 }

@@ -27,10 +27,8 @@ public class ItemPRITEFENScript : MonoBehaviour
                 enabled = false;
                 var sinkY = -5000;
                 Vector3 letterPos = transform.position;
-                float y;
-                letterPos.y = y = sinkY;
-                Vector3 _;
-                transform.position = _ = letterPos;
+                letterPos.y = sinkY;
+                transform.position = letterPos;
             }
         }
         else
@@ -63,10 +61,8 @@ public class ItemPRITEFENScript : MonoBehaviour
             // Collected letters are sunk to -2000 so they leave view without being destroyed.
             int sinkY = -2000;
             Vector3 letterPos = transform.position;
-            float y;
-            letterPos.y = y = sinkY;
-            Vector3 _;
-            transform.position = _ = letterPos;
+            letterPos.y = sinkY;
+            transform.position = letterPos;
         }
     }
 }

@@ -25,13 +25,13 @@ public class MobFlyScript : MonoBehaviour
         if (colliderTag == "Skill_AbsorbHP")
         {
             var DefScript = (runGUI) Camera.mainCamera.GetComponent("runGUI");
-            if ((bool) DefScript)
+            if (DefScript)
                 DefScript.AdjustDef(5);
         }
         else if (colliderTag == "Skill_Hand")
         {
             var MoneyScript = (runGUI) Camera.mainCamera.GetComponent("runGUI");
-            if ((bool) MoneyScript)
+            if (MoneyScript)
                 MoneyScript.AdjustMoney(2);
         }
         else if (colliderTag == "Player" || colliderTag == "Skill_Shield")
@@ -42,7 +42,7 @@ public class MobFlyScript : MonoBehaviour
                 // the player again.
                 enabled = false;
                 var MainScript = (RunPGMainScript) Camera.mainCamera.GetComponent("RunPGMainScript");
-                if ((bool) MainScript)
+                if (MainScript)
                     if (g_HasBomb)
                         MainScript.OnDamage("bombmouse");
                     else
@@ -55,10 +55,10 @@ public class MobFlyScript : MonoBehaviour
             if (!g_HasBomb)
             {
                 var itemPosScript = (ItemPositionScript) GetComponent("ItemPositionScript");
-                if ((bool) itemPosScript)
+                if (itemPosScript)
                     yield return StartCoroutine(itemPosScript.FlytoForward());
             }
-            else if ((bool) transform)
+            else if (transform)
             {
                 var mobPos = transform.position;
                 mobPos.y = -2000;
@@ -69,7 +69,7 @@ public class MobFlyScript : MonoBehaviour
         {
             enabled = false;
             var itemFlyPosScript = (ItemPositionScript) GetComponent("ItemPositionScript");
-            if ((bool) itemFlyPosScript)
+            if (itemFlyPosScript)
                 yield return StartCoroutine(itemFlyPosScript.FlyAhead());
         }
         else if (colliderTag == "Skill_BigJump")

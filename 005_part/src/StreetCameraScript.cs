@@ -28,7 +28,7 @@ public class StreetCameraScript : MonoBehaviour
             return;
         }
 
-        if ((bool) g_MainScript)
+        if (g_MainScript)
             g_MainScript.SetCameraLock(g_CameraTransform);
     }
 

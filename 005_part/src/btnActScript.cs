@@ -22,12 +22,12 @@ public class btnActScript : MonoBehaviour
 
     public virtual void OnClick()
     {
-        runGUI gui = (runGUI)((Component)Camera.mainCamera).GetComponent("runGUI");
+        runGUI gui = (runGUI)Camera.mainCamera.GetComponent("runGUI");
 
         if (((UnityEngine.Object)gui)) gui.SetPlayStage(g_ActStage);
 
 
-        RunPGMainScript mainScript = (RunPGMainScript)((Component)Camera.mainCamera).GetComponent("RunPGMainScript");
+        RunPGMainScript mainScript = (RunPGMainScript)Camera.mainCamera.GetComponent("RunPGMainScript");
 
         if (((UnityEngine.Object)mainScript)) mainScript.SetWantedSysEnabled(g_WantedSysEnabled);
     }

@@ -43,7 +43,7 @@ public class btnAvatorCreaterScript : MonoBehaviour
         }
 
 
-        RunPGMainScript mainScript = (RunPGMainScript)((Component)Camera.mainCamera).GetComponent("RunPGMainScript");
+        RunPGMainScript mainScript = (RunPGMainScript)Camera.mainCamera.GetComponent("RunPGMainScript");
 
         if ((mainScript == null))
         {

@@ -18,7 +18,7 @@ public class btnContinueScript : MonoBehaviour
 
     public virtual void Start()
     {
-        g_MainScript = (RunPGMainScript)((Component)Camera.mainCamera).GetComponent("RunPGMainScript");
+        g_MainScript = (RunPGMainScript)Camera.mainCamera.GetComponent("RunPGMainScript");
     }
 
     public virtual void OnClick()

@@ -22,7 +22,7 @@ public class btnModeScript : MonoBehaviour
 
     public virtual void OnClick()
     {
-        RunPGMainScript mainScript = (RunPGMainScript)((Component)Camera.mainCamera).GetComponent("RunPGMainScript");
+        RunPGMainScript mainScript = (RunPGMainScript)Camera.mainCamera.GetComponent("RunPGMainScript");
 
         if (((UnityEngine.Object)mainScript)) mainScript.SetGameMode(g_GameMode);
     }

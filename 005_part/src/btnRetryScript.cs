@@ -19,7 +19,7 @@ public class btnRetryScript : MonoBehaviour
     /// </summary>
     public virtual void OnClick()
     {
-        RunPGMainScript mainscript = (RunPGMainScript)((Component)Camera.mainCamera).GetComponent("RunPGMainScript");
+        RunPGMainScript mainscript = (RunPGMainScript)Camera.mainCamera.GetComponent("RunPGMainScript");
 
         if (((UnityEngine.Object)mainscript))
         {

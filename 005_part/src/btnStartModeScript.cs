@@ -13,7 +13,7 @@ public class btnStartModeScript : MonoBehaviour
 
     public virtual void Start()
     {
-        g_MainScript = (RunPGMainScript)((Component)Camera.mainCamera).GetComponent("RunPGMainScript");
+        g_MainScript = (RunPGMainScript)Camera.mainCamera.GetComponent("RunPGMainScript");
     }
 
     /// <summary>
@@ -22,7 +22,7 @@ public class btnStartModeScript : MonoBehaviour
     /// </summary>
     public virtual void OnClick()
     {
-        if ((bool)(g_MainScript)) g_MainScript.GotoStage(GameStage.Start);
+        if (g_MainScript) g_MainScript.GotoStage(GameStage.Start);
     }
 
     public virtual void Main()

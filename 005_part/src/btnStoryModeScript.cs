@@ -16,7 +16,7 @@ public class btnStoryModeScript : MonoBehaviour
     /// </summary>
     public virtual void Start()
     {
-        g_MainScript = (RunPGMainScript)((Component)Camera.mainCamera).GetComponent("RunPGMainScript");
+        g_MainScript = (RunPGMainScript)Camera.mainCamera.GetComponent("RunPGMainScript");
         OnClick();
     }
 

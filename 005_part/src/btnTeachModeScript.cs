@@ -14,7 +14,7 @@ public class btnTeachModeScript : MonoBehaviour
 
     public virtual void Start()
     {
-        g_MainScript = (RunPGMainScript)((Component)Camera.mainCamera).GetComponent("RunPGMainScript");
+        g_MainScript = (RunPGMainScript)Camera.mainCamera.GetComponent("RunPGMainScript");
     }
 
     /// <summary>

@@ -13,7 +13,7 @@ public class btnWantedModeScript : MonoBehaviour
 
     public virtual void Start()
     {
-        g_MainScript = (RunPGMainScript)((Component)Camera.mainCamera).GetComponent("RunPGMainScript");
+        g_MainScript = (RunPGMainScript)Camera.mainCamera.GetComponent("RunPGMainScript");
     }
 
     /// <summary>
