@@ -1,5 +1,5 @@
 // Stand-in for the game's cloud server: the reason codes it puts in field 0 of a reply, all in one place,
-// taken from the game's own GameCloudClientBase.ResponseCode and eErrorReason (002_GameCloud).
+// taken from the game's own GameCloudClientBase.ResponseCode and eErrorReason (Game/GameCloud).
 using RC = GameCloud.GameCloudClientBase.ResponseCode;
 
 namespace GameCloudServer
