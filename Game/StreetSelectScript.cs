@@ -330,7 +330,7 @@ public class StreetSelectScript : UnityEngine.MonoBehaviour
 			{
 				this.g_StreetIndx = 0;
 			}
-			string josStreetName = this.g_ActData.NewbieStreetName[this.g_StreetIndx];
+			string streetName = this.g_ActData.NewbieStreetName[this.g_StreetIndx];
 			this.g_StreetIndx++;
 			if (this.g_StreetIndx == this.g_ActData.NewbieStreetName.Length)
 			{
@@ -340,9 +340,9 @@ public class StreetSelectScript : UnityEngine.MonoBehaviour
 			{
 				// In an endless season the street name gets "-0" and the season number added, for
 				// example "-01".
-				josStreetName = Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(josStreetName, "-0"), this.g_SeasonParam.ToString());
+				streetName = Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(streetName, "-0"), this.g_SeasonParam.ToString());
 			}
-			result = josStreetName;
+			result = streetName;
 		}
 		return result;
 	}
@@ -357,13 +357,13 @@ public class StreetSelectScript : UnityEngine.MonoBehaviour
 		}
 		else
 		{
-			string josStreetName = null;
+			string streetName = null;
 			if (this.g_ActData.isRandomStreet)
 			{
 				// The int Range excludes its upper bound, so any street in StreetName can be
 				// picked at random.
 				this.g_StreetIndx = UnityEngine.Random.Range(0, this.g_ActData.StreetName.Length);
-				josStreetName = this.g_ActData.StreetName[this.g_StreetIndx];
+				streetName = this.g_ActData.StreetName[this.g_StreetIndx];
 			}
 			else
 			{
@@ -371,15 +371,15 @@ public class StreetSelectScript : UnityEngine.MonoBehaviour
 				{
 					this.g_StreetIndx = 0;
 				}
-				josStreetName = this.g_ActData.StreetName[this.g_StreetIndx];
+				streetName = this.g_ActData.StreetName[this.g_StreetIndx];
 				this.g_StreetIndx++;
 			}
 			// A name starting with "random", such as "random-2-5", picks one of its numbered parts
 			// at random and uses it as an index into RandomStreetName; "random" alone returns
 			// null.
-			if (josStreetName.IndexOf("random") == 0)
+			if (streetName.IndexOf("random") == 0)
 			{
-				string[] parts = josStreetName.Split(new char[]
+				string[] parts = streetName.Split(new char[]
 				{
 					"-"[0]
 				});
@@ -391,13 +391,13 @@ public class StreetSelectScript : UnityEngine.MonoBehaviour
 				}
 				int partIndx = UnityEngine.Random.Range(1, partCount);
 				int i = UnityBuiltins.parseInt(parts[partIndx]);
-				josStreetName = this.g_ActData.RandomStreetName[i];
+				streetName = this.g_ActData.RandomStreetName[i];
 			}
 			if (this.g_ActData.isInfiniteSeason == flag)
 			{
-				josStreetName = Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(josStreetName, "-0"), this.g_SeasonParam.ToString());
+				streetName = Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(streetName, "-0"), this.g_SeasonParam.ToString());
 			}
-			result = josStreetName;
+			result = streetName;
 		}
 		return result;
 	}
@@ -510,11 +510,11 @@ public class StreetSelectScript : UnityEngine.MonoBehaviour
 		}
 		else
 		{
-			string josStreetName = this.g_ActData.BossName[this.g_BossIndx];
+			string bossName = this.g_ActData.BossName[this.g_BossIndx];
 			this.g_BossIndx++;
 			// The kill count starts at -1, so the first boss given out makes it 0.
 			this.g_BossKillCount++;
-			result = josStreetName;
+			result = bossName;
 		}
 		return result;
 	}
@@ -567,10 +567,10 @@ public class StreetSelectScript : UnityEngine.MonoBehaviour
 	public virtual string GetJobStreetName()
 	{
 		bool flag = true;
-		string josStreetName = this.g_ActData.JobStreetName;
+		string jobStreetName = this.g_ActData.JobStreetName;
 		if (this.g_ActData.isInfiniteSeason == flag)
 		{
-			josStreetName = Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(josStreetName, "-0"), this.g_SeasonParam.ToString());
+			jobStreetName = Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(jobStreetName, "-0"), this.g_SeasonParam.ToString());
 			// The season number goes 1, 2, 3 and back to 1, moving on each time the job street is
 			// fetched, so end streets fetched afterwards use the next season.
 			this.g_SeasonParam++;
@@ -579,7 +579,7 @@ public class StreetSelectScript : UnityEngine.MonoBehaviour
 				this.g_SeasonParam = 1;
 			}
 		}
-		return josStreetName;
+		return jobStreetName;
 	}
 
 	public virtual string GetEndStreetName()

@@ -111,11 +111,11 @@ public class AvatorScript : UnityEngine.MonoBehaviour
 
         // Bones with no same-named transform under g_Target are skipped. This shortens the bone
         // array, which then no longer lines up with the mesh's bone weights.
-        foreach (UnityEngine.Transform part in partBody.bones)
+        foreach (UnityEngine.Transform bone in partBody.bones)
         {
             for (int i = 0; i < g_Hips.Length; ++i)
             {
-                if (g_Hips[i].name == part.name)
+                if (g_Hips[i].name == bone.name)
                 {
                     newHips.Add((UnityEngine.Transform)g_Hips[i]);
                     break;
@@ -386,9 +386,9 @@ public class AvatorScript : UnityEngine.MonoBehaviour
     /// </summary>
     public virtual string InitialAvatorDoll()
     {
-        string avatorCode = null;
+        string hairTex = null;
         string serial = null;
-        string meshName = null;
+        string avatorCode = null;
 
         g_isReady = false;
 
@@ -397,37 +397,37 @@ public class AvatorScript : UnityEngine.MonoBehaviour
         switch (GetAvatorSexy())
         {
             case "f":
-                meshName = g_AvatorSexy;
+                avatorCode = g_AvatorSexy;
 
                 serial = SerialGeneral(1, 5, 2);
-                meshName += "-" + serial;
+                avatorCode += "-" + serial;
                 LoadAvatorTable("face", "000", serial);
 
                 serial = SerialGeneral(0, 2, 3);
-                avatorCode = SerialGeneral(1, 4, 2);
-                meshName += "-" + serial + "-" + avatorCode;
-                LoadAvatorTable("hair", serial, avatorCode);
+                hairTex = SerialGeneral(1, 4, 2);
+                avatorCode += "-" + serial + "-" + hairTex;
+                LoadAvatorTable("hair", serial, hairTex);
 
                 break;
 
             default:
-                meshName = g_AvatorSexy;
+                avatorCode = g_AvatorSexy;
 
                 serial = SerialGeneral(1, 5, 2);
-                meshName += "-" + serial;
+                avatorCode += "-" + serial;
                 // For "m", and any sex other than "f", the face texture is fixed to "01", while
                 // the code still records the random serial.
                 LoadAvatorTable("face", "000", "01");
 
                 serial = SerialGeneral(0, 2, 3);
-                avatorCode = SerialGeneral(1, 4, 2);
-                meshName += "-" + serial + "-" + avatorCode;
-                LoadAvatorTable("hair", serial, avatorCode);
+                hairTex = SerialGeneral(1, 4, 2);
+                avatorCode += "-" + serial + "-" + hairTex;
+                LoadAvatorTable("hair", serial, hairTex);
                 break;
         }
 
         g_isReady = true;
-        return meshName;
+        return avatorCode;
     }
 
     /// <summary>
