@@ -70,7 +70,7 @@ public class BonusScript : MonoBehaviour {
         {
             // Within the limit, the reward is granted only when the calendar date has
             // moved forward by exactly one day. A second launch on the same day gets nothing.
-            if ((now.Date - dBefore.Date).Days == 1)
+            if (iTotalDays == 1)
             {
                 keyTime = true;
             }

@@ -153,8 +153,6 @@ public class CamRewardScript : MonoBehaviour {
 		pUserDataScript.UserAtk = atk;
 		pUserDataScript.UserDef = def;
 		pUserDataScript.UserLevel = userlv;
-		
-		getReward = true;
 	}
 	
 	void ShowRewardMoney(int money)
