@@ -78,7 +78,7 @@ GUI/PlayerData: CamAchievementScript | achievementGO=+[1]; labUserName=+UILabel;
 ";
 
         // An act scene's own objects; DataActScript hands its cameras and the player's shadow to the kept ones.
-        const string Act = @"
+        const string ActObjects = @"
 BossShadow
 PlayerShadow: MeshRenderer
 ClassJudgeUI: CamRouletteScript | _texSlotList=+UITexture[5]; _transSlotList=+[5]; _posSlotList=+[5]; _texRouletteList=+Texture2D[5]; _PlayerClassIconList=+Texture2D[4]; _BossClassIconList=+Texture2D[3]; active=false
@@ -86,8 +86,9 @@ WantedUI: CamWantedScript | active=false
 WantedUI/BtnTarget_1: BtnWantedScript btnWantedModeScript | wantedCam=@WantedUI
 WantedUI/BtnTarget_2: BtnWantedScript btnWantedModeScript | wantedCam=@WantedUI
 _actData_ | _classJudgeCamera=@ClassJudgeUI; _wantedSysCamera=@WantedUI; _playerShadowObj=@PlayerShadow
-BtnStoryMode: btnStoryModeScript
 ";
+        // An act scene that plays: its button's Start sets the run going. The quest board's scene has none.
+        const string Act = ActObjects + "BtnStoryMode: btnStoryModeScript\n";
 
         static readonly Dictionary<string, string> Scenes = new Dictionary<string, string>
         {
@@ -235,7 +236,7 @@ StoreBack/Suit/BtnCharge: BtnBuyScript | mainCam=@StoreMain
 StoreBack/Merge/BtnConfirmMerge: BtnBuyScript BoxCollider | mainCam=@StoreMain
 ",
             ["Main"] = Act + "_actData_: ActBase Act1 DataActScript",
-            ["Quest"] = Act + "_actData_: ActBase ActDemo DataActScript\nQuestUICamera: CamQuestScript | GUIGO=@GUI; mainScript=@GUI; QuestListGO=@QuestUICamera/StorageGO/QuestListGO" + @"
+            ["Quest"] = ActObjects + "_actData_: ActBase ActDemo DataActScript\nQuestUICamera: CamQuestScript | GUIGO=@GUI; mainScript=@GUI; QuestListGO=@QuestUICamera/StorageGO/QuestListGO" + @"
 QuestUICamera/StorageGO | active=false
 QuestUICamera/StorageGO/QuestListGO: UIDragPanelContents
 QuestUICamera/StorageGO/QuestListGO/LabMsg: UILabel

@@ -318,8 +318,8 @@ public class RunFlowTests : EngineTest
 		Assert.Equal(3002, gui.GetClassCode());
 	}
 
-	// D11: back to the menu and the next stage, or through the store, keep one set of the
-	// kept roots, and nothing throws.
+	// D11: back to the menu and the next stage, or through the store and the quest board, keep one
+	// set of the kept roots, and nothing throws.
 	[Fact]
 	public void BackToMenuOrStoreThenPlayAgainKeepsOneSetOfRoots()
 	{
@@ -335,9 +335,17 @@ public class RunFlowTests : EngineTest
 			EngineHost.RunFor(1f);
 			Start.Program.Click("BtnStore");
 			for (int i = 0; i < 10 && Application.loadedLevelName != "Store"; i++) EngineHost.Frame();
+			PlayerPrefs.SetString("RunPG_playerBonus", "3");   // the menu's hint for three badges holds the run until paged past
 			Start.Program.Click("StoreMain/BtnBack");
 			RunTests.MenuAgain();
+			Start.Program.Click("MainUI/BtnQuest");   // the quest board's scene starts no run of its own
+			EngineHost.Frames(3);
+			Assert.Equal("Quest", Application.loadedLevelName);
+			Assert.True(Start.Program.Click("QuestUICamera/BtnBack"));
+			RunTests.MenuAgain();
 			RunTests.ToAct("Main");
+			main = Camera.mainCamera.GetComponent<RunPGMainScript>();
+			for (int i = 0; i < 5 && main.IsGamePass(); i++) { EngineHost.RunFor(1.6f); Start.Program.Click("TeachUI/Camera/BtnNext"); }
 			EngineHost.RunFor(6f);
 		}
 		finally { System.Console.SetOut(console); }
