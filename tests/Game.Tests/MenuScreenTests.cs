@@ -35,7 +35,7 @@ public class MenuScreenTests : EngineTest
 	}
 
 	// A menu button that loads an act scene through the loading scene "PreAct".
-	static void OpenAct(string button, string scene)
+	internal static void OpenAct(string button, string scene)
 	{
 		Click(button);
 		EngineHost.Frames(3);

@@ -338,9 +338,7 @@ public class RunFlowTests : EngineTest
 			PlayerPrefs.SetString("RunPG_playerBonus", "3");   // the menu's hint for three badges holds the run until paged past
 			Start.Program.Click("StoreMain/BtnBack");
 			RunTests.MenuAgain();
-			Start.Program.Click("MainUI/BtnQuest");   // the quest board's scene starts no run of its own
-			EngineHost.Frames(3);
-			Assert.Equal("Quest", Application.loadedLevelName);
+			MenuScreenTests.OpenAct("MainUI/BtnQuest", "Quest");   // the quest board's scene starts no run of its own
 			Assert.True(Start.Program.Click("QuestUICamera/BtnBack"));
 			RunTests.MenuAgain();
 			RunTests.ToAct("Main");
