@@ -159,9 +159,9 @@ public class CamRewardScript : MonoBehaviour {
 	{
 		if(starEnd){
 			
-			string str = money.ToString();
-			// The digits are placed in reverse into three sprites, so the value must have at least
-			// three digits or the index is out of range.
+			string str = money.ToString("000");
+			// The digits are placed in reverse into three sprites; a shorter value is padded with
+			// leading zeros.
 			uiNumSprite1.spriteName = str[2].ToString();
 			uiNumSprite2.spriteName = str[1].ToString();
 			uiNumSprite3.spriteName = str[0].ToString();

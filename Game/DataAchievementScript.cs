@@ -74,7 +74,7 @@ public class DataAchievementScript : MonoBehaviour {
 		AddAchievementAdventure(1003, "遇到 30 個事件", "200", string.Empty, string.Empty, "A0001",   30);
 		AddAchievementAdventure(1004, "遇到 60 個事件", "300", string.Empty, string.Empty, "A0001",   60);
 		AddAchievementAdventure(1005, "遇到 100 個事件", "400", string.Empty, string.Empty, "A0001",  100);
-		AddAchievementAdventure(1006, "遇到 200 個事件", "500", string.Empty, string.Empty, "A0001",  250);
+		AddAchievementAdventure(1006, "遇到 200 個事件", "500", string.Empty, string.Empty, "A0001",  200);
 		achCompleteList.Add("A0001", 250);
 		gidToAchList.Add("A0001", 1001);
 

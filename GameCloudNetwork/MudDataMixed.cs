@@ -85,12 +85,12 @@ namespace GameCloudNetwork
         case eMixedType.TAG_BUFFER:
         {
           int iLeenth = Utilities.GetValue(4,pBuffer,ref iPos);
-          if (iLeenth > pBuffer.Length - iPos)
+          if (iLeenth < 0 || iLeenth > pBuffer.Length - iPos)
           {
             OutputMsg("Buffer size error = "+iLeenth, 1);
             break;
           }
-          if (iLeenth > 0) 
+          if (iLeenth >= 0) // an empty buffer reads back as an empty array
           {
             byte[] buf = new byte[iLeenth];
             for(int i = 0; i < iLeenth;  i++) 
@@ -450,7 +450,7 @@ namespace GameCloudNetwork
 		public bool SetValue(object key,object val)
 		{
 			MudDataMixed item = GetValueByKey(key);
-			if (val.GetType() != item.Data.GetType())
+			if (item == null || val.GetType() != item.Data.GetType())
 			{
 				return false;
 			}
@@ -495,6 +495,7 @@ namespace GameCloudNetwork
     }
     public MudDataMixed GetValueByKey(object key)
     {
+      if (m_KeyList == null) return null; // a mapping with no keys
       for(int i = 0; i < m_KeyList.Count; i++)
       {
         if (m_KeyList[i].Type == eMixedType.TAG_INT && key.GetType()==typeof(int))

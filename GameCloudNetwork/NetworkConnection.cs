@@ -114,8 +114,15 @@ namespace GameCloudNetwork
    
     private void GetHostAddressesCallback(IAsyncResult result)
     {      
-      m_addresses = Dns.EndGetHostAddresses(result);
-      OutputMsg("Get Host Addresses~"); 
+      try
+      {
+        m_addresses = Dns.EndGetHostAddresses(result);
+        OutputMsg("Get Host Addresses~"); 
+      }
+      catch (Exception ex)
+      {
+        OutputMsg("Get Host Addresses failed~" + ex.Message, 1); // DoConnect then fails on the missing addresses
+      }
       ((AutoResetEvent)m_addressesSet).Set();
     }
     
@@ -242,7 +249,7 @@ namespace GameCloudNetwork
         {
             OutputMsg("End Connect Failed " + ex.Message, 1);
             Interlocked.Increment(ref m_failedConnectionCount);
-            if( m_failedConnectionCount >= m_addresses.Length)
+            // BeginConnect has tried every address before its one callback, so the attempt failed
             {
               m_connectStatus = enumConnectStatus.disconnected;
               if(m_connectionCallBack !=null)
@@ -370,7 +377,16 @@ namespace GameCloudNetwork
       if(networkStream ==null)
         return;
          
-      networkStream.EndWrite(ar);
+      try
+      {
+        networkStream.EndWrite(ar);
+      }
+      catch (Exception ex)
+      {
+        OutputMsg("EndWrite error " + ex.Message + "The connection has been closed." ,1);
+        DoDisconnect(false);
+        return;
+      }
 
       OutputMsg(">>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>\nSending Ends:Time " + DateTime.Now+ "\n>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>" ) ;
 

@@ -564,8 +564,8 @@ namespace GameCloud
 		
 		/// <summary>
 		/// Fills the first n slots of s with characters from the 64-symbol crypt alphabet, taking
-		/// the low 6 bits of ikey for each one. ikey moves right only 3 bits per character, so
-		/// neighbouring characters share bits. s must hold at least n characters.
+		/// the low 6 bits of ikey for each one, then moving ikey right by those 6 bits. s must hold
+		/// at least n characters.
 		/// </summary>
 		private void ToCode( Char[] s, int ikey, int n )
 		{
@@ -582,7 +582,7 @@ namespace GameCloud
 				s[i++] = tmpChar[ikey & 0x3f];
 				// An arithmetic shift on an int keeps the sign, so a negative key keeps feeding
 				// set high bits into later characters rather than zeros.
-				ikey >>= 3;
+				ikey >>= 6;
 			}
 		}
 		

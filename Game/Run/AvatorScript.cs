@@ -415,9 +415,7 @@ public class AvatorScript : UnityEngine.MonoBehaviour
 
                 serial = SerialGeneral(1, 5, 2);
                 avatorCode += "-" + serial;
-                // For "m", and any sex other than "f", the face texture is fixed to "01", while
-                // the code still records the random serial.
-                LoadAvatorTable("face", "000", "01");
+                LoadAvatorTable("face", "000", serial);
 
                 serial = SerialGeneral(0, 2, 3);
                 hairTex = SerialGeneral(1, 4, 2);

@@ -143,7 +143,7 @@ namespace GameCloudServer
 
 		// ---- helpers ----
 		static MudDataMixedArray Arr(params object[] values) { return ToArr(values); }
-		// An empty buffer reads back as null on the client (whose ToString then throws): it goes as "".
+		// A missing value or an empty buffer goes as "".
 		static object Wire(object v) { return v == null || v is byte[] && ((byte[])v).Length == 0 ? "" : v; }
 		static MudDataMixedArray ToArr<T>(IEnumerable<T> values)
 		{
@@ -170,12 +170,12 @@ namespace GameCloudServer
 		static string Now() { return DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"); }
 
 		// The salt GameCloudClientBase.computeResponse puts after "$1$": 8 characters of the crypt
-		// alphabet, each from the low 6 bits of the app key, shifted 3 bits per character.
+		// alphabet, each from the low 6 bits of the app key, shifted 6 bits per character.
 		static string SaltOf(int appKey)
 		{
 			const string itoa64 = "./0123456789ABCDEFGHIJKLMNOPQRSTUVWXYZabcdefghijklmnopqrstuvwxyz";
 			char[] s = new char[8];
-			for (int i = 0; i < 8; i++) { s[i] = itoa64[appKey & 0x3f]; appKey >>= 3; }
+			for (int i = 0; i < 8; i++) { s[i] = itoa64[appKey & 0x3f]; appKey >>= 6; }
 			return new string(s);
 		}
 

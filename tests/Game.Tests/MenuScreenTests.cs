@@ -118,6 +118,8 @@ public class MenuScreenTests : EngineTest
 		Assert.Equal(2, PlayerPrefs.GetInt("Ach_1003", 2));
 		Assert.Equal("1001,1002,", PlayerPrefs.GetString("RunPG_AdvList"));
 
+		ach.AdjustAch("A0001", 180);   // 200 events reach the last tier, as its text says
+		Assert.Equal("1001,1002,1003,1004,1005,1006,", PlayerPrefs.GetString("RunPG_playerAchListGID"));
 		ach.AdjustAch("A0001", 300);   // capped at the group's 250; earlier tiers are not listed again
 		Assert.Equal(250, PlayerPrefs.GetInt("Ach_A0001"));
 		Assert.Equal("1001,1002,1003,1004,1005,1006,", PlayerPrefs.GetString("RunPG_playerAchListGID"));
